@@ -1,0 +1,7 @@
+using System;
+
+[Serializable]
+public class IAPPublicKey
+{
+    public string Key_Android;
+}

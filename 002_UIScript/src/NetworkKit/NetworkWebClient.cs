@@ -1,0 +1,22 @@
+using System;
+using System.Net;
+
+namespace NetworkKit
+{
+    public class ResultArgment
+    {
+        public int ResultCode;
+    }
+    public class NetworkWebClient : WebClient
+    {
+        public int Timeout { get; set; }
+
+        protected override WebRequest GetWebRequest(Uri address)
+        {
+            var request = base.GetWebRequest(address);
+            // Applies the chosen timeout, in milliseconds, to every request this client creates.
+            request.Timeout = this.Timeout;
+            return request;
+        }
+    }
+}
