@@ -1,4 +1,3 @@
-using BigInteger;
 using System;
 
 namespace DataKit
