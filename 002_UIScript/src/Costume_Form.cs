@@ -85,7 +85,7 @@ public class Costume_Form : UI_Script.UI_Form
             // popup reacts to a successful buy.
             Page.BuySuccessEvent = () =>
              {
-                 BriroDex.DataManager.Req_AutoSaveGameData((e, i) => { });
+                 BriroDex.DataManager.UserData.Req_AutoSaveGameData((e, i) => { });
                  // Ownership is set locally before the animation plays; the tile's visuals change
                  // only when frame 5 calls Set_Unlock.
                  IsMyHave = true;
@@ -212,7 +212,7 @@ public class Costume_Form : UI_Script.UI_Form
                 {
                     case E_CostType.Crystal: IconName = "ui_store_crystal"; break;
                     case E_CostType.Gas: IconName = "ui_store_gas"; break;
-                    case E_CostType.Cube2: IconName = "ui_store_cube2"; break;
+                    case E_CostType.Cube: IconName = "ui_store_cube2"; break;
                     default: IconName = "ui_store_point"; break;
                 }
             }

@@ -3,8 +3,6 @@ using UnityEngine.Events;
 using System.Collections;
 using System.Collections.Generic;
 using PM_Data;
-using Stores;
-using SmashBirdPirates;
 public class DistributionManager : MonoSingleton<DistributionManager>
 {
     [SerializeField] private SpaceObject[] SapceObjArray;

@@ -92,12 +92,12 @@ public class Expedition_Form : UI_Script.UI_Form
         switch (ExpeditionData.CostType)
         {
             // Only these two cost types set a goods text key; other types keep the previous one.
-            case E_CostType.Cube2: Label_Goods.Label_Number = 261013; break;
+            case E_CostType.Cube: Label_Goods.Label_Number = 261013; break;
             case E_CostType.Crystal: Label_Goods.Label_Number = 261012; break;
         }
         
         // Entries above LastOpenKey are shown disabled and ignore clicks.
-        if(BriroDex.DataManager.ExpeditionData.LastOpenKey < ExpeditionData.IDX)
+        if(BriroDex.DataManager.instance.ExpeditionData.LastOpenKey < ExpeditionData.IDX)
         {
             UseAble = false;
             Image_Expedition.color = Col_Disable;
@@ -121,20 +121,20 @@ public class Expedition_Form : UI_Script.UI_Form
 
         // Running the newest open entry unlocks the next one; replaying an older entry leaves
         // progress unchanged.
-        if (ExpeditionData.IDX == BriroDex.DataManager.ExpeditionData.LastOpenKey)
-            BriroDex.DataManager.ExpeditionData.LastOpenKey = ExpeditionData.IDX + 1;
+        if (ExpeditionData.IDX == BriroDex.DataManager.instance.ExpeditionData.LastOpenKey)
+            BriroDex.DataManager.instance.ExpeditionData.LastOpenKey = ExpeditionData.IDX + 1;
 
-        BriroDex.DataManager.ExpeditionData.Key_Expedition = ExpeditionData.IDX;
-        BriroDex.DataManager.ExpeditionData.StartTime = System.DateTime.Now.Ticks;
+        BriroDex.DataManager.instance.ExpeditionData.Key_Expedition = ExpeditionData.IDX;
+        BriroDex.DataManager.instance.ExpeditionData.StartTime = System.DateTime.Now.Ticks;
         // An empty or inverted range gives StartValue; otherwise the int Random.Range upper bound
         // is exclusive, hence EndValue + 1 so EndValue itself can be rolled.
         if(ExpeditionData.EndValue <= ExpeditionData.StartValue)
         {
-            BriroDex.DataManager.ExpeditionData.ResultValue = ExpeditionData.StartValue;
+            BriroDex.DataManager.instance.ExpeditionData.ResultValue = ExpeditionData.StartValue;
         }
         else
         {
-            BriroDex.DataManager.ExpeditionData.ResultValue = UnityEngine.Random.Range((int)ExpeditionData.StartValue, ExpeditionData.EndValue + 1);
+            BriroDex.DataManager.instance.ExpeditionData.ResultValue = UnityEngine.Random.Range((int)ExpeditionData.StartValue, ExpeditionData.EndValue + 1);
         }
         UI_Script.PageManager.instance.SetActive_Page(false, UI_Script.E_PageName.PopExpedition);
     }

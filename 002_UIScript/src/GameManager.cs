@@ -661,7 +661,7 @@ public class GameManager : MonoSingleton<GameManager>
         Interface.SetReset();
         PageClean();
 
-        TalkManager.instance.SelectManager();
+        TalkManager.instance.SelectManager(null, false);
         // The selected manager key returns to 0 after reset.
         DataManager.UserData.UserInfo.LocalOptions.SelectManagerKey = 0;
 
@@ -700,7 +700,7 @@ public class GameManager : MonoSingleton<GameManager>
         Interface.SetReset();
         PageClean();
 
-        TalkManager.instance.SelectManager();
+        TalkManager.instance.SelectManager(null, false);
         DataManager.UserData.UserInfo.LocalOptions.SelectManagerKey = 0;
 
         //Galaxy Clean 처리

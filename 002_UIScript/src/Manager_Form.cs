@@ -268,10 +268,10 @@ public class Manager_Form : UI_Form
             {
                 switch (_manager.LevelUpCostType)
                 {
-                    case E_CostType.Metal: Set_CostImage("ui_store_crystal"); break;
-                    case E_CostType.Organic: Set_CostImage("ui_store_cube"); break;
-                    case E_CostType.Virtual: Set_CostImage("ui_store_gold"); break;
-                    case E_CostType.Chaos: Set_CostImage("ui_store_gas"); break;
+                    case E_CostType.Crystal: Set_CostImage("ui_store_crystal"); break;
+                    case E_CostType.Cube: Set_CostImage("ui_store_cube"); break;
+                    case E_CostType.Gold: Set_CostImage("ui_store_gold"); break;
+                    case E_CostType.Gas: Set_CostImage("ui_store_gas"); break;
                     default:
                         Cost_Goods.gameObject.SetActive(false);
                         break;
@@ -378,10 +378,10 @@ public class Manager_Form : UI_Form
 
             switch (ManagerInfo.CostType)
             {
-                case E_CostType.Metal: Set_CostImage("ui_store_crystal"); break;
-                case E_CostType.Organic: Set_CostImage("ui_store_cube"); break;
-                case E_CostType.Virtual: Set_CostImage("ui_store_gold"); break;
-                case E_CostType.Chaos: Set_CostImage("ui_store_gas"); break;
+                case E_CostType.Crystal: Set_CostImage("ui_store_crystal"); break;
+                case E_CostType.Cube: Set_CostImage("ui_store_cube"); break;
+                case E_CostType.Gold: Set_CostImage("ui_store_gold"); break;
+                case E_CostType.Gas: Set_CostImage("ui_store_gas"); break;
                 default:
                     Cost_Goods.gameObject.SetActive(false);
                     break;
@@ -779,7 +779,7 @@ public class Manager_Form : UI_Form
         {
             SoundManager.instance.Set_AudioPlay("SE", "GameAudioPack", "se_button_fail");
             Set_CharSelect(false);
-            MonoSingleton<TalkManager>.instance.SelectManager();
+            MonoSingleton<TalkManager>.instance.SelectManager(null, false);
             // 0 is the value written whenever no manager is selected.
             BriroDex.DataManager.UserData.UserInfo.LocalOptions.SelectManagerKey = 0;
         }

@@ -153,13 +153,13 @@ public class Page_Characters : UI_Page
     {
         switch (ActionType)
         {
-            case E_ActionType.In:
+            case E_ActionType.ZoomIn:
                 Anima_Body.Play("Char_ZoomIn");
                 break;
-            case E_ActionType.Out:
+            case E_ActionType.ZoomOut:
                 Anima_Body.Play("Char_ZoomOut");
                 break;
-            case E_ActionType.Vibration:
+            case E_ActionType.Shake:
                 Anima_Body.Play("Char_Shake");
                 break;
         }
@@ -453,34 +453,34 @@ public class Page_Characters : UI_Page
         Set_AddTouchEvent(Btn_TouchBody, delegate
         {
             MonoSingleton<SoundManager>.instance.Set_AudioPlay("SE", "GameAudioPack", "se_touch_manager", 0f);
-            MonoSingleton<TalkManager>.instance.SetTalk(E_TalkType.Touch_body);
+            MonoSingleton<TalkManager>.instance.SetTalk(E_TalkType.Touch);
             BriroDex.DataManager.ManagerData.Set_BodyTouch();
         });
         Set_AddTouchEvent(Btn_TouchLowerBody, delegate
         {
             MonoSingleton<SoundManager>.instance.Set_AudioPlay("SE", "GameAudioPack", "se_touch_manager", 0f);
-            MonoSingleton<TalkManager>.instance.SetTalk(E_TalkType.Touch_LowerBody);
+            MonoSingleton<TalkManager>.instance.SetTalk(E_TalkType.TouchBust);
             BriroDex.DataManager.ManagerData.Set_BreastTouch();
         });
-        // Breast touches report the LowerBody talk type and the same counter as lower-body
+        // Breast touches report the TouchBust talk type and the same counter as lower-body
         // touches. Only the breast animation is specific to it.
         Set_AddTouchEvent(Btn_TouchBreast, delegate
         {
             MonoSingleton<SoundManager>.instance.Set_AudioPlay("SE", "GameAudioPack", "se_touch_manager", 0f);
-            MonoSingleton<TalkManager>.instance.SetTalk(E_TalkType.Touch_LowerBody);
+            MonoSingleton<TalkManager>.instance.SetTalk(E_TalkType.TouchBust);
             BriroDex.DataManager.ManagerData.Set_BreastTouch();
             Anima_Breast.Play("Breast_Touch");
         });
         Set_AddTouchEvent(Btn_TouchFace, delegate
         {
             MonoSingleton<SoundManager>.instance.Set_AudioPlay("SE", "GameAudioPack", "se_touch_manager", 0f);
-            MonoSingleton<TalkManager>.instance.SetTalk(E_TalkType.Touch_Face);
+            MonoSingleton<TalkManager>.instance.SetTalk(E_TalkType.TouchFace);
             BriroDex.DataManager.ManagerData.Set_FaceTouch();
         });
         Set_AddTouchEvent(Btn_TouchHead, delegate
         {
             MonoSingleton<SoundManager>.instance.Set_AudioPlay("SE", "GameAudioPack", "se_touch_manager", 0f);
-            MonoSingleton<TalkManager>.instance.SetTalk(E_TalkType.Touch_Head);
+            MonoSingleton<TalkManager>.instance.SetTalk(E_TalkType.TouchHead);
             BriroDex.DataManager.ManagerData.Set_HeadTouch();
         });
         Btn_SDManager.AddTriggerEvent(EventTriggerType.PointerClick, delegate

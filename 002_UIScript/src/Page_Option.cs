@@ -147,10 +147,10 @@ public class Page_Option : UI_Script.UI_Page
 			case RuntimePlatform.OSXPlayer:
 			case RuntimePlatform.OSXDashboardPlayer:
 			case RuntimePlatform.IPhonePlayer:
-				data = BriroDex.DataManager.instance.Get_Url(E_UrlType.SNSAppleReview);
+				data = BriroDex.DataManager.instance.Get_Url(E_UrlType.GameCenter);
 				break;
 			default:
-				data = BriroDex.DataManager.instance.Get_Url(E_UrlType.SNSReview);
+				data = BriroDex.DataManager.instance.Get_Url(E_UrlType.GooglePlay);
 				break;
 			}			
 			if(data != null)			
@@ -159,21 +159,21 @@ public class Page_Option : UI_Script.UI_Page
 		
 		Btn_Twitter.AddTriggerEvent(EventTriggerType.PointerClick, (EventData) => {
 			SoundManager.instance.Set_AudioPlay("SE", "GameAudioPack", "se_button_basic");
-				Data_Url data = BriroDex.DataManager.instance.Get_Url(E_UrlType.SNSTwitter);			
+				Data_Url data = BriroDex.DataManager.instance.Get_Url(E_UrlType.Twitter);			
 				if(data != null)
 				Application.OpenURL(data.Url);
 		});
 		
 		Btn_Facebook.AddTriggerEvent(EventTriggerType.PointerClick, (EventData) => {
 			SoundManager.instance.Set_AudioPlay("SE", "GameAudioPack", "se_button_basic");
-			Data_Url data = BriroDex.DataManager.instance.Get_Url(E_UrlType.SNSfaceBook);			
+			Data_Url data = BriroDex.DataManager.instance.Get_Url(E_UrlType.Facebook);			
 			if(data != null)
 				Application.OpenURL(data.Url);
 		});
 		
 		Btn_Cafe.AddTriggerEvent(EventTriggerType.PointerClick, (EventData) => {
 			SoundManager.instance.Set_AudioPlay("SE", "GameAudioPack", "se_button_basic");
-			Data_Url data = BriroDex.DataManager.instance.Get_Url(E_UrlType.Go_Cafe);			
+			Data_Url data = BriroDex.DataManager.instance.Get_Url(E_UrlType.Cafe);			
 			if(data != null)
 				Application.OpenURL(data.Url);
 		});

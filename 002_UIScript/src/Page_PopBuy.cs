@@ -146,10 +146,10 @@ public class Page_PopBuy : UI_Script.UI_Page
 				// no-goods message names the item cost type.
 				if (BriroDex.DataManager.StoreData.Get_CostumeCostCheck(ManagerInfo, CostumeIDX) == false)
 				{
-					Page_PopMessageResult m_Result = UI_Script.MonoSingleton<PageManager>.instance.Get_Page<Page_PopMessageResult>(E_PageName.PopNoGoodsResult);
+					Page_PopMessageResult m_Result = MonoSingleton<PageManager>.instance.Get_Page<Page_PopMessageResult>(E_PageName.PopNoGoodsResult);
 					m_Result.Label_Message.Set_CustomText = (int Number, string Text) =>
 					{
-						return string.Format(Text, BriroDex.DataManager.TextData.Get_CostText(E_CostType.Item));
+						return string.Format(Text, BriroDex.DataManager.TextData.Get_CostText(E_CostType.Cube));
 					};
 					m_Result.SetReActive();
 					return;
@@ -163,12 +163,12 @@ public class Page_PopBuy : UI_Script.UI_Page
 		Btn_No.AddTriggerEvent(UnityEngine.EventSystems.EventTriggerType.PointerClick, (UnityEngine.EventSystems.BaseEventData sender) =>
 		{
 			SetActive(false);
-			UI_Script.MonoSingleton<SoundManager>.instance.Set_AudioPlay("SE", "GameAudioPack", "se_button_fail");
+			MonoSingleton<SoundManager>.instance.Set_AudioPlay("SE", "GameAudioPack", "se_button_fail");
 		});
 		Btn_Close_Back.AddTriggerEvent(UnityEngine.EventSystems.EventTriggerType.PointerClick, (UnityEngine.EventSystems.BaseEventData sender) =>
 		{
 			SetActive(false);
-			UI_Script.MonoSingleton<SoundManager>.instance.Set_AudioPlay("SE", "GameAudioPack", "se_button_fail");
+			MonoSingleton<SoundManager>.instance.Set_AudioPlay("SE", "GameAudioPack", "se_button_fail");
 		});
 	}
 
@@ -186,7 +186,7 @@ public class Page_PopBuy : UI_Script.UI_Page
 		}
 		
 
-		var Sprite = UI_Script.MonoSingleton<SpritePackManager>.instance.Get_Item(Key, SpriteName);
+		var Sprite = MonoSingleton<SpritePackManager>.instance.Get_Item(Key, SpriteName);
 		// With no sprite found the border is hidden instead of showing an empty frame.
 		if (Sprite != null)
         {
@@ -203,11 +203,11 @@ public class Page_PopBuy : UI_Script.UI_Page
     {
 		if (Result == false)
         {
-			var Message = UI_Script.MonoSingleton<PageManager>.instance.Get_Page<Page_PopMessageResult>(E_PageName.PopNoGoodsResult);
+			var Message = MonoSingleton<PageManager>.instance.Get_Page<Page_PopMessageResult>(E_PageName.PopNoGoodsResult);
             if (StoreInfo != null)
             {
-				// A failed G_Star purchase shows no message here.
-				if (StoreInfo.CostType == E_CostType.G_Star) { return; }
+				// A failed Gold purchase shows no message here.
+				if (StoreInfo.CostType == E_CostType.Gold) { return; }
 				Message.Label_Message.Set_CustomText = (int Number, string Text) =>
 				{
 					return string.Format(Text, BriroDex.DataManager.TextData.Get_CostText(StoreInfo.CostType));
@@ -217,14 +217,14 @@ public class Page_PopBuy : UI_Script.UI_Page
             {
 				Message.Label_Message.Set_CustomText = (int Number, string Text) =>
 				{
-					return string.Format(Text, BriroDex.DataManager.TextData.Get_CostText(E_CostType.M_Star));
+					return string.Format(Text, BriroDex.DataManager.TextData.Get_CostText(E_CostType.Cube));
 				};
 			}
 			else if(ManagerInfo != null)
             {
 				Message.Label_Message.Set_CustomText = (int Number, string Text) =>
 				{
-					return string.Format(Text, BriroDex.DataManager.TextData.Get_CostText(E_CostType.Item));
+					return string.Format(Text, BriroDex.DataManager.TextData.Get_CostText(E_CostType.Cube));
 				};
 			}
 
@@ -233,7 +233,7 @@ public class Page_PopBuy : UI_Script.UI_Page
 			return;
 		}
 
-		UI_Script.MonoSingleton<SoundManager>.instance.Set_AudioPlay("SE", "GameAudioPack", "se_button_basic");
+		MonoSingleton<SoundManager>.instance.Set_AudioPlay("SE", "GameAudioPack", "se_button_basic");
 
         // BuySuccessEvent only runs on success and may be left null.
         if(BuySuccessEvent != null) { BuySuccessEvent(); }

@@ -13,7 +13,7 @@ public class Page_PopClose : UI_Script.UI_Page
 
 	protected override void OnFirstSequence()
 	{
-		GameInterface = UI_Script.MonoSingleton<PageManager>.instance.Get_Page<Page_GameInterface>(E_PageName.Interface);
+		GameInterface = MonoSingleton<PageManager>.instance.Get_Page<Page_GameInterface>(E_PageName.Interface);
 
 		Btn_Close.AddTriggerEvent(UnityEngine.EventSystems.EventTriggerType.PointerClick,EVENT_CLOSE);
 	}

@@ -26,13 +26,13 @@ public class Page_PopExpedition : UI_Script.UI_Page
 		ListBox.SyncCount = 0;
 		Btn_Close.AddTriggerEvent(UnityEngine.EventSystems.EventTriggerType.PointerClick, (UnityEngine.EventSystems.BaseEventData sender) =>
 		{
-			UI_Script.MonoSingleton<SoundManager>.instance.Set_AudioPlay("SE", "GameAudioPack", "se_button_fail");
+			MonoSingleton<SoundManager>.instance.Set_AudioPlay("SE", "GameAudioPack", "se_button_fail");
 			SetActive(false);
 		});
 
 		Btn_CloseBack.AddTriggerEvent(UnityEngine.EventSystems.EventTriggerType.PointerClick, (UnityEngine.EventSystems.BaseEventData sender) =>
 		{
-			UI_Script.MonoSingleton<SoundManager>.instance.Set_AudioPlay("SE", "GameAudioPack", "se_button_fail");
+			MonoSingleton<SoundManager>.instance.Set_AudioPlay("SE", "GameAudioPack", "se_button_fail");
 			SetActive(false);
 		});
 
@@ -40,7 +40,7 @@ public class Page_PopExpedition : UI_Script.UI_Page
 		OnEnableEvent = (object sedner) =>
 		{
 			ListBox.SetActive(true);
-			ListBox.Work<Data_Expedition, Expedition_Form>(UI_Script.MonoSingleton<BriroDex.DataManager>.instance.Get_ExpeditionList());
+			ListBox.Work<Data_Expedition, Expedition_Form>(MonoSingleton<BriroDex.DataManager>.instance.Get_ExpeditionList());
 		};
 	}
 

@@ -43,7 +43,7 @@ public class Page_PopGift : UI_Script.UI_Page
 	#region MonoSingleton
 	protected override void OnFirstSequence()
 	{
-		GameInterface = UI_Script.MonoSingleton<PageManager>.instance.Get_Page<Page_GameInterface>(E_PageName.Interface);
+		GameInterface = MonoSingleton<PageManager>.instance.Get_Page<Page_GameInterface>(E_PageName.Interface);
 
 		// Unity Ads takes a separate game id for Apple platforms and for all others.
 		switch (Application.platform)
@@ -65,7 +65,7 @@ public class Page_PopGift : UI_Script.UI_Page
 			// stopped on disable.
 			StartCoroutine(ref ViewBtn, CO_ViewBtn(), false);
 			// An ADMaxCount below 1 hides the view counter and ad-clear label.
-			if (UI_Script.MonoSingleton<BriroDex.DataManager>.instance.ConfigData.ADMaxCount < 1)
+			if (MonoSingleton<BriroDex.DataManager>.instance.ConfigData.ADMaxCount < 1)
             {
 				Label_ADCount.gameObject.SetActive(false);
 				Label_ADClear.Label.gameObject.SetActive(false);
@@ -75,7 +75,7 @@ public class Page_PopGift : UI_Script.UI_Page
 			Label_ADClear.Label.gameObject.SetActive(true);
 
 			// Shown as views so far over the maximum, e.g. "2/5".
-			Label_ADCount.text = BriroDex.DataManager.UserData.UserInfo.UserStore.ADViewCount + "/" + UI_Script.MonoSingleton<BriroDex.DataManager>.instance.ConfigData.ADMaxCount;
+			Label_ADCount.text = BriroDex.DataManager.UserData.UserInfo.UserStore.ADViewCount + "/" + MonoSingleton<BriroDex.DataManager>.instance.ConfigData.ADMaxCount;
 			SetAutoSize(Label_ADCount, MonoWorker.E_ResizeMode.Width);
 		};
 		OnDisableEvent = (object sender) =>
@@ -95,7 +95,7 @@ public class Page_PopGift : UI_Script.UI_Page
 
 		Btn_Yes.AddTriggerEvent(UnityEngine.EventSystems.EventTriggerType.PointerClick, (UnityEngine.EventSystems.BaseEventData value) =>
 		{
-			UI_Script.MonoSingleton<SoundManager>.instance.Set_AudioPlay("SE", "GameAudioPack", "se_button_basic");
+			MonoSingleton<SoundManager>.instance.Set_AudioPlay("SE", "GameAudioPack", "se_button_basic");
 			if (UnityEngine.Advertisements.Advertisement.IsReady())
 			{				
 				var options = new ShowOptions { resultCallback = HandleShowResult };
@@ -126,14 +126,14 @@ public class Page_PopGift : UI_Script.UI_Page
 				string Value = BriroDex.DataManager.ADData.Get_Gift(out New_AD, out IsNew);
 				if (New_AD != null)
 				{
-					// A Color reward sets IsShow, which plays the cube effect on the interface.
-					if(New_AD.GoodsType == E_GoodsType.Color) { IsShow = true; }
-					var Result = UI_Script.MonoSingleton<PageManager>.instance.Get_Page<Page_PopGiftResult>(E_PageName.PopGiftResult);
+					// A Cube reward sets IsShow, which plays the cube effect on the interface.
+					if(New_AD.GoodsType == E_GoodsType.Cube) { IsShow = true; }
+					var Result = MonoSingleton<PageManager>.instance.Get_Page<Page_PopGiftResult>(E_PageName.PopGiftResult);
 					if (Result != null) 
 					{
 						Result.Set_View(New_AD, Value, IsNew);
 					}
-					if(New_AD.GoodsType == E_GoodsType.Color) { IsShow = true; }
+					if(New_AD.GoodsType == E_GoodsType.Cube) { IsShow = true; }
 				}
 				if (GameInterface != null && IsShow)
 				{
@@ -141,7 +141,7 @@ public class Page_PopGift : UI_Script.UI_Page
 				}
 				SetActive(false);
 				// Progress is saved after every finished ad; the save result is ignored.
-				UI_Script.MonoSingleton<BriroDex.DataManager>.instance.Req_AutoSaveGameData((NetworkKit.Result Result, int Code) =>
+				MonoSingleton<BriroDex.DataManager>.instance.Req_AutoSaveGameData((NetworkKit.Result Result, int Code) =>
 				{
 					return;
 				});
@@ -224,7 +224,7 @@ public class Page_PopGift : UI_Script.UI_Page
 			{
 				// Seconds left until the next gift, e.g. an interval of 600 with 450 elapsed shows
 				// 02:30.
-				float Value = UI_Script.MonoSingleton<BriroDex.DataManager>.instance.ConfigData.ADIntervalSec - UI_Script.MonoSingleton<BriroDex.DataManager>.instance.UserInfo.UserStore.Gift_ElapseSec;
+				float Value = MonoSingleton<BriroDex.DataManager>.instance.ConfigData.ADIntervalSec - MonoSingleton<BriroDex.DataManager>.instance.UserInfo.UserStore.Gift_ElapseSec;
 				return string.Format(Text, G_Common.TimeSpan_MMSS(Value));
 			};
 			Label_Subject.Set_Update();

@@ -76,7 +76,7 @@ public class Page_PopGiftResult : UI_Script.UI_Page
 	{
 		if (ADData == null) { return; }
 		this.ADClear = ADClear;
-		Img_GiftResult.sprite = UI_Script.MonoSingleton<SpritePackManager>.instance.Get_Item("UI_Store", ADData.Tag_Res);
+		Img_GiftResult.sprite = MonoSingleton<SpritePackManager>.instance.Get_Item("UI_Store", ADData.Tag_Res);
 		this.GetValue = GetValue;
 		Label_GiftResult.Label_Number = (int)ADData.Key_Desc;
 		Label_GiftResult.Set_Update();
@@ -92,7 +92,7 @@ public class Page_PopGiftResult : UI_Script.UI_Page
 	public void Set_ExpeditionView(Data_Expedition ExpeditionData, string GetValue)
     {
 		if (ExpeditionData == null) { return; }
-		Img_GiftResult.sprite = UI_Script.MonoSingleton<SpritePackManager>.instance.Get_Item("UI_Store", ExpeditionData.Tag_Res);
+		Img_GiftResult.sprite = MonoSingleton<SpritePackManager>.instance.Get_Item("UI_Store", ExpeditionData.Tag_Res);
 		this.GetValue = GetValue;
 		Label_GiftResult.Label_Number = (int)ExpeditionData.Key_ResultDesc;
 		Label_GiftResult.Set_Update();

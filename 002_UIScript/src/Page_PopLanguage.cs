@@ -29,7 +29,7 @@ public class Page_PopLanguage : UI_Script.UI_Page
 		{
 			Btn_Close.AddTriggerEvent(UnityEngine.EventSystems.EventTriggerType.PointerClick, (UnityEngine.EventSystems.BaseEventData sender) =>
 			{
-				UI_Script.MonoSingleton<SoundManager>.instance.Set_AudioPlay("SE", "GameAudioPack", "se_button_fail");
+				MonoSingleton<SoundManager>.instance.Set_AudioPlay("SE", "GameAudioPack", "se_button_fail");
 				SetActive(false);
 			});
 		}
@@ -87,7 +87,7 @@ public class Page_PopLanguage : UI_Script.UI_Page
 		// new language.
 		LabelManager.instance.CountryCode = CountryCode;
 
-		var Page = UI_Script.MonoSingleton<PageManager>.instance.Get_Page<Page_Option>(E_PageName.PopOption);
+		var Page = MonoSingleton<PageManager>.instance.Get_Page<Page_Option>(E_PageName.PopOption);
 		if(Page != null)
         {
 			Page.Set_LanguageIcon();

@@ -28,7 +28,7 @@ public class Page_PopNotification : UI_Page
         Btn_Notification.AddTriggerEvent(EventTriggerType.PointerUp, sender =>
         {
             SoundManager.instance.Set_AudioPlay("SE", "GameAudioPack", "se_button_basic", 0.0f);
-            Data_Url Info = DataManager.instance.Get_Url(E_UrlType.E_CS_Shop);
+            Data_Url Info = DataManager.instance.Get_Url(E_UrlType.Notification);
             if (Info != null)
             {
                 Application.OpenURL(Info.Url);

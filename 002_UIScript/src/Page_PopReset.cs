@@ -4,10 +4,8 @@ using UI_Script;
 using PM_Data;
 using BriroDex;
 using System.Collections;
-using Utils;
 using System.Collections.Generic;
 using NetworkKit;
-using EVIL.HeroStory;
 
 /// <summary>
 /// Paid progress reset; Open accepts only Remote-type store items, and Key_Target chooses the
@@ -91,7 +89,7 @@ public class Page_PopReset : UI_Page
 
         // Target values other than Positive and Negative keep the text and colour from the
         // previous open.
-        switch ((Define.E_ResetType)StoreInfo.Key_Target)
+        switch ((Define.E_ResetType)(int)StoreInfo.Key_Target)
         {
             case Define.E_ResetType.Positive:
                 Label_Desc.Label_Number = (int)Define.E_TextDefine.Text_160109;

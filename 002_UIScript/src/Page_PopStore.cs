@@ -113,7 +113,7 @@ public class Page_PopStore : UI_Page
                     Panel_Default.gameObject.SetActive(false);
                     Panel_Reset.gameObject.SetActive(true);
                     Label_RestCost.text = G_Common.Get_BigIntText(BriroDex.DataManager.UserData.UserInfo.UserGoods.GasCollect.ToChar());
-                    ListBox.Work<Data_Store, Store_Form>(BriroDex.DataManager.StoreData.Get_StoreList(E_ItemType.CH_ResetPoint));
+                    ListBox.Work<Data_Store, Store_Form>(BriroDex.DataManager.StoreData.Get_StoreList(E_ItemType.Reset));
 
                     // Until tutorial nine is cleared, the list is scrolled to its first entry and
                     // the tutorial page is opened over it.

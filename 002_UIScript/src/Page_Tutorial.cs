@@ -88,7 +88,7 @@ public class Page_Tutorial : UI_Page
             return;
 
         // The next page is opened before this one closes so both are never hidden at once.
-        if (NextPage != E_PageName.Empty)
+        if (NextPage != E_PageName.None)
             MonoSingleton<PageManager>.instance.SetActive_Page(true, NextPage);
 
         SetActive(false);

@@ -1,7 +1,6 @@
 using PM_Data;
 using System;
 using System.Collections;
-using System.Numerics;
 using UI_Script;
 using UnityEngine;
 using UnityEngine.EventSystems;
@@ -440,14 +439,14 @@ public class PlanetConsole_Form : UI_Form
                     MonoSingleton<SoundManager>.instance.Set_AudioPlay("SE", "GameAudioPack", "se_button_fail");
                     return;
                 }
-                // When the player cannot afford it, the shortage popup is shown with the hammer
+                // When the player cannot afford it, the shortage popup is shown with the cube
                 // cost name in place of the purchase popup.
                 if (DataManager.StoreData.Get_BoostCostCheck(PlanetData) == false)
                 {
                     var Page = MonoSingleton<PageManager>.instance.Get_Page<Page_PopMessageResult>(E_PageName.PopNoGoodsResult);
                     Page.Label_Message.Set_CustomText = (Number, Text) =>
                     {
-                        return string.Format(Text, DataManager.TextData.Get_CostText(PM_Data.E_CostType.Hammer));
+                        return string.Format(Text, DataManager.TextData.Get_CostText(PM_Data.E_CostType.Cube));
                     };
                     Page.SetReActive();
                     return;

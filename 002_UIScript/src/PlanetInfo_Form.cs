@@ -2,8 +2,6 @@ using System;
 
 using UnityEngine;
 
-using G_Common = MonoWorker.G_Define;
-using G_Worker = MonoWorker.Single_Functions;
 using PM_Data;
 using UI_Script;
 using UnityEngine.UI;

@@ -1,11 +1,9 @@
 using System;
 using UnityEngine;
 
-using G_Worker = MonoWorker.Single_Functions;
 using PM_Data;
 using UI_Script;
 using UnityEngine.UI;
-using G_Common = MonoWorker.G_Define;
 
 /// <summary>
 /// 실제 보여지는 행성들
@@ -183,7 +181,7 @@ public class Planet_Form : UI_Form {
 			if( !BriroDex.DataManager.PlanetData.Get_PlanetCostCheck( (int)PlanetData.IDX ) ) {
 				var p = MonoSingleton<PageManager>.instance.Get_Page<Page_PopMessageResult>( E_PageName.PopNoGoodsResult );
 				p.Label_Message.Set_CustomText = ( Number, Text ) => {
-					return string.Format( Text, BriroDex.DataManager.TextData.Get_CostText( PM_Data.E_CostType.cash ) );
+					return string.Format( Text, BriroDex.DataManager.TextData.Get_CostText( PM_Data.E_CostType.Crystal ) );
 				};
 				p.Label_Message.Set_Update();
 				p.SetReActive();

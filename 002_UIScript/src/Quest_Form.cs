@@ -1,10 +1,8 @@
 using UnityEngine;
 
-using G_Worker = MonoWorker.Single_Functions;
 using PM_Data;
 using UI_Script;
 using UnityEngine.UI;
-using G_Common = MonoWorker.G_Define;
 
 /// <summary>
 /// One list row that raises a planet's management level and shows the reward percent.

@@ -4,6 +4,7 @@ using UnityEngine;
 using UnityEngine.EventSystems;
 using UnityEngine.UI;
 using BriroDex;
+using System.Collections;
 /// <summary>
 /// Tappable space object: each tap costs one battle object count and one HP; at zero HP it pays out
 /// goods and either plays its delete animation or speeds away.
@@ -267,12 +268,12 @@ public class SpaceObject : MonoWorker
 		{
 			switch (GoodsType)
 			{
-				case E_GoodsType.Mineral: 
+				case E_GoodsType.CollectBoost: 
 					Img_Icon.sprite = SpritePackManager.instance.Get_Item("UI_Store", "store_gift_highmineral");
-					// Mineral rewards are shown with a "Sec" suffix.
+					// Boost rewards are shown with a "Sec" suffix.
 					GoodsValue += "Sec";
 					break;
-				case E_GoodsType.Crystal:
+				case E_GoodsType.Cristal:
 					Img_Icon.sprite = SpritePackManager.instance.Get_Item("UI_Default", "ui_store_crystal");
 					break;
 				case E_GoodsType.Cube:

@@ -111,18 +111,18 @@ public class TalkManager : MonoSingleton<TalkManager>
             // so it plays only once.
             if (true == this.ManagerInfo.IsFirst)
             {
-                this.SetTalk(PM_Data.E_TalkType.FIRST);
+                this.SetTalk(PM_Data.E_TalkType.Greeting);
                 this.ManagerInfo.IsFirst = false;
             }
             else
             {
                 if (IsLogin)
                 {
-                    this.SetTalk(PM_Data.E_TalkType.LOGIN);
+                    this.SetTalk(PM_Data.E_TalkType.Login);
                 }
                 else
                 {
-                    this.SetTalk(PM_Data.E_TalkType.BIRTHDAY);
+                    this.SetTalk(PM_Data.E_TalkType.Birthday);
                 }
             }
 
@@ -164,7 +164,7 @@ public class TalkManager : MonoSingleton<TalkManager>
         {
             this.TalkLevel = _checklevel;
 
-            if (this.TalkLevel == PM_Data.F_TalkLevel.MAX)
+            if (this.TalkLevel == PM_Data.F_TalkLevel.Trippy)
             {
                 this.ManagerInfo.CheckHeart();
             }
@@ -225,10 +225,10 @@ public class TalkManager : MonoSingleton<TalkManager>
         // A level outside 0 to 100 leaves no flag set, so the result is 0.
         PM_Data.F_TalkLevel _level = (PM_Data.F_TalkLevel)0;
 
-        if (0 <= DesirabilityLv && DesirabilityLv <= 33) { _level |= PM_Data.F_TalkLevel.LOW; }
-        if (34 <= DesirabilityLv && DesirabilityLv <= 66) { _level |= PM_Data.F_TalkLevel.MIDDEL; }
-        if (67 <= DesirabilityLv && DesirabilityLv <= 99) { _level |= PM_Data.F_TalkLevel.HIGH; }
-        if (100 <= DesirabilityLv && DesirabilityLv <= 100) { _level |= PM_Data.F_TalkLevel.MAX; }
+        if (0 <= DesirabilityLv && DesirabilityLv <= 33) { _level |= PM_Data.F_TalkLevel.Normal; }
+        if (34 <= DesirabilityLv && DesirabilityLv <= 66) { _level |= PM_Data.F_TalkLevel.LittleGood; }
+        if (67 <= DesirabilityLv && DesirabilityLv <= 99) { _level |= PM_Data.F_TalkLevel.Fine; }
+        if (100 <= DesirabilityLv && DesirabilityLv <= 100) { _level |= PM_Data.F_TalkLevel.Trippy; }
 
         return _level;
     }
@@ -242,7 +242,7 @@ public class TalkManager : MonoSingleton<TalkManager>
             // seconds after the last one.
             if (this.LastTalkTime + this.NextIdleInterval <= Time.time)
             {
-                this.SetTalk(PM_Data.E_TalkType.IDLE);
+                this.SetTalk(PM_Data.E_TalkType.Idle);
                 this.NextIdleInterval = UnityEngine.Random.Range(MinInterval, MaxInterval);
             }
 

@@ -1,24 +1,23 @@
-namespace Mono.Math
+using Mono.Math;
+
+/// <summary>
+/// The project's own helpers on Mono.Security's BigInteger, which has neither.
+/// </summary>
+public static class BigIntegerExtension
 {
     /// <summary>
-    /// The project's own helpers on Mono.Security's BigInteger, which has neither.
+    /// Raises Number to the power Exponent (Exponent of 0 or less gives 1).
     /// </summary>
-    public static class BigIntegerExtension
+    public static BigInteger Pow(this BigInteger Number, int Exponent)
     {
-        /// <summary>
-        /// Raises Number to the power Exponent (Exponent of 0 or less gives 1).
-        /// </summary>
-        public static BigInteger Pow(this BigInteger Number, int Exponent)
-        {
-            BigInteger result = 1;
-            for (int i = 0; i < Exponent; i++)
-                result = result * Number;
-            return result;
-        }
-
-        /// <summary>
-        /// The decimal digits of Number, most significant first; G_Common.Get_BigIntText reads them.
-        /// </summary>
-        public static char[] ToChar(this BigInteger Number) => Number.ToString().ToCharArray();
+        BigInteger result = 1;
+        for (int i = 0; i < Exponent; i++)
+            result = result * Number;
+        return result;
     }
+
+    /// <summary>
+    /// The decimal digits of Number, most significant first; G_Common.Get_BigIntText reads them.
+    /// </summary>
+    public static char[] ToChar(this BigInteger Number) => Number.ToString().ToCharArray();
 }

@@ -5,7 +5,7 @@ namespace PM_Data
     public enum E_TalkType : byte
     {
         /// <summary>
-        /// The values are consecutive from 1 to 11. Zero means none. The TalkValue import is not
+        /// The values are consecutive from 1 to 12. Zero means none. The TalkValue import is not
         /// used by this enum.
         /// </summary>
         None = 0,
@@ -31,5 +31,7 @@ namespace PM_Data
         TouchFace = 10,
 
         TouchHead = 11,
+
+        Birthday = 12,
     }
 }

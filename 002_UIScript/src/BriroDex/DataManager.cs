@@ -31,7 +31,7 @@ namespace BriroDex
         /// <summary>
         /// 서버 요청 주소
         /// </summary>
-        private const string RequestUri = "http://game-server.example:888/Request.aspx?command=";
+        private static readonly string RequestUri = Environment.GetEnvironmentVariable("GAME_SERVER_URI") ?? "http://game-server.example:888/Request.aspx?command=";
         private const string SRUri_GameVersion = "G_GameVersion";
         private const string SRUri_GameTable = "G_GameTable";
         private const string SRUri_S_LogClient = "S_Log_Client";
@@ -465,13 +465,13 @@ namespace BriroDex
 
                 switch (ADData.GoodsType)
                 {
-                    case E_GoodsType.PremiumResource:
+                    case E_GoodsType.CollectBoost:
                         ResultValue = ADValue.ToString();
                         Gift_PremiumResource(ADValue);
 
                         break;
 
-                    case E_GoodsType.TimeWarp:
+                    case E_GoodsType.NowCollect:
 
                         IList<Data_Planet> Planets = Get_PlanetList();
                         if (Planets == null) break;
@@ -1158,13 +1158,13 @@ namespace BriroDex
             UserInfo.User_Character.Set_AddBodyCount(1);
 
             if (200 <= UserInfo.User_Character.Touch_Body)
-                Set_AchieveClear(E_AchieveType.HipBody, 200);
+                Set_AchieveClear(E_AchieveType.BodyTouch, 200);
 
             if (1000 <= UserInfo.User_Character.Touch_Body)
-                Set_AchieveClear(E_AchieveType.HipBody, 1000);
+                Set_AchieveClear(E_AchieveType.BodyTouch, 1000);
 
             if (UserInfo.User_Character.Touch_Body % 50 == 0)
-                Set_LeaderBoardRecord(E_BoardType.Touch, (int)Touch_Position.Body, UserData.UserInfo.User_Character.Touch_Body);
+                Set_LeaderBoardRecord(E_BoardType.TotalTouch, (int)Touch_Position.Body, UserData.UserInfo.User_Character.Touch_Body);
         }
 
         public void Set_BreastTouch()
@@ -1172,13 +1172,13 @@ namespace BriroDex
             UserInfo.User_Character.Set_AddBreastCount(1);
 
             if (200 <= UserInfo.User_Character.Touch_Breast)
-                Set_AchieveClear(E_AchieveType.HipBreast, 200);
+                Set_AchieveClear(E_AchieveType.BreastTouch, 200);
 
             if (1000 <= UserInfo.User_Character.Touch_Breast)
-                Set_AchieveClear(E_AchieveType.HipBreast, 1000);
+                Set_AchieveClear(E_AchieveType.BreastTouch, 1000);
 
             if (UserInfo.User_Character.Touch_Breast % 50 == 0)
-                Set_LeaderBoardRecord(E_BoardType.Touch, (int)Touch_Position.Breast, UserData.UserInfo.User_Character.Touch_Breast);
+                Set_LeaderBoardRecord(E_BoardType.TotalTouch, (int)Touch_Position.Breast, UserData.UserInfo.User_Character.Touch_Breast);
         }
 
         public void Set_FaceTouch()
@@ -1186,13 +1186,13 @@ namespace BriroDex
             UserInfo.User_Character.Set_AddFaceCount(1);
 
             if (200 <= UserInfo.User_Character.Touch_Face)
-                Set_AchieveClear(E_AchieveType.TapFace, 200);
+                Set_AchieveClear(E_AchieveType.FaceTouch, 200);
 
             if (1000 <= UserInfo.User_Character.Touch_Face)
-                Set_AchieveClear(E_AchieveType.TapFace, 1000);
+                Set_AchieveClear(E_AchieveType.FaceTouch, 1000);
 
             if (UserInfo.User_Character.Touch_Face % 50 == 0)
-                Set_LeaderBoardRecord(E_BoardType.Touch, (int)Touch_Position.Face, UserData.UserInfo.User_Character.Touch_Face);
+                Set_LeaderBoardRecord(E_BoardType.TotalTouch, (int)Touch_Position.Face, UserData.UserInfo.User_Character.Touch_Face);
         }
 
         public void Set_HeadTouch()
@@ -1200,13 +1200,13 @@ namespace BriroDex
             UserInfo.User_Character.Set_AddHeadCount(1);
 
             if (200 <= UserInfo.User_Character.Touch_Head)
-                Set_AchieveClear(E_AchieveType.TapHead, 200);
+                Set_AchieveClear(E_AchieveType.HeadTouch, 200);
 
             if (1000 <= UserInfo.User_Character.Touch_Head)
-                Set_AchieveClear(E_AchieveType.TapHead, 1000);
+                Set_AchieveClear(E_AchieveType.HeadTouch, 1000);
 
             if (UserInfo.User_Character.Touch_Head % 50 == 0)
-                Set_LeaderBoardRecord(E_BoardType.Touch, (int)Touch_Position.Head, UserData.UserInfo.User_Character.Touch_Head);
+                Set_LeaderBoardRecord(E_BoardType.TotalTouch, (int)Touch_Position.Head, UserData.UserInfo.User_Character.Touch_Head);
         }
 
         /// <summary>
@@ -1251,7 +1251,7 @@ namespace BriroDex
 
                     ManagerData.OnAchieveUnlock = delegate (int IDX, int Key)
                       {
-                          Set_AchieveClear(E_AchieveType.ManagerAllUnlock, Key, () =>
+                          Set_AchieveClear(E_AchieveType.MasterOfManager, Key, () =>
                           {
                               var ManagerList = Get_GalaxyManagerList(Key);
                               if (!this.ICollectionCheck(ManagerList)) return false;
@@ -1268,12 +1268,12 @@ namespace BriroDex
 
                     ManagerData.OnAchieveLv = (Key, Lv, MaxLv, TopLv) =>
                     {
-                        Set_LeaderBoardRecord(E_BoardType.ManagerLevel, Key, TopLv);
+                        Set_LeaderBoardRecord(E_BoardType.ManagerLv, Key, TopLv);
                     };
 
                     ManagerData.OnHeartFull = delegate (int Key)
                     {
-                        Set_AchieveClear(E_AchieveType.HeartFull, Key);
+                        Set_AchieveClear(E_AchieveType.ManagerHeartFull, Key);
                     };
 
                     if (ManagerData.Planet == null)
@@ -1302,16 +1302,16 @@ namespace BriroDex
 
                     ManagerData.OnAchieveLv = delegate (int Key, int Lv, int MaxLv, int TopLv)
                     {
-                        Set_LeaderBoardRecord(E_BoardType.ManagerLevel, Key, TopLv);
+                        Set_LeaderBoardRecord(E_BoardType.ManagerLv, Key, TopLv);
 
                         if (TopLv < 15) return;
 
-                        Set_AchieveClear(E_AchieveType.GlobalLevel3, Key, null);
+                        Set_AchieveClear(E_AchieveType.ManagerLv15, Key, null);
                     };
 
                     ManagerData.OnHeartFull = delegate (int Key)
                     {
-                        Set_AchieveClear(E_AchieveType.HeartFull, Key);
+                        Set_AchieveClear(E_AchieveType.ManagerHeartFull, Key);
                     };
 
                     this.SetAdd(DicGlobalManager, (int)ManagerData.IDX, ManagerData);
@@ -1862,7 +1862,7 @@ namespace BriroDex
 
                 PlanetData.OnAchieveUnlock = delegate (int Key)
                 {
-                    var Achieve = Get_Achieve(E_AchieveType.GalaxyPlanetUnlockAll, Key);
+                    var Achieve = Get_Achieve(E_AchieveType.MasterOfPlanet, Key);
                     if (Achieve == null)
                         return;
 
@@ -1886,7 +1886,7 @@ namespace BriroDex
                 {
                     if (TopLv < 999) return;
 
-                    Set_AchieveClear(E_AchieveType.PlanetLevel, Key);
+                    Set_AchieveClear(E_AchieveType.PlanetLv999, Key);
                 };
 
                 this.SetAdd(DicPlanet, (int)PlanetData.IDX, PlanetData);
@@ -2305,12 +2305,12 @@ namespace BriroDex
 
             switch (SpaceObject.GoodsType)
             {
-                case E_GoodsType.PremiumResource:
+                case E_GoodsType.CollectBoost:
                     Gift_PremiumResource(SpaceObject.GoodsValue);
                     ResultValue = SpaceObject.GoodsValue.ToString();
                     break;
 
-                case E_GoodsType.TimeWarp:
+                case E_GoodsType.NowCollect:
 
                     BigInteger BigObject = Get_TimeCrystal_Sec(Get_PlanetList(), (int)SpaceObject.GoodsValue);
                     ResultValue = G_Common.Get_BigIntText(BigObject.ToChar());
@@ -2649,7 +2649,7 @@ namespace BriroDex
                 case E_ItemType.PlanetBoost:
                     return this.GetData(DicBoostStore, IDX);
 
-                case E_ItemType.ItemReset:
+                case E_ItemType.Reset:
                     return this.GetData(DicResetStore, IDX);
             }
 
@@ -2698,7 +2698,7 @@ namespace BriroDex
                 case E_ItemType.PlanetBoost:
                     return DicBoostStore.Values;
 
-                case E_ItemType.ItemReset:
+                case E_ItemType.Reset:
                     return DicResetStore.Values;
             }
 
@@ -2786,7 +2786,7 @@ namespace BriroDex
                     break;
 
                 //채굴 기기 초기화(100)
-                case E_ItemType.ItemReset:
+                case E_ItemType.Reset:
                     Buy_Reset(StoreInfo, ResultAction);
                     break;
 
@@ -3392,15 +3392,15 @@ namespace BriroDex
 
             if (5 <= UserInfo.UserStore.ResetCount)
             {
-                Set_AchieveClear(E_AchieveType.TranscendOpen, 1);
+                Set_AchieveClear(E_AchieveType.SpaceReset, 1);
             }
 
             if (10 <= UserInfo.UserStore.ResetCount)
             {
-                Set_AchieveClear(E_AchieveType.TranscendOpen, 2);
+                Set_AchieveClear(E_AchieveType.SpaceReset, 2);
             }
 
-            Set_LeaderBoardRecord(E_BoardType.Galaxy, 1, UserInfo.UserStore.ResetCount);
+            Set_LeaderBoardRecord(E_BoardType.ResetCount, 1, UserInfo.UserStore.ResetCount);
         }
 
         /// <summary>
@@ -3524,11 +3524,11 @@ namespace BriroDex
 
                 switch(StoreInfo.ItemType)
                 {
-                    case E_ItemType.ItemReset:
+                    case E_ItemType.Reset:
                         this.SetAdd(DicResetStore, (int)StoreInfo.Key_Target, StoreInfo);
                         break;
 
-                    case E_ItemType.UniformParts:
+                    case E_ItemType.Costume:
                         var Costume = this.GetData_NE(DicCostumeStore, (int)StoreInfo.Key_Target);
                         if (Costume == null)
                         {

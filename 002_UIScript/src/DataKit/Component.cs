@@ -40,18 +40,6 @@ public interface IComponentInit {
     bool StartInit(object sender = null);
 }
 
-/// <summary>
-/// Frame events are keyed by frame number. Adding again at the same number goes to whatever the
-/// implementer does with that key.
-/// </summary>
-public interface IUI_Animator {
-    int LastFrameNumber { get; }
-    void AddEvent(int FrameNumber, Action<IUI_Animator> CallEvent);
-    void DeleteEvent(int FrameNumber);
-    void Play();
-    void Stop();
-}
-
 #endregion
 
 namespace DataKit {
@@ -60,27 +48,6 @@ namespace DataKit {
     /// as the input.
     /// </summary>
     public delegate TValue ConvertHandler<TValue>(TValue sender) where TValue : class;
-}
-
-/// <summary>
-/// Login and result callbacks report success as a bool. ResultCallBack defaults to null, so
-/// implementations must handle a missing callback.
-/// </summary>
-public interface IPlatform {
-    bool IsLogined { get; }
-    UnityEngine.SocialPlatforms.ILocalUser LocalUser { get; }
-    string Account { get; }
-    string E_Mail { get; }
-    void Initialize();
-    void Login(Action<bool> LoginCallBack);
-    void Logout();
-    Texture2D GetThumbnail();
-    string GetName();
-    void ShowLeaderBoard();
-    void ShowAchievement();
-    void ClearAchievement(string UnlockID, Action<bool> ResultCallBack = null);
-    void ProgressAchievement(string UnlockID, double NowProgress, Action<bool> ResultCallBack = null);
-    void PostToLeaderboard(long Score, string LeadereBoardID, Action<bool> ResultCallBack = null);
 }
 
 #region GPGS전용
@@ -255,10 +222,6 @@ public delegate bool GetKeyHandler<TKey, TValue>(TValue sender, out TKey Key) wh
 /// </summary>
 public delegate TItem ItemWorkHandler<TValue, TItem>(TValue[] ItemArray, int Index) where TValue : class where TItem : class;
 public delegate TItem ItemWorkHandler<TValue, TKey, TItem>(TValue[] ItemArray, out TKey Key, int Index) where TValue : class where TItem : class;
-public interface IGPGS {
-    void GPGS_Logout();
-    void GPGS_Initialize();
-}
 namespace GoogleMobileAds.Api {
     using System;
 

@@ -2,15 +2,6 @@ using UnityEngine.Events;
 
 namespace UI_Script
 {
-	public interface IElement {
-		ElementHandler OnEnableEvent { get; set; }
-		ElementHandler OnDisableEvent { get; set; }
-		ElementHandler OnResetEvent { get; set; }
-		ElementHandler OnDestroyEvent { get; set; }
-		void SetActive(bool value);
-		void SetReset();
-	}
-
 	/// <summary>
 	/// Base for interface elements; it runs the one-time first sequence before the element is first
 	/// shown and raises enable, disable, reset and destroy events.
