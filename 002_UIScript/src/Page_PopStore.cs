@@ -91,21 +91,21 @@ public class Page_PopStore : UI_Page
                 {
                     Panel_Default.gameObject.SetActive(true);
                     Panel_Reset.gameObject.SetActive(false);
-                    ListBox.Work<Data_Store, Store_Form>(BriroDex.DataManager.StoreData.Get_StoreList(E_CostType.Ads));
+                    ListBox.Work<Data_Store, Store_Form>(BriroDex.DataManager.StoreData.Get_StoreList(E_CostType.Gold));
                 }
                 break;
             case 2: // 보석
                 {
                     Panel_Default.gameObject.SetActive(true);
                     Panel_Reset.gameObject.SetActive(false);
-                    ListBox.Work<Data_Store, Store_Form>(BriroDex.DataManager.StoreData.Get_StoreList(E_CostType.Diamond));
+                    ListBox.Work<Data_Store, Store_Form>(BriroDex.DataManager.StoreData.Get_StoreList(E_CostType.Cube));
                 }
                 break;
             case 3: // 복귀 보상
                 {
                     Panel_Default.gameObject.SetActive(true);
                     Panel_Reset.gameObject.SetActive(false);
-                    ListBox.Work<Data_Store, Store_Form>(BriroDex.DataManager.StoreData.Get_StoreList(E_CostType.Active));
+                    ListBox.Work<Data_Store, Store_Form>(BriroDex.DataManager.StoreData.Get_StoreList(E_CostType.Gas));
                 }
                 break;
             case 4: // 재환생

@@ -20,11 +20,5 @@ namespace PM_Data
         Gas = 4,
 
         Point = 5,
-
-        Ads = 6,
-
-        Diamond = 7,
-
-        Active = 8,
     }
 }

@@ -10,7 +10,8 @@
 //   object fills a field of a UnityEngine.Object type with a child GameObject of the same form (its name is the
 //   field's, "<field>_<index>" in an array, or its own "name"; "active": false deactivates it; the component
 //   defaults to the field's type) and any other class or struct field member by member (an array also fills a
-//   Vector2/Vector3/Color). A string in a UnityEngine.Object field is a blank child or asset of that name.
+//   Vector2/Vector3/Color). A string in a UnityEngine.Object field is the child of that name the view made already
+//   (a reference), else a blank child or asset of that name.
 //   Without a view the prefab carries the script whose class name is the segment, or else T itself.
 // - Then every serialized UnityEngine.Object field of the prefab's scripts that is still null is filled: a
 //   component type with a blank child GameObject named after the field carrying it (GameObject: the blank child;
@@ -323,7 +324,13 @@ namespace StandIn
         {
             bool asset = type != typeof(GameObject) && !typeof(Component).IsAssignableFrom(type);
             if (value.ValueKind == JsonValueKind.String)
-                return asset ? Asset(type, value.GetString()) : Blank(type, value.GetString(), owner, depth + 1);
+            {
+                if (asset)
+                    return Asset(type, value.GetString());
+                // The name of a child the view made already: a reference to it (several fields, one object).
+                Transform named = owner.transform.Find(value.GetString());
+                return named == null ? Blank(type, value.GetString(), owner, depth + 1) : Pick(named.gameObject, type) ?? Scene.AddComponent(named.gameObject, type);
+            }
             if (value.ValueKind != JsonValueKind.Object)
                 return null;
             if (value.TryGetProperty("name", out JsonElement ownName) && ownName.ValueKind == JsonValueKind.String)
