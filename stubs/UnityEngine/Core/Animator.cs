@@ -8,6 +8,7 @@ using System.Reflection;
 
 namespace UnityEngine
 {
+    [System.Serializable]
     public class AnimationEvent
     {
         public float time;
