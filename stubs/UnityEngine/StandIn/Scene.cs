@@ -385,6 +385,9 @@ namespace StandIn
 
         internal static Object FindObjectOfType(Type type)
         {
+            // While Quit unloads the scene nothing is found any more, as when the engine tears a scene down.
+            if (s_Unloading)
+                return null;
             foreach (GameObject go in Objects.ToArray())
             {
                 if (go.m_Destroyed || !go.activeInHierarchy)
@@ -413,11 +416,14 @@ namespace StandIn
                         Messages.Send(mb, "OnApplicationQuit");
                 }
             }
+            s_Unloading = true;
             foreach (Transform root in Roots.ToArray())
                 DestroyNow(root.m_GameObject);
             s_DestroyQueue.Clear();
             Clear();
         }
+
+        private static bool s_Unloading;
 
         /// <summary>Drops every object without messages (Host.Reset).</summary>
         internal static void Clear()
@@ -432,6 +438,7 @@ namespace StandIn
             Roots.Clear();
             s_Ticking.Clear();
             s_DestroyQueue.Clear();
+            s_Unloading = false;
         }
     }
 }
