@@ -1,0 +1,64 @@
+using System;
+using System.IO;
+using BriroDex;
+using NetworkKit;
+using Xunit;
+
+namespace Game.Tests
+{
+    // DataManager's own requests against the server stand-in.
+    public class ServerTests
+    {
+        static (Result, int) Request(GameRun run, Action<Action<Result, int>> request)
+        {
+            (Result, int)? answer = null;
+            StandIn.Host.Invoke(() => request((result, code) => answer = (result, code)));
+            for (int i = 0; i < 50 && answer == null; i++)
+                run.Do("wait 0.2");
+            Assert.True(answer.HasValue, "no answer");
+            return answer.Value;
+        }
+
+        [Fact]
+        public void Table_download_fills_the_planets_managers_and_galaxies()
+        {
+            using var run = new GameRun();
+            run.Do("wait 1");
+            Assert.Equal((Result.SUCCESS, 1), Request(run, DataManager.instance.Req_GameTable));
+            StandIn.Host.Invoke(() =>
+            {
+                Assert.Equal(2, (int)DataManager.PlanetData.Get_Planet(4).Key_Galaxy);
+                Assert.Equal("10000", DataManager.PlanetData.Get_Planet(6).UnlockCost.ToString());
+                Assert.Same(DataManager.PlanetData.Get_Planet(3), DataManager.ManagerData.Get_Manager(3).Planet);
+                Assert.NotNull(DataManager.ManagerData.Get_GlobalManager(10003));
+                Assert.NotNull(DataManager.GalaxyData.Get_Galaxy(2));
+                Assert.Null(DataManager.GalaxyData.Get_Galaxy(3));
+            });
+        }
+
+        [Fact]
+        public void Login_and_a_cloud_slot_saved_then_loaded_back()
+        {
+            using var run = new GameRun();
+            run.ToMainScreen();
+            Assert.Equal((Result.SUCCESS, 1), Request(run, DataManager.UserData.Req_Login));
+            StandIn.Host.Invoke(() =>
+            {
+                Assert.True(DataManager.UserData.UserInfo.IsLogined);
+                Assert.False(string.IsNullOrEmpty(DataManager.UserData.UserInfo.UserCode));
+                DataManager.UserData.UserInfo.UserGoods.Crystal = 321;
+                DataManager.UserData.Save_GoodsData();
+            });
+            string goods = Path.Combine(run.DataDir, "Info02.bin");
+            byte[] saved = File.ReadAllBytes(goods);
+
+            Assert.Equal((Result.SUCCESS, 1), Request(run, done => DataManager.UserData.Req_SaveGameData(2, done)));
+            StandIn.Host.Invoke(() => Assert.NotNull(DataManager.UserData.SaveSlotInfo.Slot02_Time));
+            File.Delete(goods);
+            Assert.Equal((Result.SUCCESS, 1), Request(run, done => DataManager.UserData.Req_LoadGameData(2, done)));
+            Assert.Equal(saved, File.ReadAllBytes(goods));
+            // An empty slot has nothing to load.
+            Assert.NotEqual(1, Request(run, done => DataManager.UserData.Req_LoadGameData(3, done)).Item2);
+        }
+    }
+}
