@@ -6,7 +6,7 @@ namespace PM_Data
     public enum E_ItemType : byte
     {
         /// <summary>
-        /// Byte-backed. Costume (99) and Reset (100) are set apart from the consecutive 1–17 range.
+        /// Byte-backed. Costume (99) and Reset (100) are set apart from the consecutive 1–9 range.
         /// The comments next to Cube and PremiumResource name other currencies than their member
         /// names.
         /// </summary>
@@ -20,14 +20,6 @@ namespace PM_Data
         PlanetFarm = 7,          // 농장
         GasMining = 8,           // 가스 채굴기
         CargoReform = 9,         // 핵 재배치
-        TimeReward = 10,
-        TechCube = 11,
-        KitNormal = 12,
-        KitMiddle = 13,
-        KitHard = 14,
-        Staff = 15,
-        Technique = 16,
-        GetTechnique = 17,
         Costume = 99,            // 복장 시스템
         Reset = 100              // 프레스티지 리셋
     }

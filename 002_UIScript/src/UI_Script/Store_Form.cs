@@ -168,14 +168,12 @@ namespace UI_Script
 						});
 						break;
 					}
-					case E_ItemType.TimeReward:
-					case E_ItemType.TechCube:
-					case E_ItemType.KitNormal:
-					case E_ItemType.KitMiddle:
-					case E_ItemType.KitHard:
-					case E_ItemType.Staff:
-					case E_ItemType.Technique:
-					case E_ItemType.GetTechnique:
+					case E_ItemType.PremiumResource:
+					case E_ItemType.TimeWarp:
+					case E_ItemType.WormHole:
+					case E_ItemType.PlanetFarm:
+					case E_ItemType.GasMining:
+					case E_ItemType.CargoReform:
 					{
 						Page_PopBuy PopBuy = PageManager.instance.Get_Page<Page_PopBuy>(E_PageName.PopBuy);
 						PopBuy.BuySuccessEvent = BuySuccess;
@@ -226,8 +224,8 @@ namespace UI_Script
 			}
 		}
 		/// <summary>
-		/// Called after a successful purchase; kit, staff and technique offers are one-time, so the
-		/// button is disabled.
+		/// Called after a successful purchase; every offer but the cube pack and the time warp stays
+		/// bought until its timer or flag is cleared, so the button is disabled.
 		/// </summary>
 		private void BuySuccess()
 		{
@@ -243,14 +241,12 @@ namespace UI_Script
 					}
 					break;
 				}
-				case E_ItemType.TechCube: break;
-				case E_ItemType.TimeReward: break;
-				case E_ItemType.KitNormal:
-				case E_ItemType.KitMiddle:
-				case E_ItemType.KitHard:
-				case E_ItemType.Staff:
-				case E_ItemType.Technique:
-				case E_ItemType.GetTechnique:
+				case E_ItemType.TimeWarp: break;
+				case E_ItemType.PremiumResource:
+				case E_ItemType.WormHole:
+				case E_ItemType.PlanetFarm:
+				case E_ItemType.GasMining:
+				case E_ItemType.CargoReform:
 				{
 					Set_BtnEnable(false);
 					break;
