@@ -72,7 +72,8 @@ namespace Game.Tests
             string bought = run.Do("tap Page_PopBuy(Clone)/Btn_Yes", "wait 0.5", "screen");
             Assert.DoesNotContain("Page_PopBuy(Clone)", bought);
             Assert.Contains("Page_Interface(Clone)/Label_Cube: 15", bought);
-            Assert.True(DataManager.UserData.UserInfo.UserStore.IsStore_20001);
+            // The premium resource runs for its hour, shown on the buff icons.
+            Assert.Contains("Page_BuffIcons(Clone)/Label_HighmineralRemainingTime: 01:00:00", bought);
 
             // Bought once, it is not ready again until its hour is over.
             string again = run.Do(Tap(0), "wait 0.5", "screen");
