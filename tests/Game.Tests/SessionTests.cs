@@ -172,11 +172,8 @@ namespace Game.Tests
             run.Start();
             string main = run.ToMainScreen();
             Assert.Contains("Page_Interface(Clone)/Label_Crystal: 1,234", main);
-            StandIn.Host.Invoke(() =>
-            {
-                Assert.True(DataManager.PlanetData.Get_Planet(1).Unlock);
-                Assert.True(DataManager.ManagerData.Get_Manager(1).Unlock);
-            });
+            Assert.Contains("Galaxy_1/Planet_1/Form_PlanetConsoleOrigin(Clone)/_Label_Lv/Label_text: Lv.1", main);
+            Assert.True(Get(() => (bool)DataManager.ManagerData.Get_Manager(1).Unlock));
         }
 
         [Fact]
