@@ -96,6 +96,14 @@ namespace Game.Tests
             string after = run.Do("tap UIBtn_Planet", "wait 1", "screen");
             Assert.Contains("Form_ListItem0/Form_PlanetInfo/Label_Time: 00:00:02", after);
             Assert.Contains("Form_ListItem0/Form_PlanetInfo/Label_CollectMultiply: 15", after);
+
+            // A second start reads the hired globals back and applies them again.
+            run.Do("quit");
+            run.Start();
+            run.ToMainScreen();
+            string again = run.Do("tap UIBtn_Planet", "wait 1", "screen");
+            Assert.Contains("Form_ListItem0/Form_PlanetInfo/Label_Time: 00:00:02", again);
+            Assert.Contains("Form_ListItem0/Form_PlanetInfo/Label_CollectMultiply: 15", again);
         }
 
         [Fact]
