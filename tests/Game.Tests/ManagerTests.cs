@@ -55,6 +55,7 @@ namespace Game.Tests
             Assert.DoesNotContain(Aria + "Label_Lv", poor);
             string locked = run.Do("tap " + Bella + "Btn_Contract", "wait 1", "screen");
             Assert.Contains("Page_PopOpendPlanetResult(Clone)/_Label_Message/Label_text: Unlock the planet first.", locked);
+            Assert.DoesNotContain("Page_PopNoGoodsResult", locked); // the toast closed on its animation event
 
             string hired = run.Do("tap UIBtn_Manager", "tap Galaxy_1/Planet_1/Btn_Planet", "wait 5", "tap Galaxy_1/Planet_1/Btn_Planet", "wait 5",
                                   "tap UIBtn_Manager", "wait 1", "tap " + Aria + "Btn_Contract", "wait 1", "screen");
