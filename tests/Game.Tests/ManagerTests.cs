@@ -117,7 +117,7 @@ namespace Game.Tests
 
             string up = run.Do("tap " + Aria + "Btn_Contract", "wait 1", "screen");
             Assert.Contains(Aria + "Label_Lv: 2 Lv", up);
-            Assert.Contains(Aria + "Label_Desc/Label_text: Crystal +15%, collects every second.", up);
+            Assert.Contains(Aria + "Label_Desc/Label_text: Crystal +15%, a steady worker.", up);
             Assert.Contains(Aria + "Label_BtnCost: 28", up);
             Assert.True(Crystal(up) < crystal);
             Assert.Contains("Form_ListItem0/Form_PlanetInfo/Label_CollectMultiply: 15", run.Do("tap UIBtn_Planet", "wait 1", "screen"));
@@ -143,6 +143,7 @@ namespace Game.Tests
             Goods.Gas = new Mono.Math.BigInteger(5);
             string six = run.Do("tap " + Aria + "Btn_Contract", "wait 1", "screen");
             Assert.Contains(Aria + "Label_Lv: 6 Lv", six);
+            Assert.Contains(Aria + "Label_Desc/Label_text: Crystal +35%, collects every second.", six);
             Assert.Contains("Page_Interface(Clone)/Label_Gas: 0", six);
             Assert.Equal(PM_Data.E_CostType.Crystal, aria.LevelUpCostType);
             // Above level 5 the planet collects every second.
