@@ -31,47 +31,78 @@ namespace Game.Tests
             Assert.DoesNotContain("Page_PopNotification", again);
         }
 
+        // Steps 0 and 1 cleared, planet 1 bought and tapped: step 2 shows. With the planet's unlock effect, step 10
+        // shows too (planet 1 opens with step 1 cleared); it is left open here.
+        static void ToStep2(GameRun run)
+        {
+            run.ToMainScreen();
+            run.Do("wait 1", "tap Page_Tutorial_000" + Close, "wait 3", "tap Page_Tutorial_001" + Close, "wait 0.1",
+                   "tap Galaxy_1/Planet_1/Btn_Planet", "wait 0.5", "tap Page_PopUnlock(Clone)/Btn_Yes", "wait 3");
+            Assert.Contains("Page_Tutorial_002", run.Do("tap Galaxy_1/Planet_1/Btn_Planet", "wait 0.1", "screen"));
+        }
+
+        // Closes the open step after its wait, then runs the commands and returns the screen.
+        static string After(GameRun run, string step, params string[] commands)
+        {
+            run.Do("wait 3", "tap Page_Tutorial_" + step + Close, "wait 0.1");
+            string screen = run.Do(commands) + run.Do("wait 1", "screen");
+            Assert.DoesNotContain("Page_Tutorial_" + step, screen);
+            return screen;
+        }
+
         [Fact]
-        public void Later_steps_open_at_their_triggers_and_once_only()
+        public void Manager_steps_follow_and_the_notice_opens_once_steps_1_to_4_are_cleared()
         {
             using var run = new GameRun();
-            run.ToMainScreen();
-            run.Do("wait 1", "tap Page_Tutorial_000" + Close, "wait 3", "tap Page_Tutorial_001" + Close, "wait 0.1");
+            ToStep2(run);
 
-            // Step 2: the first tap on planet 1 once it is unlocked.
-            run.Do("tap Galaxy_1/Planet_1/Btn_Planet", "wait 0.5", "tap Btn_Yes", "wait 1");
-            string step2 = run.Do("tap Galaxy_1/Planet_1/Btn_Planet", "wait 0.1", "screen");
-            Assert.Contains("Page_Tutorial_002", step2);
+            string step3 = After(run, "002", "tap Galaxy_1/Planet_1/Btn_Planet", "wait 5", "tap Galaxy_1/Planet_1/Btn_Planet", "wait 5", "tap UIBtn_Manager");
+            Assert.Contains("Page_PopManager", step3);
+            Assert.Contains("Page_Tutorial_003", step3);
 
-            // Each menu opens its step over it; the next opening of the menu no longer does.
+            // Hiring the first manager: step 4; choosing her face: step 5.
+            string step4 = After(run, "003", "tap Form_ListItem0/Form_Manager/Btn_Contract");
+            Assert.Contains("Form_Manager/Label_Btn/Label_text: Level up", step4);
+            Assert.Contains("Page_Tutorial_004", step4);
+            string step5 = After(run, "004", "tap Form_ListItem0/Form_Manager/Btn_CharSelect");
+            Assert.Contains("Char_Manager_01", step5);
+            Assert.Contains("Page_Tutorial_005", step5);
+            After(run, "005");
+
+            run.Start();
+            string again = run.ToMainScreen();
+            Assert.Contains("PopNotification(Clone)/Label_Desc/Label_text: Welcome, commander! The stars are waiting.", again);
+            Assert.Contains("Page_Tutorial_010", again);
+            foreach (string step in new[] { "000", "002", "003", "004", "005" })
+                Assert.DoesNotContain("Page_Tutorial_" + step, again);
+        }
+
+        [Fact]
+        public void Menu_and_gift_steps_open_at_their_triggers_and_once_only()
+        {
+            using var run = new GameRun();
+            ToStep2(run);
+
             string open = "002";
             foreach (var (tap, page, step) in new[] {
-                ("UIBtn_Manager", "Page_PopManager", "003"), ("UIBtn_Planet", "Page_PopPlanetInfo", "007"),
-                ("UIBtn_Quest", "Page_PopQuestInfo", "006"), ("UIBtn_Option", "Page_PopOption", "011"),
-                ("Btn_CloudSave", "Page_PopCloudSave", "012"), ("Btn_GasReset", "Page_PopStore", "009") })
+                ("UIBtn_Planet", "Page_PopPlanetInfo", "007"), ("UIBtn_Quest", "Page_PopQuestInfo", "006"),
+                ("UIBtn_Option", "Page_PopOption", "011"), ("Btn_CloudSave", "Page_PopCloudSave", "012"),
+                ("Btn_GasReset", "Page_PopStore", "009") })
             {
-                string screen = run.Do("wait 3", "tap Page_Tutorial_" + open + Close, "wait 0.1", "tap " + tap, "wait 1", "screen");
-                Assert.DoesNotContain("Page_Tutorial_" + open, screen);
+                string screen = After(run, open, "tap " + tap);
                 Assert.Contains(page, screen);
                 Assert.Contains("Page_Tutorial_" + step, screen);
                 open = step;
             }
-            string cleared = run.Do("wait 3", "tap Page_Tutorial_009" + Close, "wait 0.1", "tap UIBtn_Manager", "wait 1", "screen");
-            Assert.Contains("Page_PopManager", cleared);
-            Assert.DoesNotContain("Page_Tutorial_", cleared);
+            string cleared = After(run, "009", "tap UIBtn_Planet");
+            Assert.Contains("Page_PopPlanetInfo", cleared);
+            Assert.DoesNotContain("Page_Tutorial_007", cleared);
 
             // Step 8: the gift timer (300 s) runs out.
             string gift = run.Do("wait 300", "screen");
             Assert.Contains("Icons(Clone)/Label_GiftRemainingTime: 00:00", gift);
             Assert.Contains("Page_Tutorial_008", gift);
-            Assert.DoesNotContain("Page_Tutorial_008", run.Do("wait 3", "tap Page_Tutorial_008" + Close, "wait 2", "screen"));
-
-            // Step 10: planet 1 opens with step 1 cleared; on the next start it is shown open at once.
-            run.Start();
-            string restart = run.ToMainScreen();
-            Assert.Contains("Page_Tutorial_010", restart);
-            Assert.DoesNotContain("Page_Tutorial_000", restart);
-            Assert.DoesNotContain("Page_Tutorial_", run.Do("wait 3", "tap Page_Tutorial_010" + Close, "wait 0.1", "tap Galaxy_1/Planet_1/Btn_Planet", "wait 0.1", "screen"));
+            After(run, "008", "wait 1");
         }
     }
 }
