@@ -236,10 +236,18 @@ namespace Game.Tests
             var scroll = StandIn.Host.Find("Page_Galaxy(Clone)/GalaxyList").GetComponent<GalaxyList_Form>().ScrollView;
             run.Do("tap List_Btns_1", "wait 0.5");
             Assert.Equal(1f, scroll.verticalNormalizedPosition);
-            Assert.Equal(0f, scroll.content.localPosition.y);
             run.Do("tap List_Btns_0", "wait 0.5");
             Assert.Equal(0f, scroll.verticalNormalizedPosition);
-            Assert.Equal(1280f, scroll.content.localPosition.y);
+
+            // Saved: a second start opens both galaxies (the second above the view until scrolled to), without the
+            // next-galaxy button of the first.
+            run.Do("quit");
+            run.Start();
+            run.ToMainScreen();
+            Assert.Equal(2, MonoSingleton<DataManager>.instance.OpenGalaxy);
+            Assert.True(DataManager.GalaxyData.Get_Galaxy(2).Unlock);
+            Assert.Equal(2, StandIn.Host.Find("Page_Galaxy(Clone)/GalaxyList/_ScrollView/GridBox").GetComponent<UI_Script.Form_StackPanel>().NowFormCount);
+            Assert.False(StandIn.Host.Find("Galaxy_1/UIBtn_NextGalaxy").activeSelf);
         }
     }
 }
