@@ -172,13 +172,13 @@ namespace Game.Tests
             UnlockPlanet1(run);
             string info = run.Do("tap Page_Interface(Clone)/UIBtn_Planet", "wait 1", "screen");
             const string Row = "Page_PopPlanetInfo(Clone)/ListBox/_GridBox/Form_ListItem";
-            Assert.Contains(Row + "0/_OriginForm/Label_Name/Label_text: Planet Ash", info);
-            Assert.Contains(Row + "0/_OriginForm/Label_Lv: 1", info);
-            Assert.Contains(Row + "0/_OriginForm/Label_Time: 00:00:03", info);
-            Assert.Contains(Row + "0/_OriginForm/Label_UpgradeCost: 10", info);
-            Assert.Contains(Row + "0/_OriginForm/Label_CollectCost: 11", info);
-            Assert.Contains(Row + "1/_OriginForm/Label_Name/Label_text: Planet Brine", info);
-            Assert.Contains(Row + "1/_OriginForm/Label_Lv: -", info);
+            Assert.Contains(Row + "0/Form_PlanetInfo/Label_Name/Label_text: Planet Ash", info);
+            Assert.Contains(Row + "0/Form_PlanetInfo/Label_Lv: 1", info);
+            Assert.Contains(Row + "0/Form_PlanetInfo/Label_Time: 00:00:03", info);
+            Assert.Contains(Row + "0/Form_PlanetInfo/Label_UpgradeCost: 10", info);
+            Assert.Contains(Row + "0/Form_PlanetInfo/Label_CollectCost: 11", info);
+            Assert.Contains(Row + "1/Form_PlanetInfo/Label_Name/Label_text: Planet Brine", info);
+            Assert.Contains(Row + "1/Form_PlanetInfo/Label_Lv: -", info);
         }
 
         [Fact]
