@@ -31,13 +31,13 @@ namespace Game.Tests
             Assert.DoesNotContain("Page_PopNotification", again);
         }
 
-        // Steps 0 and 1 cleared, planet 1 bought and tapped: step 2 shows. With the planet's unlock effect, step 10
-        // shows too (planet 1 opens with step 1 cleared); it is left open here.
+        // Steps 0 and 1 cleared, planet 1 bought: step 10 shows as it opens (left open here); tapped: step 2 shows.
         static void ToStep2(GameRun run)
         {
             run.ToMainScreen();
             run.Do("wait 1", "tap Page_Tutorial_000" + Close, "wait 3", "tap Page_Tutorial_001" + Close, "wait 0.1",
-                   "tap Galaxy_1/Planet_1/Btn_Planet", "wait 0.5", "tap Page_PopUnlock(Clone)/Btn_Yes", "wait 3");
+                   "tap Galaxy_1/Planet_1/Btn_Planet", "wait 0.5", "tap Page_PopUnlock(Clone)/Btn_Yes");
+            Assert.Contains("Page_Tutorial_010", run.Do("wait 3", "screen"));
             Assert.Contains("Page_Tutorial_002", run.Do("tap Galaxy_1/Planet_1/Btn_Planet", "wait 0.1", "screen"));
         }
 
