@@ -32,9 +32,9 @@ public static class StartScene
             Add<PlatformManager>(scene);
             Add<PurchaseManager>(scene);
             Add<ADManager>(scene);
-            Add<UI_ParentRegister>(scene);
             // GameManager's view holds what its fields need: the Intro with its logo, the TouchScreen, the
-            // CharacterPack and the labels.
+            // CharacterPack and the labels; and the UI_ParentRegister, whose page parents are its Off_UI and
+            // Off_Galaxy, which the screen saver hides.
             Add<GameManager>(scene);
 
             scene.SetActive(true);

@@ -1,5 +1,6 @@
 // Stand-in for UnityEngine.Camera, Ray, RaycastHit, Physics2D, RaycastHit2D, Collider2D and RectTransformUtility:
-// nothing is rendered or raycast. A 2D ray hits nothing (collider null), so touch effects on the world are skipped.
+// nothing is rendered or raycast. A 2D ray hits the first active Collider2D, at the ray's origin: a collider covers
+// the whole screen here (no shapes); with none the collider is null.
 namespace UnityEngine
 {
     public class Camera : Behaviour
@@ -36,8 +37,12 @@ namespace UnityEngine
 
     public static class Physics2D
     {
-        /// <summary>Never hits: collider is null.</summary>
-        public static RaycastHit2D GetRayIntersection(Ray ray, float distance) { return default(RaycastHit2D); }
+        /// <summary>The first active Collider2D, hit at the ray's origin; none: collider is null.</summary>
+        public static RaycastHit2D GetRayIntersection(Ray ray, float distance)
+        {
+            var collider = (Collider2D)Object.FindObjectOfType(typeof(Collider2D));
+            return collider == null ? default(RaycastHit2D) : new RaycastHit2D { collider = collider, point = ray.origin };
+        }
     }
 
     public static class RectTransformUtility
