@@ -1,4 +1,5 @@
-// Stand-in for UnityEngine.Screen, SleepTimeout, SystemInfo and Handheld: values kept or made up; nothing happens.
+// Stand-in for UnityEngine.Screen, SleepTimeout, SystemInfo and Handheld: values kept or made up; nothing happens
+// (Handheld.Vibrate is printed to the host's log).
 // deviceUniqueIdentifier is stable per machine (a hash of the machine name).
 using System;
 using System.Runtime.InteropServices;
@@ -45,6 +46,6 @@ namespace UnityEngine
 
     public static class Handheld
     {
-        public static void Vibrate() { }
+        public static void Vibrate() { StandIn.Log.Line("[Vibrate]"); }
     }
 }
