@@ -105,6 +105,8 @@ namespace Game.Tests
             Assert.DoesNotContain("Page_PopLanguage(Clone)\n", korean);
             Assert.Contains(LabelLv + "잠김", korean);
             Assert.Contains("Page_PopOption(Clone)/Label_Language/Label_text: 한국어", korean);
+            // The notice too: G_Notify answers a row per language.
+            Assert.Contains("Label_Desc/Label_text: 환영합니다, 사령관님!", run.Do("tap " + Close, "wait 1", "tap Page_Icons(Clone)/Btn_Notification", "wait 1", "screen"));
 
             run.Start();
             Assert.Contains(LabelLv + "잠김", run.ToMainScreen());
@@ -192,6 +194,7 @@ namespace Game.Tests
             Assert.Contains("Label_Crystal: 0", loaded);
             Assert.Contains(LabelLv + "Lv.1", loaded);
             Assert.DoesNotContain("Page_Loading", loaded);
+            Assert.NotNull(Get(() => UI_Script.PageManager.instance.Get_Page<Page_Loading>(UI_Script.E_PageName.Loading)));
         }
     }
 }

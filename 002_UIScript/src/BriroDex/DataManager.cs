@@ -3762,6 +3762,7 @@ namespace BriroDex
                     Ack_Notify ack = Packer.UnPacking<Ack_Notify>(AckArray);
                     if (ack == null) return -1;
 
+                    DicNotifyData.Clear();
                     Set_Data(ack.NotifyInfo, Set_TextNotifyData);
                     return ack.Result;
                 }), ReqResult);
@@ -3880,7 +3881,6 @@ namespace BriroDex
         /// </summary>
         private void Set_TextNotifyData(Packet_Text TextData)
         {
-            DicNotifyData.Clear();
             Set_TextData(TextData, DicNotifyData);
         }
 
