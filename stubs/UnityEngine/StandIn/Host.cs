@@ -46,7 +46,7 @@ namespace StandIn
 
         #region Public API
         /// <summary>Drops every object without messages, sets the clock to 0, clears the log, the log handlers,
-        /// input, prefabs and PlayerPrefs' cache, and reads the settings again. The calling thread becomes the main thread.</summary>
+        /// input, prefabs, PlayerPrefs' cache and the sign-in records, and reads the settings again. The calling thread becomes the main thread.</summary>
         public static void Reset()
         {
             InContext(() =>
@@ -60,6 +60,7 @@ namespace StandIn
                 UnityEngine.Input.Reset();
                 Settings.Reset();
                 PlayerPrefs.Reset();
+                UnityEngine.Social.Reset();
                 UnityEngine.Random.Reseed(Settings.Seed);
                 FrameCount = 0;
                 Now = 0;
