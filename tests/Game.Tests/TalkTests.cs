@@ -9,7 +9,7 @@ namespace Game.Tests
     public class TalkTests
     {
         const string Aria = "Form_ListItem0/Form_Manager/";
-        const string Page = "Char_Manager_01(Clone)/Label_Talk: ";
+        const string Page = "Char_Manager_01(Clone)/Panel_TalkBox: ";
 
         /// <summary>Unlocks planet 1, taps it for crystals and hires its manager Aria (20 crystals) in the manager menu.</summary>
         static string HireAria(GameRun run)
@@ -92,6 +92,7 @@ namespace Game.Tests
 
             string refused = run.Do("tap " + Aria + "Costume_2/Btn_Costume", "wait 1", "tap Page_PopBuy(Clone)/Btn_Yes", "wait 1", "screen");
             Assert.Contains("Page_PopNoGoodsResult", refused);
+            Assert.Contains(Aria + "Costume_2/Panel_Point: 30", refused);
             Assert.Contains("Char_Manager_01(Clone)", refused);
             run.Do("tap Page_PopBuy(Clone)/Btn_No");
 
@@ -101,9 +102,10 @@ namespace Game.Tests
             Assert.Equal(30, Cube);
 
             string bought = run.Do("tap " + Aria + "Costume_2/Btn_Costume", "wait 1", "tap Page_PopBuy(Clone)/Btn_Yes", "wait 2", "screen");
-            Assert.Contains("Char_Manager_02(Clone)/Label_Talk", bought);
+            Assert.Contains("Char_Manager_02(Clone)/Panel_TalkBox: ", bought);
             Assert.DoesNotContain("Char_Manager_01(Clone)", bought);
             Assert.Contains("Label_Cube: 0", bought);
+            Assert.DoesNotContain("Costume_2/Panel_Point", bought);
             var aria = DataManager.ManagerData.Get_Manager(1);
             Assert.Equal(2, (int)aria.Key_SelectCostume);
 
