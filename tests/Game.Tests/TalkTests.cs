@@ -90,8 +90,8 @@ namespace Game.Tests
             HireAria(run);
             SelectAria(run);
 
-            string refused = run.Do("tap " + Aria + "Costume_2/Btn_Costume", "wait 1", "tap Page_PopBuy(Clone)/Btn_Yes", "wait 1", "screen");
-            Assert.Contains("Page_PopNoGoodsResult", refused);
+            string refused = run.Do("tap " + Aria + "Costume_2/Btn_Costume", "wait 1", "tap Page_PopBuy(Clone)/Btn_Yes", "wait 0.5", "screen");
+            Assert.Contains("Page_PopNoGoodsResult(Clone)/_Label_Message/Label_text: Not enough Cube.", refused);
             Assert.Contains(Aria + "Costume_2/Panel_Point: 30", refused);
             Assert.Contains("Char_Manager_01(Clone)", refused);
             run.Do("tap Page_PopBuy(Clone)/Btn_No");
@@ -142,7 +142,7 @@ namespace Game.Tests
         }
 
         [Fact]
-        public void Manager_levels_are_posted_to_the_leaderboard_and_the_options_show_the_leaderboards()
+        public void Manager_levels_and_the_reset_count_are_posted_to_the_leaderboards_and_the_options_show_them()
         {
             using var run = new GameRun();
             Assert.Contains("[Social] ReportScore leaderboard_20005 1", HireAria(run));
@@ -151,6 +151,12 @@ namespace Game.Tests
             run.Do("tap UIBtn_Manager", "wait 1");
             string shown = run.Do("tap UIBtn_Option", "wait 2", "tap Btn_LeaderBoard", "wait 2", "screen");
             Assert.Contains("[Social] ShowLeaderboardUI", shown);
+
+            // Aria collects the 1000 crystals of galaxy 2; then the big bang posts the reset count.
+            run.Do("tap UIBtn_Option", "wait 300", "tap Galaxy_1/UIBtn_NextGalaxy", "wait 1", "tap Page_PopUnlock(Clone)/Btn_Yes", "wait 3");
+            string reset = run.Do("tap Btn_GasReset", "wait 1", "tap Form_ListItem0/Store_Form/Btn_Contract", "wait 1",
+                "tap Page_PopReset(Clone)/Btn_Yes", "wait 1", "screen");
+            Assert.Contains("[Social] ReportScore leaderboard_20007 1", reset);
         }
 
         [Fact]
