@@ -180,15 +180,17 @@ namespace Game.Tests
         }
 
         [Fact]
-        public void The_selected_manager_comes_back_on_the_next_start_with_a_login_line()
+        public void The_selected_manager_and_the_touch_counts_come_back_on_the_next_start_with_a_login_line()
         {
             using var run = new GameRun();
             HireAria(run);
             SelectAria(run);
+            Touch(run, "Head", 3);
             run.Do("quit");
 
             run.Start();
             Assert.Contains(Page + "Welcome back.", run.ToMainScreen());
+            Assert.Equal(3, (int)DataManager.UserData.UserInfo.User_Character.Touch_Head);
         }
     }
 }
