@@ -16,7 +16,7 @@ namespace Game.Tests
         static Data_Planet Planet(int idx) => DataManager.PlanetData.Get_Planet(idx);
 
         /// <summary>The main screen with the first tutorial step closed.</summary>
-        static GameRun Main()
+        static GameRun MainScreen()
         {
             var run = new GameRun();
             run.ToMainScreen();
@@ -33,7 +33,7 @@ namespace Game.Tests
         [Fact]
         public void Tapping_an_unlocked_planet_collects_its_crystals_and_builds_up_gas()
         {
-            using var run = Main();
+            using var run = MainScreen();
             UnlockPlanet1(run);
             // A second tap while the collection runs starts no second one.
             string screen = run.Do("tap " + Planet1 + "Btn_Planet", "wait 1", "tap " + Planet1 + "Btn_Planet", "wait 2.5", "screen");
@@ -59,7 +59,7 @@ namespace Game.Tests
         [Fact]
         public void A_locked_planet_unlocks_through_PopUnlock_and_refuses_without_crystals()
         {
-            using var run = Main();
+            using var run = MainScreen();
             // Planet 2 costs 50: the no-goods popup shows instead of PopUnlock.
             string refused = run.Do("tap Galaxy_1/Planet_2/Btn_Planet", "wait 0.5", "screen");
             Assert.Contains("Page_PopNoGoodsResult(Clone)/_Label_Message/Label_text: Not enough Crystal.", refused);
@@ -94,7 +94,7 @@ namespace Game.Tests
         [Fact]
         public void Btn_Upgrade_raises_the_level_by_tap_and_hold_until_a_refusal()
         {
-            using var run = Main();
+            using var run = MainScreen();
             UnlockPlanet1(run);
             Goods.Crystal = 15;
             string tap = run.Do("tap " + Planet1 + "Btn_Planet", "wait 0.5", "tap " + Upgrade1, "wait 0.5", "screen");
@@ -135,7 +135,7 @@ namespace Game.Tests
         [Fact]
         public void Btn_Boost_pays_cubes_and_speeds_collection_for_its_time()
         {
-            using var run = Main();
+            using var run = MainScreen();
             UnlockPlanet1(run);
             string poor = run.Do("tap " + Planet1 + "Btn_Planet", "wait 0.5", "tap " + Boost1, "wait 0.5", "screen");
             Assert.Contains("Page_PopNoGoodsResult(Clone)/_Label_Message/Label_text: Not enough Cube.", poor);
@@ -168,7 +168,7 @@ namespace Game.Tests
         [Fact]
         public void The_planet_button_opens_PopPlanetInfo_with_the_planets_values()
         {
-            using var run = Main();
+            using var run = MainScreen();
             UnlockPlanet1(run);
             string info = run.Do("tap Page_Interface(Clone)/UIBtn_Planet", "wait 1", "screen");
             const string Row = "Page_PopPlanetInfo(Clone)/ListBox/_GridBox/Form_ListItem";
@@ -184,7 +184,7 @@ namespace Game.Tests
         [Fact]
         public void PopQuestInfo_raises_the_advantage_tier_when_the_level_allows()
         {
-            using var run = Main();
+            using var run = MainScreen();
             UnlockPlanet1(run);
             const string Row = "Page_PopQuestInfo(Clone)/ListBox/_GridBox/Form_ListItem";
             string list = run.Do("tap Page_Interface(Clone)/UIBtn_Quest", "wait 1", "screen");
@@ -212,7 +212,7 @@ namespace Game.Tests
         [Fact]
         public void The_next_galaxy_button_unlocks_galaxy_two_and_the_minimap_moves_between_them()
         {
-            using var run = Main();
+            using var run = MainScreen();
             string poor = run.Do("tap Galaxy_1/UIBtn_NextGalaxy", "wait 0.5", "screen");
             Assert.Contains("Not enough Crystal.", poor);
             Assert.DoesNotContain("Page_PopUnlock", poor);
