@@ -717,12 +717,12 @@ public class PlanetConsole_Form : UI_Form
                     case E_PlanetLevelUpResult.MaxLevel:
                         MonoSingleton<PageManager>.instance.SetReActive_Page(E_PageName.PopMaxLevelResult);
                         break;
-                    // Any other failure reason is treated as a gold shortage.
+                    // Any other failure reason is treated as a crystal shortage.
                     default:
                         var Page = MonoSingleton<PageManager>.instance.Get_Page<Page_PopMessageResult>(E_PageName.PopNoGoodsResult);
                         Page.Label_Message.Set_CustomText = (Number, Text) =>
                         {
-                            return string.Format(Text, DataManager.TextData.Get_CostText(PM_Data.E_CostType.Gold));
+                            return string.Format(Text, DataManager.TextData.Get_CostText(PM_Data.E_CostType.Crystal));
                         };
                         Page.Label_Message.Set_Update();
                         Page.SetReActive();

@@ -103,9 +103,9 @@ namespace Game.Tests
             Assert.Contains(Console1 + "_Label_CollectCost: 22", tap);
             Assert.Contains("Label_Crystal: 5", tap);
 
-            // Too few crystals: the no-goods popup (it names Gold, which has no text) and no level.
+            // Too few crystals: the no-goods popup names the crystal, and no level.
             string poor = run.Do("tap " + Upgrade1, "wait 0.5", "screen");
-            Assert.Contains("Page_PopNoGoodsResult", poor);
+            Assert.Contains("Page_PopNoGoodsResult(Clone)/_Label_Message/Label_text: Not enough Crystal.", poor);
             Assert.Contains("Lv.2", poor);
 
             // A hold repeats until level 50, where a manager is needed; PopPlanetLvUpResult shows at 50.
