@@ -11,11 +11,6 @@ public static class G_Language
         switch (Language)
         {
             case SystemLanguage.Korean: return E_CountryCode.KOR;
-            case SystemLanguage.English: return E_CountryCode.USA;
-            case SystemLanguage.Japanese: return E_CountryCode.JPN;
-            case SystemLanguage.Chinese:
-            case SystemLanguage.ChineseSimplified: return E_CountryCode.CHN;
-            case SystemLanguage.ChineseTraditional: return E_CountryCode.TWN;
             default: return E_CountryCode.International;
         }
     }
