@@ -713,9 +713,9 @@ public class GameManager : MonoSingleton<GameManager>
         DataManager.instance.Load_Character();
         DataManager.instance.Load_GoodsData();
         DataManager.instance.Load_StoreData();
+        DataManager.instance.Load_Achieve();
         DataManager.instance.Load_GameData();
         DataManager.instance.Load_GalaxyData();
-        DataManager.instance.Load_Achieve();
         DataManager.instance.Load_Quest();
 
         PageManager.instance.SetActive_Page(false, E_PageName.TouchLock);
@@ -824,9 +824,9 @@ public class GameManager : MonoSingleton<GameManager>
         DataManager.UserData.Load_Tutorial();
         DataManager.UserData.Load_GoodsData();
         DataManager.UserData.Load_StoreData();
+        DataManager.UserData.Load_Achieve();
         DataManager.UserData.Load_GalaxyData();
         DataManager.UserData.Load_GameData();
-        DataManager.UserData.Load_Achieve();
         DataManager.UserData.Load_Quest();
         DataManager.UserData.Load_Character();
         DataManager.UserData.Save_LocalOptions();

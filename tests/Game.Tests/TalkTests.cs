@@ -139,6 +139,11 @@ namespace Game.Tests
 
             string shown = run.Do("tap UIBtn_Option", "wait 2", "tap Btn_Achievement", "wait 2", "screen");
             Assert.Contains("[Social] ShowAchievementsUI", shown);
+
+            // Paid once: the next start loads the cleared record before the planets.
+            run.Do("quit");
+            run.Start();
+            Assert.Contains("Label_Cube: 5", run.ToMainScreen());
         }
 
         [Fact]
