@@ -140,13 +140,14 @@ public class Page_CloudLoad : UI_Page
             Panel_Load.gameObject.SetActive(false);
             Panel_Success.gameObject.SetActive(false);
             // Autosave stays locked while this page is open, so it cannot overwrite a slot
-            // mid-load. It is released only when the page is destroyed, not when it is disabled.
+            // mid-load. It is released when the page itself is closed.
             MonoSingleton<DataManager>.instance.AutoSaveLock = true;
             UpdateSlotInfo();
         };
-        OnDestroyEvent = delegate
+        OnDisableEvent = delegate
         {
-            MonoSingleton<DataManager>.instance.AutoSaveLock = false;
+            if (!gameObject.activeSelf)
+                MonoSingleton<DataManager>.instance.AutoSaveLock = false;
         };
     }
 

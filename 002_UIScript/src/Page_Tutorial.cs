@@ -69,8 +69,10 @@ public class Page_Tutorial : UI_Page
         OnDisableEvent  = (sender) =>
         {
             StopCoroutine(ref WAIT);
-            // Disabling removes the page and clears the tutorial flag, even if the step was never
-            // cleared.
+            // Closing removes the page and clears the tutorial flag, even if the step was never
+            // cleared; hidden with its parent (the screen saver, the quit) the step stays open.
+            if (gameObject.activeSelf)
+                return;
             MonoSingleton<PageManager>.instance.Remove_Page(IsPageName);
             MonoSingleton<GameManager>.instance.OnTutorial = false;
         };

@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.IO;
 using BriroDex;
 using UnityEngine;
@@ -89,10 +90,17 @@ namespace Game.Tests
             Assert.Equal(0, Application.targetFrameRate);
 
             string back = run.Do("tap TouchWorker", "wait 1", "screen");
+            Assert.Contains("Off_UI/Page_Tutorial_000(Clone)", back);               // the open step comes back
             Assert.Contains("Off_UI/Page_Interface(Clone)", back);
             Assert.Contains("Off_Galaxy/Page_Galaxy(Clone)", back);
             Assert.DoesNotContain("Page_ScreenSaver", back);
             Assert.Equal(40, Application.targetFrameRate);
+
+            // A quit with the step open: it stays, and its handler asks for no page manager.
+            var exceptions = new List<string>();
+            Application.logMessageReceived += (condition, stackTrace, type) => { if (type == LogType.Exception) exceptions.Add(condition); };
+            run.Do("quit");
+            Assert.Empty(exceptions);
         }
 
         [Fact]
@@ -100,7 +108,8 @@ namespace Game.Tests
         {
             using var run = new GameRun();
             Assert.Contains(LabelLv + "Locked", run.ToMainScreen());
-            run.Do("tap UIBtn_Option", "wait 1", "tap Btn_Language", "wait 1");
+            Assert.Contains("Page_PopOption(Clone)/Label_Language/Label_text: English", run.Do("tap UIBtn_Option", "wait 1", "screen"));
+            run.Do("tap Btn_Language", "wait 1");
             string korean = run.Do("tap Btn_Korean", "wait 1", "screen");
             Assert.DoesNotContain("Page_PopLanguage(Clone)\n", korean);
             Assert.Contains(LabelLv + "잠김", korean);
@@ -164,6 +173,17 @@ namespace Game.Tests
             string main = run.ToMainScreen();
             Assert.Contains("Label_Crystal: 11", main);
             Assert.Contains(LabelLv + "Lv.1", main);
+        }
+
+        [Fact]
+        public void Closing_the_cloud_load_without_loading_leaves_saving_on()
+        {
+            using var run = new GameRun();
+            run.ToMainScreen();
+            UnlockAndCollect(run);
+            run.Do("tap UIBtn_Option", "wait 1", "tap Btn_CloudLoad", "wait 1", "tap Page_PopCloudLoad(Clone)/Btn_Close", "wait 1", "quit");
+            run.Start();
+            Assert.Contains("Label_Crystal: 11", run.ToMainScreen());
         }
 
         [Fact]

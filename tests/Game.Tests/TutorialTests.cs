@@ -31,6 +31,20 @@ namespace Game.Tests
             Assert.DoesNotContain("Page_PopNotification", again);
         }
 
+        // Step 10 closes itself while step 11 shows, and the planet's unlock goes on.
+        [Fact]
+        public void Step_10_stays_away_while_another_step_shows_and_the_unlock_goes_on()
+        {
+            using var run = new GameRun();
+            run.ToMainScreen();
+            run.Do("wait 1", "tap Page_Tutorial_000" + Close, "wait 3", "tap Page_Tutorial_001" + Close, "wait 0.1",
+                   "tap UIBtn_Option", "wait 1", "tap Page_PopOption(Clone)/Btn_Close", "wait 1");
+            string screen = run.Do("tap Galaxy_1/Planet_1/Btn_Planet", "wait 0.5", "tap Page_PopUnlock(Clone)/Btn_Yes", "wait 3", "screen");
+            Assert.DoesNotContain("[Exception]", screen);
+            Assert.Contains("Page_Tutorial_011", screen);
+            Assert.DoesNotContain("Page_Tutorial_010", screen);
+        }
+
         // Steps 0 and 1 cleared, planet 1 bought: step 10 shows as it opens (left open here); tapped: step 2 shows.
         static void ToStep2(GameRun run)
         {

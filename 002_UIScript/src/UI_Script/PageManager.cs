@@ -370,8 +370,9 @@ namespace UI_Script
             }
             else if (BePaged(PageName))
             {
-                DicPage[PageName].SetActive(true);
-                DicPage[PageName].UITransform.SetAsLastSibling();
+                UI_Page Page = DicPage[PageName];
+                Page.SetActive(true);
+                Page.UITransform.SetAsLastSibling();
             }
         }
 
