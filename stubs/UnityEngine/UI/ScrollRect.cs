@@ -1,6 +1,7 @@
-// Stand-in for UnityEngine.UI.ScrollRect: keeps content, viewport and the normalized positions. Setting a
-// position moves the content over the range it exceeds the viewport by and raises onValueChanged (Unity raises it
-// in the same frame's LateUpdate). Dragging does nothing; nothing is drawn.
+// Stand-in for UnityEngine.UI.ScrollRect: keeps content and viewport; the normalized positions are read from and
+// set on where the content lies in the viewport (its parent), by Unity's rule: 0 puts the content's low edge at the
+// viewport's, 1 its high edge at the viewport's; a change of 0.01 or less, or NaN, moves nothing. A move raises
+// onValueChanged (Unity raises it in the same frame's LateUpdate). Dragging does nothing; nothing is drawn.
 using UnityEngine.Events;
 using UnityEngine.EventSystems;
 
@@ -13,8 +14,6 @@ namespace UnityEngine.UI
         [SerializeField] private RectTransform m_Content;
         [SerializeField] private RectTransform m_Viewport;
         [SerializeField] private ScrollRectEvent m_OnValueChanged = new ScrollRectEvent();
-        private float m_Horizontal = 0.0f;
-        private float m_Vertical = 1.0f;
 
         public RectTransform content { get { return m_Content; } set { m_Content = value; } }
 
@@ -27,46 +26,50 @@ namespace UnityEngine.UI
 
         public ScrollRectEvent onValueChanged { get { return m_OnValueChanged; } set { m_OnValueChanged = value; } }
 
-        /// <summary>0 = left edge, 1 = right edge.</summary>
+        /// <summary>0 = left edges aligned, 1 = right edges aligned.</summary>
         public float horizontalNormalizedPosition
         {
-            get { return m_Horizontal; }
+            get { return GetNormalizedPosition(0); }
             set { SetNormalizedPosition(value, 0); }
         }
 
-        /// <summary>1 = top edge, 0 = bottom edge.</summary>
+        /// <summary>0 = bottom edges aligned, 1 = top edges aligned.</summary>
         public float verticalNormalizedPosition
         {
-            get { return m_Vertical; }
+            get { return GetNormalizedPosition(1); }
             set { SetNormalizedPosition(value, 1); }
+        }
+
+        /// <summary>How far the content's low edge lies below the viewport's, and how much longer the content is.</summary>
+        private float Offset(int axis, out float hidden)
+        {
+            Rect c = m_Content.rect, v = viewport.rect;
+            hidden = axis == 0 ? c.width - v.width : c.height - v.height;
+            return axis == 0 ? v.x - c.x - m_Content.localPosition.x : v.y - c.y - m_Content.localPosition.y;
+        }
+
+        private float GetNormalizedPosition(int axis)
+        {
+            if (m_Content == null)
+                return 0.0f;
+            float offset = Offset(axis, out float hidden);
+            return hidden <= 0.0f ? (offset > 0.0f ? 1.0f : 0.0f) : offset / hidden;
         }
 
         private void SetNormalizedPosition(float value, int axis)
         {
-            if ((axis == 0 ? m_Horizontal : m_Vertical) == value)
+            if (m_Content == null)
+                return;
+            float delta = Offset(axis, out float hidden) - value * hidden;
+            if (!(System.Math.Abs(delta) > 0.01f))
                 return;
 
-            if (axis == 0) m_Horizontal = value; else m_Vertical = value;
-
-            if (m_Content != null)
-            {
-                var view = viewport;
-                var position = m_Content.localPosition;
-                if (axis == 0)
-                {
-                    float range = m_Content.sizeDelta.x - (view != null ? view.rect.width : 0.0f);
-                    position.x = -value * System.Math.Max(0.0f, range);
-                }
-                else
-                {
-                    float range = m_Content.sizeDelta.y - (view != null ? view.rect.height : 0.0f);
-                    position.y = (1.0f - value) * System.Math.Max(0.0f, range);
-                }
-                m_Content.localPosition = position;
-            }
+            var position = m_Content.localPosition;
+            if (axis == 0) position.x += delta; else position.y += delta;
+            m_Content.localPosition = position;
 
             if (isActiveAndEnabled)
-                m_OnValueChanged.Invoke(new Vector2(m_Horizontal, m_Vertical));
+                m_OnValueChanged.Invoke(new Vector2(GetNormalizedPosition(0), GetNormalizedPosition(1)));
         }
 
         public virtual void OnInitializePotentialDrag(PointerEventData eventData) { }
