@@ -213,6 +213,12 @@ namespace Game.Tests
         public void The_next_galaxy_button_unlocks_galaxy_two_and_the_minimap_moves_between_them()
         {
             using var run = MainScreen();
+            // Planet 1 bought and tapped: tutorial step 2 turns the map's scrolling on. With one galaxy the minimap keeps
+            // the map in view.
+            UnlockPlanet1(run);
+            run.Do("tap " + Planet1 + "Btn_Planet", "wait 3", "tap Page_Tutorial_002(Clone)/Btn_Close", "wait 1", "tap Btn_MoveGalaxy", "wait 1.5");
+            Assert.Contains(Console1 + "_Label_Name", run.Do("tap List_Btns_0", "wait 0.5", "screen"));
+
             string poor = run.Do("tap Galaxy_1/UIBtn_NextGalaxy", "wait 0.5", "screen");
             Assert.Contains("Not enough Crystal.", poor);
             Assert.DoesNotContain("Page_PopUnlock", poor);
@@ -233,11 +239,7 @@ namespace Game.Tests
             run.Do("tap Btn_MoveGalaxy", "wait 1.5");
             Assert.True(StandIn.Host.Find("List_Btns_1").activeInHierarchy);
             Assert.False(StandIn.Host.Find("List_Btns_2").activeSelf);
-            var scroll = StandIn.Host.Find("Page_Galaxy(Clone)/GalaxyList").GetComponent<GalaxyList_Form>().ScrollView;
-            run.Do("tap List_Btns_1", "wait 0.5");
-            Assert.Equal(1f, scroll.verticalNormalizedPosition);
-            run.Do("tap List_Btns_0", "wait 0.5");
-            Assert.Equal(0f, scroll.verticalNormalizedPosition);
+            MoveBetweenGalaxies(run);
 
             // Saved: a second start opens both galaxies (the second above the view until scrolled to), without the
             // next-galaxy button of the first.
@@ -248,6 +250,15 @@ namespace Game.Tests
             Assert.True(DataManager.GalaxyData.Get_Galaxy(2).Unlock);
             Assert.Equal(2, StandIn.Host.Find("Page_Galaxy(Clone)/GalaxyList/_ScrollView/GridBox").GetComponent<UI_Script.Form_StackPanel>().NowFormCount);
             Assert.False(StandIn.Host.Find("Galaxy_1/UIBtn_NextGalaxy").activeSelf);
+            run.Do("tap Btn_MoveGalaxy", "wait 1.5");
+            MoveBetweenGalaxies(run);
+        }
+
+        /// <summary>The map's culling shows a galaxy's planets while it is in view.</summary>
+        static void MoveBetweenGalaxies(GameRun run)
+        {
+            Assert.Contains("Galaxy_2/Planet_4/Form_PlanetConsoleOrigin(Clone)/_Label_Name", run.Do("tap List_Btns_1", "wait 0.5", "screen"));
+            Assert.Contains(Console1 + "_Label_Name", run.Do("tap List_Btns_0", "wait 0.5", "screen"));
         }
     }
 }
