@@ -19,7 +19,6 @@ namespace UnityEngine.Advertisements
         }
 
         public static bool IsReady() { return true; }
-        public static bool IsReady(string placementId) { return true; }
 
         public static void Show(string placementId, ShowOptions showOptions)
         {

@@ -1,6 +1,6 @@
-// Stand-in for UnityEngine.Resources, AsyncOperation and ResourceRequest: Load<T> hands on to the placeholder
-// factory (StandIn.Factory: prefabs from the views in Resources/*.json or from the class named like the last path
-// segment, blank assets); LoadAsync is done at once.
+// Stand-in for UnityEngine.Resources and AsyncOperation: Load<T> hands on to the placeholder factory
+// (StandIn.Factory: prefabs from the views in Resources/*.json or from the class named like the last path segment,
+// blank assets).
 using StandIn;
 
 namespace UnityEngine
@@ -13,11 +13,6 @@ namespace UnityEngine
             return Factory.Load(path, typeof(T)) as T;
         }
 
-        public static ResourceRequest LoadAsync<T>(string path) where T : Object
-        {
-            return new ResourceRequest(Load<T>(path));
-        }
-
         public static AsyncOperation UnloadUnusedAssets() { return new AsyncOperation(); }
     }
 
@@ -25,12 +20,5 @@ namespace UnityEngine
     public class AsyncOperation : YieldInstruction
     {
         public bool isDone { get { return true; } }
-    }
-
-    public class ResourceRequest : AsyncOperation
-    {
-        internal ResourceRequest(Object asset) { this.asset = asset; }
-
-        public Object asset { get; private set; }
     }
 }

@@ -9,10 +9,10 @@ using System.Linq;
 
 namespace UnityEngine.Purchasing
 {
-    public enum ProductType { Consumable = 0, NonConsumable = 1, Subscription = 2 }
-    public enum PurchaseProcessingResult { Complete = 0, Pending = 1 }
-    public enum PurchaseFailureReason { PurchasingUnavailable, ExistingPurchasePending, ProductUnavailable, SignatureInvalid, UserCancelled, PaymentDeclined, DuplicateTransaction, Unknown }
-    public enum InitializationFailureReason { PurchasingUnavailable, NoProductsAvailable, AppNotKnown }
+    public enum ProductType { Consumable = 0 }
+    public enum PurchaseProcessingResult { Complete = 0 }
+    public enum PurchaseFailureReason { ProductUnavailable = 2, PaymentDeclined = 5 }
+    public enum InitializationFailureReason { NoProductsAvailable = 1 }
 
     public interface IPurchasingModule { }
     public interface IExtensionProvider { }

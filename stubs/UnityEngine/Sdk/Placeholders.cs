@@ -4,7 +4,7 @@
 
 namespace GooglePlayGames.BasicApi
 {
-    public enum CommonStatusCodes { Success = 0, Error = 13 }
+    public enum CommonStatusCodes { }
     public class PlayerStats { }
 }
 
