@@ -42,7 +42,6 @@ namespace GameServer
 
         private Ack_GameTable Table;
         private Ack_Notify Notify;
-        private DateTime TableTime;
         #endregion
 
         #region Property
@@ -188,14 +187,10 @@ namespace GameServer
 
         #region Table
         /// <summary>
-        /// Read again whenever the file changes, so a test can edit the table of a running server.
         /// The notices are the file's NotifyInfo, read as an Ack_Notify from the same JSON.
         /// </summary>
         private void Load_Table()
         {
-            DateTime FileTime = File.GetLastWriteTimeUtc(TableFile);
-            if (Table != null && FileTime == TableTime) return;
-
             string Json = File.ReadAllText(TableFile);
             Ack_GameTable _Table = JsonConvert.DeserializeObject<Ack_GameTable>(Json);
             if (_Table == null || _Table.ConfigInfo == null)
@@ -203,14 +198,11 @@ namespace GameServer
 
             Table = _Table;
             Notify = JsonConvert.DeserializeObject<Ack_Notify>(Json);
-            TableTime = FileTime;
         }
 
         private Ack_Version GameVersion(Packet_Header Req)
         {
             if (Req == null) return new Ack_Version() { Result = -1 };
-
-            lock (StoreLock) Load_Table();
 
             if (!string.IsNullOrEmpty(MinClientVersion) && Compare_Version(Req.ClientVersion, MinClientVersion) < 0)
                 return new Ack_Version() { Result = -2, Url_Client = Get_ClientUrl(Req.Platform) };
@@ -223,12 +215,8 @@ namespace GameServer
         /// </summary>
         private byte[] GameTable()
         {
-            lock (StoreLock)
-            {
-                Load_Table();
-                Table.Result = 1;
-                return Packer.Packing_Convert(_aes256.AESEncrypt256, Table);
-            }
+            Table.Result = 1;
+            return Packer.Packing_Convert(_aes256.AESEncrypt256, Table);
         }
 
         /// <summary>
@@ -236,8 +224,6 @@ namespace GameServer
         /// </summary>
         private Ack_Notify GameNotify()
         {
-            lock (StoreLock) Load_Table();
-
             List<Packet_Text> Notices = Notify == null ? null : Notify.NotifyInfo;
             bool IsNotice = Notices != null && Notices.Count > 0;
 
@@ -423,16 +409,12 @@ namespace GameServer
 
             if (PurchasePaid && Req != null && !string.IsNullOrEmpty(Req.Receipt))
             {
-                lock (StoreLock)
+                if (Table.StoreInfo != null)
                 {
-                    Load_Table();
-                    if (Table.StoreInfo != null)
+                    foreach (Packet_Store Row in Table.StoreInfo)
                     {
-                        foreach (Packet_Store Row in Table.StoreInfo)
-                        {
-                            if (Row != null && Row.IDX == Req.Key_Stroe && Row.CostType == E_CostType.Gold)
-                                IsPaid = true;
-                        }
+                        if (Row != null && Row.IDX == Req.Key_Stroe && Row.CostType == E_CostType.Gold)
+                            IsPaid = true;
                     }
                 }
             }

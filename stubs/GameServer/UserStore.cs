@@ -132,14 +132,9 @@ namespace GameServer
         }
         #endregion
 
-        /// <summary>
-        /// Written beside the target and moved over it, so a stopped server never leaves half a file.
-        /// </summary>
         private static void Write_File(string FilePath, object Data)
         {
-            string TempPath = FilePath + ".tmp";
-            File.WriteAllText(TempPath, JsonConvert.SerializeObject(Data, Formatting.Indented));
-            File.Move(TempPath, FilePath, true);
+            File.WriteAllText(FilePath, JsonConvert.SerializeObject(Data, Formatting.Indented));
         }
     }
 }
