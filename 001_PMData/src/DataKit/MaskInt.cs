@@ -36,10 +36,6 @@ namespace DataKit
             private set => this._Changed = value;
         }
 
-        public static int MaxValue => int.MaxValue;
-
-        public static int MinValue => int.MinValue;
-
         private int Value
         {
             get => this.UnMasking();
