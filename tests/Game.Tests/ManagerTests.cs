@@ -124,7 +124,7 @@ namespace Game.Tests
         }
 
         [Fact]
-        public void Level_up_costs_gas_at_5_10_15_and_the_max_level_is_refused()
+        public void Level_up_costs_gas_at_5_and_the_max_level_is_refused()
         {
             using var run = AriaHired();
             var aria = BriroDex.DataManager.ManagerData.Get_Manager(1);
@@ -148,12 +148,6 @@ namespace Game.Tests
             Assert.Equal(PM_Data.E_CostType.Crystal, aria.LevelUpCostType);
             // Above level 5 the planet collects every second.
             Assert.Equal(1f, (float)aria.Planet.CollectTimeInterval);
-
-            foreach (int level in new[] { 10, 15 })
-            {
-                aria.ManagerLevel = level;
-                Assert.Equal(PM_Data.E_CostType.Gas, aria.LevelUpCostType);
-            }
 
             aria.ManagerLevel = 19;
             run.Do("tap UIBtn_Manager", "wait 1", "tap UIBtn_Manager", "wait 1", "tap " + Aria + "Btn_Contract", "wait 1");

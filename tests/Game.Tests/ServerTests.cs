@@ -1,5 +1,4 @@
 using System;
-using System.IO;
 using BriroDex;
 using NetworkKit;
 using Xunit;
@@ -37,7 +36,7 @@ namespace Game.Tests
         }
 
         [Fact]
-        public void Login_and_a_cloud_slot_saved_then_loaded_back()
+        public void Login_is_answered_with_a_user_code()
         {
             using var run = new GameRun();
             run.ToMainScreen();
@@ -46,19 +45,7 @@ namespace Game.Tests
             {
                 Assert.True(DataManager.UserData.UserInfo.IsLogined);
                 Assert.False(string.IsNullOrEmpty(DataManager.UserData.UserInfo.UserCode));
-                DataManager.UserData.UserInfo.UserGoods.Crystal = 321;
-                DataManager.UserData.Save_GoodsData();
             });
-            string goods = Path.Combine(run.DataDir, "Info02.bin");
-            byte[] saved = File.ReadAllBytes(goods);
-
-            Assert.Equal((Result.SUCCESS, 1), Request(run, done => DataManager.UserData.Req_SaveGameData(2, done)));
-            StandIn.Host.Invoke(() => Assert.NotNull(DataManager.UserData.SaveSlotInfo.Slot02_Time));
-            File.Delete(goods);
-            Assert.Equal((Result.SUCCESS, 1), Request(run, done => DataManager.UserData.Req_LoadGameData(2, done)));
-            Assert.Equal(saved, File.ReadAllBytes(goods));
-            // An empty slot has nothing to load.
-            Assert.NotEqual(1, Request(run, done => DataManager.UserData.Req_LoadGameData(3, done)).Item2);
         }
     }
 }

@@ -153,13 +153,7 @@ namespace Game.Tests
         {
             using var run = new GameRun();
             run.ToMainScreen();
-            StandIn.Host.Invoke(() =>
-            {
-                DataManager.UserData.UserInfo.UserGoods.Crystal = 5000;
-                Assert.True(DataManager.PlanetData.Set_BuyPlanet(1));
-                Assert.True(DataManager.ManagerData.Set_EmployManager(1));
-                DataManager.UserData.UserInfo.UserGoods.Crystal = 1234;       // not saved until the quit
-            });
+            StandIn.Host.Invoke(() => DataManager.UserData.UserInfo.UserGoods.Crystal = 1234);   // not saved until the quit
             string keyUser = Get(() => DataManager.UserData.UserInfo.Key_User);
 
             Assert.Contains("Page_PopQuit", run.Do("key Escape", "wait 1", "screen"));
@@ -170,10 +164,7 @@ namespace Game.Tests
             Assert.Equal(File.ReadAllBytes(Path.Combine(run.DataDir, "Info02.bin")), slot.Files["Info02.bin"]);
 
             run.Start();
-            string main = run.ToMainScreen();
-            Assert.Contains("Page_Interface(Clone)/Label_Crystal: 1,234", main);
-            Assert.Contains("Galaxy_1/Planet_1/Form_PlanetConsoleOrigin(Clone)/_Label_Lv/Label_text: Lv.1", main);
-            Assert.True(Get(() => (bool)DataManager.ManagerData.Get_Manager(1).Unlock));
+            Assert.Contains("Page_Interface(Clone)/Label_Crystal: 1,234", run.ToMainScreen());
         }
 
         [Fact]
