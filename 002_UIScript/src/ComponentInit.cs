@@ -58,4 +58,23 @@ public abstract class ComponentInit : MonoBehaviour, IComponentInit
         IsInitComplete = false;
     }
     #endregion
+
+    /// <summary>
+    /// Instantiate a component from the specified target
+    /// </summary>
+    /// <typeparam name="T">Types derived from Component</typeparam>
+    /// <param name="Original">target</param>
+    /// <returns></returns>
+    protected T InstantiateComponent<T>(T Original, string SetName = null) where T : Component
+    {
+        if (Original == null)
+            return null;
+
+        T ReturnValue = Instantiate<T>(Original);
+
+        if (SetName != null)
+            ReturnValue.name = SetName;
+
+        return ReturnValue;
+    }
 }

@@ -38,7 +38,8 @@ public abstract class MonoWorker : ComponentInit
         if (TargetComponent == null)
             return null;
 
-        // This passes a T, so it calls the (T, string) overload, not the Transform overload.
+        // This passes a T, so it calls the single-argument generic overload from the base class,
+        // not the Transform overload.
         return this.InstantiateComponent(TargetComponent, SetName);
     }
     /// <summary>
@@ -59,24 +60,6 @@ public abstract class MonoWorker : ComponentInit
             return null;
 
         return this.InstantiateComponent(TargetComponent, SetParent, SetName);
-    }
-    /// <summary>
-    /// Instantiate a component from the specified target
-    /// </summary>
-    /// <typeparam name="T">Types derived from Component</typeparam>
-    /// <param name="Original">target</param>
-    /// <returns></returns>
-    protected T InstantiateComponent<T>(T Original, string SetName = null) where T : Component
-    {
-        if (Original == null)
-            return null;
-
-        T ReturnValue = Instantiate<T>(Original);
-
-        if (SetName != null)
-            ReturnValue.name = SetName;
-
-        return ReturnValue;
     }
     /// <summary>
     /// Instantiate a component from the specified target

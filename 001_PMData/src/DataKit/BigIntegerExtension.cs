@@ -10,10 +10,10 @@ public static class BigIntegerExtension
     /// </summary>
     public static BigInteger Pow(this BigInteger Number, int Exponent)
     {
-        BigInteger result = 1;
+        BigInteger Result = 1;
         for (int i = 0; i < Exponent; i++)
-            result = result * Number;
-        return result;
+            Result = Result * Number;
+        return Result;
     }
 
     /// <summary>
