@@ -129,7 +129,7 @@ namespace UnityEngine
                     Rect p = parentRect.rect;
                     size = new Vector2(size.x + p.width * (m_AnchorMax.x - m_AnchorMin.x), size.y + p.height * (m_AnchorMax.y - m_AnchorMin.y));
                 }
-                return new Rect(size.x, size.y);
+                return new Rect(-m_Pivot.x * size.x, -m_Pivot.y * size.y, size.x, size.y);
             }
         }
 
@@ -144,14 +144,18 @@ namespace UnityEngine
 
     public struct Rect
     {
-        private float m_Width, m_Height;
+        private float m_X, m_Y, m_Width, m_Height;
 
-        public Rect(float width, float height)
+        public Rect(float x, float y, float width, float height)
         {
+            m_X = x;
+            m_Y = y;
             m_Width = width;
             m_Height = height;
         }
 
+        public float x { get { return m_X; } set { m_X = value; } }
+        public float y { get { return m_Y; } set { m_Y = value; } }
         public float width { get { return m_Width; } set { m_Width = value; } }
         public float height { get { return m_Height; } set { m_Height = value; } }
     }

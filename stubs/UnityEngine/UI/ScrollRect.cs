@@ -60,9 +60,9 @@ namespace UnityEngine.UI
         {
             if (m_Content == null)
                 return;
-            float delta = Offset(axis, out float hidden) - value * hidden;
-            if (!(System.Math.Abs(delta) > 0.01f))
+            if (!(System.Math.Abs(value - GetNormalizedPosition(axis)) > 0.01f))
                 return;
+            float delta = Offset(axis, out float hidden) - value * hidden;
 
             var position = m_Content.localPosition;
             if (axis == 0) position.x += delta; else position.y += delta;
