@@ -207,6 +207,9 @@ namespace Game.Tests
             Assert.Contains(Row + "0/_OriginForm/Label_Desc/Label_text: Output +200%", tier);
             run.Do("wait 1", "tap " + Row + "0/_OriginForm/Btn_Quest", "wait 0.5");
             Assert.Equal(1, Planet(1).AdvantageLevel);
+
+            // The galaxy tabs: the second lists galaxy 2's planets.
+            Assert.Contains(Row + "0/_OriginForm/Label_Name/Label_text: Planet Dune", run.Do("wait 1", "tap Tab_Galaxy2/Btn_Tab", "wait 0.5", "screen"));
         }
 
         [Fact]
