@@ -116,6 +116,24 @@ namespace Game.Tests
         }
 
         [Fact]
+        public void Help_opens_on_the_part_of_the_page_that_opens_it_and_its_tabs_switch_parts()
+        {
+            using var run = new GameRun();
+            run.ToMainScreen();
+            const string Help = "Page_PopHelp(Clone)/Content_";
+            // The options open it as it is: at first the planets' part; its tabs switch the parts.
+            Assert.Contains(Help + "Planet/Label_text: Tap a planet to collect", run.Do("tap UIBtn_Option", "wait 1", "tap Btn_Info", "wait 1", "screen"));
+            Assert.Contains(Help + "Galaxy/Label_text: Spend crystal on the next galaxy", run.Do("tap Btn_Help3", "screen"));
+            string option = run.Do("tap Btn_Help4", "tap Page_PopHelp(Clone)/Btn_Close", "tap Btn_Info", "wait 1", "screen");
+            Assert.Contains(Help + "Option/Label_text: Options: sound", option);
+            Assert.DoesNotContain(Help + "Galaxy", option);
+
+            string store = run.Do("tap Page_PopHelp(Clone)/Btn_Close", "tap " + Close, "wait 1", "tap UIBtn_Store", "wait 1", "tap Page_PopStore(Clone)/Btn_Help", "wait 1", "screen");
+            Assert.Contains(Help + "Store/Label_text: The store sells cubes", store);
+            Assert.DoesNotContain(Help + "Option", store);
+        }
+
+        [Fact]
         public void Link_buttons_open_the_tables_urls()
         {
             using var run = new GameRun();
