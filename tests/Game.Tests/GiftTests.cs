@@ -72,7 +72,9 @@ namespace Game.Tests
             var store = DataManager.UserData.UserInfo.UserStore;
             // The eighth ad of ADMaxCount 8 (ADClearCube 5).
             store.ADViewCount = 7;
-            Assert.Contains("Page_PopGift(Clone)/Label_ADCount: 7/8", run.Do("tap Btn_GiftBox", "wait 1", "screen"));
+            string pop = run.Do("tap Btn_GiftBox", "wait 1", "screen");
+            Assert.Contains("Page_PopGift(Clone)/Label_ADCount: 7/8", pop);
+            Assert.Contains("Page_PopGift(Clone)/Label_ADClear/Label_text: When the count is full, that ad pays bonus cubes and the count starts again.", pop);
 
             string shown = run.Do("tap Btn_Yes", "wait 0.5", "screen");
             Match gift = GiftText.Match(shown);
