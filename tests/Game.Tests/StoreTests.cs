@@ -93,20 +93,20 @@ namespace Game.Tests
             IStore store = DataManager.StoreData;
             bool Buy(Data_Store item) { bool? result = null; store.Buy_Item(item, r => result = r); return result.Value; }
 
-            Data_Store warp = store.Get_Store(80001, E_CostType.Crystal);
+            Data_Store warp = store.Get_Store(30001, E_CostType.Cube);
             Data_Store worm1 = store.Get_Store(40001, E_CostType.Cube), worm2 = store.Get_Store(40002, E_CostType.Cube);
             Data_Store mining = store.Get_Store(60001, E_CostType.Gas), cargo = store.Get_Store(70001, E_CostType.Gas);
 
             // Too few goods: nothing is paid, nothing is given.
-            Give(crystal: 499);
+            Give(cube: 9);
             Assert.False(Buy(warp));
-            Assert.Equal("499", Goods.Crystal.ToString());
+            Assert.Equal(9, (int)Goods.Cube);
 
-            // Time warp pays crystal and gives the unlocked planets' output of its 600 s (planet 1: every 3 s).
+            // Time warp pays cubes and gives the unlocked planets' output of its 3600 s (planet 1: every 3 s).
             Assert.True(DataManager.PlanetData.Set_BuyPlanet(1));
-            Give(crystal: 1);
+            Give(cube: 1);
             Assert.True(Buy(warp));
-            Assert.Equal((DataManager.PlanetData.Get_Planet(1).CollectCrystal * 200).ToString(), Goods.Crystal.ToString());
+            Assert.Equal((DataManager.PlanetData.Get_Planet(1).CollectCrystal * 1200).ToString(), Goods.Crystal.ToString());
             Assert.True(store.Get_StoreReady(warp));
 
             // The wormhole of an open galaxy is bought once; galaxy 2's is refused while it is locked.
