@@ -48,6 +48,9 @@ namespace Game.Tests
             string reset = run.Do("tap Btn_GasReset", "wait 1", "screen");
             Assert.Contains(Row + "0/Store_Form/Label_Name/Label_text: Big Bang", reset);
             Assert.Contains(Row + "1/Store_Form/Label_Name/Label_text: Gas Harvest", reset);
+            // The free Big Bang shows no price; the gas harvest its 10 cubes.
+            Assert.DoesNotContain(Row + "0/Store_Form/Label_BtnCost", reset);
+            Assert.Contains(Row + "1/Store_Form/Label_BtnCost: 10", reset);
             Assert.Contains("Page_PopStore(Clone)/Label_RestCost: 0", reset);
 
             string back = run.Do("tap Btn_CubeStore", "wait 1", "screen");
