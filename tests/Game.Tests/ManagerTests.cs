@@ -80,6 +80,7 @@ namespace Game.Tests
             string before = run.Do("tap UIBtn_Planet", "wait 1", "screen");
             Assert.Contains("Form_ListItem0/Form_PlanetInfo/Label_Time: 00:00:03", before);
             Assert.Contains("Form_ListItem0/Form_PlanetInfo/Label_CollectMultiply: 10", before);
+            Assert.Contains("Form_ListItem0/Form_PlanetInfo/Label_CollectCost: 11", before);
 
             Goods.Set_AddCube(20);
             string globals = run.Do("tap UIBtn_Manager", "wait 1", "tap Tab_Global/Btn_Tab", "wait 1", "screen");
@@ -90,13 +91,15 @@ namespace Game.Tests
                                   "tap Form_ListItem2/Form_Manager/Btn_Contract", "wait 1", "screen");
             Assert.Contains("Page_Interface(Clone)/Label_Cube: 0", hired);
             Assert.Contains(Aria + "Label_Desc/Label_text: All planets collect 5% faster.", hired);
-            Assert.Contains(Bella + "Label_Desc/Label_text: All planets yield 5% more crystal.", hired);
+            Assert.Contains(Bella + "Label_Desc/Label_text: Crystal +105% on all planets.", hired);
             Assert.Contains("Form_ListItem2/Form_Manager/Label_Btn/Label_text: Hire", hired);
             Assert.Contains("Page_PopNoGoodsResult(Clone)/_Label_Message/Label_text: Not enough Cube.", hired);
 
             string after = run.Do("tap UIBtn_Planet", "wait 1", "screen");
             Assert.Contains("Form_ListItem0/Form_PlanetInfo/Label_Time: 00:00:02", after);
-            Assert.Contains("Form_ListItem0/Form_PlanetInfo/Label_CollectMultiply: 15", after);
+            Assert.Contains("Form_ListItem0/Form_PlanetInfo/Label_CollectMultiply: 115", after);
+            // Prism's +105% on planet 1's 10 a level (with Aria's +10%): 21 a collection.
+            Assert.Contains("Form_ListItem0/Form_PlanetInfo/Label_CollectCost: 21", after);
 
             // A second start reads the hired globals back and applies them again.
             run.Do("quit");
@@ -104,7 +107,7 @@ namespace Game.Tests
             run.ToMainScreen();
             string again = run.Do("tap UIBtn_Planet", "wait 1", "screen");
             Assert.Contains("Form_ListItem0/Form_PlanetInfo/Label_Time: 00:00:02", again);
-            Assert.Contains("Form_ListItem0/Form_PlanetInfo/Label_CollectMultiply: 15", again);
+            Assert.Contains("Form_ListItem0/Form_PlanetInfo/Label_CollectMultiply: 115", again);
         }
 
         [Fact]
