@@ -38,7 +38,7 @@ namespace Game.Tests
             string cube = run.Do("tap Tab_2/Btn_Tab", "wait 1", "screen");
             Assert.Contains(Row + "0/Store_Form/Label_Name/Label_text: Premium Resource", cube);
             Assert.Contains(Row + "1/Store_Form/Label_Name/Label_text: Time Warp", cube);
-            Assert.Contains(Row + "3/Store_Form/Label_Name/Label_text: Wormhole II", cube);
+            Assert.Contains(Row + "2/Store_Form/Label_Name/Label_text: Wormhole I", cube);
 
             string gas = run.Do("tap Tab_3/Btn_Tab", "wait 1", "screen");
             Assert.Contains(Row + "0/Store_Form/Label_Name/Label_text: Planet Farm", gas);
@@ -97,7 +97,7 @@ namespace Game.Tests
             bool Buy(Data_Store item) { bool? result = null; store.Buy_Item(item, r => result = r); return result.Value; }
 
             Data_Store warp = store.Get_Store(30001, E_CostType.Cube);
-            Data_Store worm1 = store.Get_Store(40001, E_CostType.Cube), worm2 = store.Get_Store(40002, E_CostType.Cube);
+            Data_Store worm = store.Get_Store(40001, E_CostType.Cube);
             Data_Store mining = store.Get_Store(60001, E_CostType.Gas), cargo = store.Get_Store(70001, E_CostType.Gas);
 
             // Too few goods: nothing is paid, nothing is given.
@@ -112,13 +112,15 @@ namespace Game.Tests
             Assert.Equal((DataManager.PlanetData.Get_Planet(1).CollectCrystal * 1200).ToString(), Goods.Crystal.ToString());
             Assert.True(store.Get_StoreReady(warp));
 
-            // The wormhole of an open galaxy is bought once; galaxy 2's is refused while it is locked.
-            Give(cube: 40, gas: 20);
-            Assert.True(Buy(worm1));
-            Assert.False(store.Get_StoreReady(worm1));
-            Assert.False(Buy(worm1));
-            Assert.False(Buy(worm2));
-            Assert.Equal(20, (int)Goods.Cube);
+            // Galaxy 2's wormhole is refused while the galaxy is locked, then bought once and its hour shown.
+            Give(cube: 20, gas: 20);
+            Assert.False(Buy(worm));
+            Assert.True(DataManager.GalaxyData.Set_GalaxyOpen(2));
+            Assert.True(Buy(worm));
+            Assert.False(store.Get_StoreReady(worm));
+            Assert.False(Buy(worm));
+            Assert.Equal(0, (int)Goods.Cube);
+            Assert.Contains("Page_BuffIcons(Clone)/Label_WormHole02RemainingTime: 00:59:5", run.Do("wait 2", "screen"));
 
             // Gas mining and cargo reform pay gas and set their flags.
             Assert.True(Buy(mining));
