@@ -38,7 +38,7 @@ namespace Game.Tests
             string cube = run.Do("tap Tab_2/Btn_Tab", "wait 1", "screen");
             Assert.Contains(Row + "0/Store_Form/Label_Name/Label_text: Premium Resource", cube);
             Assert.Contains(Row + "1/Store_Form/Label_Name/Label_text: Time Warp", cube);
-            Assert.Contains(Row + "3/Store_Form/Label_Name/Label_text: Wormhole II", cube);
+            Assert.Contains(Row + "2/Store_Form/Label_Name/Label_text: Wormhole I", cube);
 
             string gas = run.Do("tap Tab_3/Btn_Tab", "wait 1", "screen");
             Assert.Contains(Row + "0/Store_Form/Label_Name/Label_text: Planet Farm", gas);
@@ -48,6 +48,9 @@ namespace Game.Tests
             string reset = run.Do("tap Btn_GasReset", "wait 1", "screen");
             Assert.Contains(Row + "0/Store_Form/Label_Name/Label_text: Big Bang", reset);
             Assert.Contains(Row + "1/Store_Form/Label_Name/Label_text: Gas Harvest", reset);
+            // The free Big Bang shows no price; the gas harvest its 10 cubes.
+            Assert.DoesNotContain(Row + "0/Store_Form/Label_BtnCost", reset);
+            Assert.Contains(Row + "1/Store_Form/Label_BtnCost: 10", reset);
             Assert.Contains("Page_PopStore(Clone)/Label_RestCost: 0", reset);
 
             string back = run.Do("tap Btn_CubeStore", "wait 1", "screen");
@@ -93,29 +96,31 @@ namespace Game.Tests
             IStore store = DataManager.StoreData;
             bool Buy(Data_Store item) { bool? result = null; store.Buy_Item(item, r => result = r); return result.Value; }
 
-            Data_Store warp = store.Get_Store(80001, E_CostType.Crystal);
-            Data_Store worm1 = store.Get_Store(40001, E_CostType.Cube), worm2 = store.Get_Store(40002, E_CostType.Cube);
+            Data_Store warp = store.Get_Store(30001, E_CostType.Cube);
+            Data_Store worm = store.Get_Store(40001, E_CostType.Cube);
             Data_Store mining = store.Get_Store(60001, E_CostType.Gas), cargo = store.Get_Store(70001, E_CostType.Gas);
 
             // Too few goods: nothing is paid, nothing is given.
-            Give(crystal: 499);
+            Give(cube: 9);
             Assert.False(Buy(warp));
-            Assert.Equal("499", Goods.Crystal.ToString());
+            Assert.Equal(9, (int)Goods.Cube);
 
-            // Time warp pays crystal and gives the unlocked planets' output of its 600 s (planet 1: every 3 s).
+            // Time warp pays cubes and gives the unlocked planets' output of its 3600 s (planet 1: every 3 s).
             Assert.True(DataManager.PlanetData.Set_BuyPlanet(1));
-            Give(crystal: 1);
+            Give(cube: 1);
             Assert.True(Buy(warp));
-            Assert.Equal((DataManager.PlanetData.Get_Planet(1).CollectCrystal * 200).ToString(), Goods.Crystal.ToString());
+            Assert.Equal((DataManager.PlanetData.Get_Planet(1).CollectCrystal * 1200).ToString(), Goods.Crystal.ToString());
             Assert.True(store.Get_StoreReady(warp));
 
-            // The wormhole of an open galaxy is bought once; galaxy 2's is refused while it is locked.
-            Give(cube: 40, gas: 20);
-            Assert.True(Buy(worm1));
-            Assert.False(store.Get_StoreReady(worm1));
-            Assert.False(Buy(worm1));
-            Assert.False(Buy(worm2));
-            Assert.Equal(20, (int)Goods.Cube);
+            // Galaxy 2's wormhole is refused while the galaxy is locked, then bought once and its hour shown.
+            Give(cube: 20, gas: 20);
+            Assert.False(Buy(worm));
+            Assert.True(DataManager.GalaxyData.Set_GalaxyOpen(2));
+            Assert.True(Buy(worm));
+            Assert.False(store.Get_StoreReady(worm));
+            Assert.False(Buy(worm));
+            Assert.Equal(0, (int)Goods.Cube);
+            Assert.Contains("Page_BuffIcons(Clone)/Label_WormHole02RemainingTime: 00:59:5", run.Do("wait 2", "screen"));
 
             // Gas mining and cargo reform pay gas and set their flags.
             Assert.True(Buy(mining));
@@ -197,7 +202,9 @@ namespace Game.Tests
 
             // The gas harvest costs cubes and moves the collected gas to the balance.
             Give(crystal: 1000000, cube: 10, gasCollect: 5);
-            Assert.True(DataManager.GalaxyData.Set_GalaxyOpen(2));
+            run.Do("tap Galaxy_1/UIBtn_NextGalaxy", "wait 0.5", "tap Page_PopUnlock(Clone)/Btn_Yes", "wait 3");
+            // Galaxy 2, the last, is on the map again and still offers no next galaxy.
+            Assert.Contains("is not active", run.Do("tap Galaxy_2/Label_NextGalaxy/UIBtn_NextGalaxy"));
             string ask2 = run.Do("tap Btn_GasReset", "wait 1", Tap(1), "wait 0.5", "screen");
             Assert.Contains("Page_PopReset(Clone)/Label_Subject/Label_text: Gas Harvest", ask2);
             string harvest = run.Do("tap Page_PopReset(Clone)/Btn_Yes", "wait 1", "screen");
