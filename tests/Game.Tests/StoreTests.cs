@@ -204,7 +204,7 @@ namespace Game.Tests
             Give(crystal: 1000000, cube: 10, gasCollect: 5);
             run.Do("tap Galaxy_1/UIBtn_NextGalaxy", "wait 0.5", "tap Page_PopUnlock(Clone)/Btn_Yes", "wait 3");
             // Galaxy 2, the last, is on the map again and still offers no next galaxy.
-            Assert.Contains("is not active", run.Do("tap Galaxy_2/Label_NextGalaxy/UIBtn_NextGalaxy"));
+            Assert.Null(StandIn.Host.Find("Galaxy_2/UIBtn_NextGalaxy"));
             string ask2 = run.Do("tap Btn_GasReset", "wait 1", Tap(1), "wait 0.5", "screen");
             Assert.Contains("Page_PopReset(Clone)/Label_Subject/Label_text: Gas Harvest", ask2);
             string harvest = run.Do("tap Page_PopReset(Clone)/Btn_Yes", "wait 1", "screen");

@@ -6,7 +6,7 @@
 //   If the view Resources/<segment>.json exists (folder: StandIn.Settings.ResourcesDir) it says what the prefab
 //   carries:
 //       {"component": "<class>" or ["<class>", ...], "fields": {"<field or property>": <value>, ...}}
-//   A value is a number, string, bool or null; an array fills an array or List field element by element; an
+//   A value is a number, string, bool or null (an object field set to null stays empty: the prefab has none); an array fills an array or List field element by element; an
 //   object fills a field of a UnityEngine.Object type with a child GameObject of the same form (its name is the
 //   field's, "<field>_<index>" in an array, or its own "name"; "active": false deactivates it; the component
 //   defaults to the field's type) and any other class or struct field member by member (an array also fills a
@@ -35,6 +35,7 @@ namespace StandIn
         private const BindingFlags AnyInstance = BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic;
         private static readonly Dictionary<(string, Type), Object> s_Cache = new Dictionary<(string, Type), Object>();
         private static readonly Dictionary<string, JsonElement?> s_Views = new Dictionary<string, JsonElement?>();
+        private static readonly HashSet<(object, FieldInfo)> s_Empty = new HashSet<(object, FieldInfo)>();
         private static Dictionary<string, Type> s_Classes;
         private static int s_AssemblyCount;
 
@@ -51,6 +52,7 @@ namespace StandIn
             }
             s_Cache.Clear();
             s_Views.Clear();
+            s_Empty.Clear();
         }
 
         private static void Drop(GameObject go)
@@ -141,7 +143,7 @@ namespace StandIn
                 {
                     if (f.DeclaringType.Assembly == typeof(Object).Assembly || !typeof(Object).IsAssignableFrom(f.FieldType))
                         continue;
-                    if (!Object.IsNull(f.GetValue(c) as Object))
+                    if (!Object.IsNull(f.GetValue(c) as Object) || s_Empty.Contains((c, f)))
                         continue;
                     Object blank = Blank(f.FieldType, f.Name, go, depth + 1);
                     if (blank != null)
@@ -243,6 +245,8 @@ namespace StandIn
                     if (f != null && !f.IsInitOnly)
                     {
                         f.SetValue(target, Convert(value, f.FieldType, owner, name, depth));
+                        if (value.ValueKind == JsonValueKind.Null)
+                            s_Empty.Add((target, f));
                         return true;
                     }
                     PropertyInfo p = t.GetProperty(name, AnyInstance | BindingFlags.DeclaredOnly);
