@@ -6,12 +6,13 @@
 //   If the view Resources/<segment>.json exists (folder: StandIn.Settings.ResourcesDir) it says what the prefab
 //   carries:
 //       {"component": "<class>" or ["<class>", ...], "fields": {"<field or property>": <value>, ...}}
-//   A value is a number, string, bool or null (an object field set to null stays empty: the prefab has none); an array fills an array or List field element by element; an
+//   A value is a number, string, bool or null; an array fills an array or List field element by element; an
 //   object fills a field of a UnityEngine.Object type with a child GameObject of the same form (its name is the
 //   field's, "<field>_<index>" in an array, or its own "name"; "active": false deactivates it; the component
 //   defaults to the field's type) and any other class or struct field member by member (an array also fills a
 //   Vector2/Vector3/Color). A string in a UnityEngine.Object field is the child of that name the view made already
 //   (a reference), else a blank child or asset of that name.
+//   A UnityEngine.Object field set to null stays empty (the prefab has none).
 //   Without a view the prefab carries the script whose class name is the segment, or else T itself.
 // - Then every serialized UnityEngine.Object field of the prefab's scripts that is still null is filled: a
 //   component type with a blank child GameObject named after the field carrying it (GameObject: the blank child;
