@@ -47,7 +47,7 @@ namespace Game.Tests
             Assert.Contains(Aria + "Label_Name/Label_text: Aria", list);
             Assert.Contains(Aria + "Label_Btn/Label_text: Hire", list);
             Assert.Contains(Aria + "Label_BtnCost: 20", list);
-            Assert.Contains(Bella + "Label_Desc/Label_text: Unlock planet Planet Brine first.", list);
+            Assert.Contains(Bella + "Label_Desc/Label_text: Unlock Planet Brine first.", list);
 
             // Too few crystals, then a manager whose planet is locked: both refused.
             string poor = run.Do("tap " + Aria + "Btn_Contract", "wait 1", "screen");

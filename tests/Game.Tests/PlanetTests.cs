@@ -235,8 +235,12 @@ namespace Game.Tests
             Assert.Contains("Label_Crystal: 500", result);
             Assert.Contains("Galaxy_2/Planet_4/Form_PlanetConsoleOrigin(Clone)/_Label_Name/Label_text: Planet Dune", result);
             Assert.Equal(2, MonoSingleton<DataManager>.instance.OpenGalaxy);
-            Assert.DoesNotContain("Page_PopGalaxyUnlockResult", run.Do("wait 2", "screen"));
+            string explored = run.Do("wait 2", "screen");
+            Assert.DoesNotContain("Page_PopGalaxyUnlockResult", explored);
             Assert.False(StandIn.Host.Find("Galaxy_1/UIBtn_NextGalaxy").activeSelf);
+            // The button's caption and price go with it.
+            Assert.DoesNotContain("Label_NextGalaxy", explored);
+            Assert.DoesNotContain("Label_GalacticExplorationCost", explored);
 
             // The minimap lists the open galaxies; its buttons move the map (galaxy 1 at the bottom, 2 above it).
             run.Do("tap Btn_MoveGalaxy", "wait 1.5");

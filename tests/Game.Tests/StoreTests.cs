@@ -199,6 +199,8 @@ namespace Game.Tests
             Assert.DoesNotContain("Page_PopResetEffect(Clone)", after);
             // Galaxy 1 stays on the map; the others leave it.
             Assert.Contains("Galaxy_1/Planet_1/Label_Cost: 0", after);
+            Assert.Contains("Galaxy_1/UIBtn_NextGalaxy/Label_NextGalaxy/Label_text: Explore the next galaxy", after);
+            Assert.Contains("Galaxy_1/UIBtn_NextGalaxy/Label_GalacticExplorationCost: 1.0A", after);
 
             // The gas harvest costs cubes and moves the collected gas to the balance.
             Give(crystal: 1000000, cube: 10, gasCollect: 5);

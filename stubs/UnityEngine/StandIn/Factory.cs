@@ -11,7 +11,8 @@
 //   field's, "<field>_<index>" in an array, or its own "name"; "active": false deactivates it; the component
 //   defaults to the field's type) and any other class or struct field member by member (an array also fills a
 //   Vector2/Vector3/Color). A string in a UnityEngine.Object field is the child of that name the view made already
-//   (a reference), else a blank child or asset of that name.
+//   (a reference), else a blank child or asset of that name; "<child>/<name>" makes the blank child <name> under
+//   that child if the view made it already (a field's object inside another field's).
 //   A UnityEngine.Object field set to null stays empty (the prefab has none).
 //   Without a view the prefab carries the script whose class name is the segment, or else T itself.
 // - Then every serialized UnityEngine.Object field of the prefab's scripts that is still null is filled: a
@@ -333,8 +334,14 @@ namespace StandIn
                 if (asset)
                     return Asset(type, value.GetString());
                 // The name of a child the view made already: a reference to it (several fields, one object).
-                Transform named = owner.transform.Find(value.GetString());
-                return named == null ? Blank(type, value.GetString(), owner, depth + 1) : Pick(named.gameObject, type) ?? Scene.AddComponent(named.gameObject, type);
+                string path = value.GetString();
+                Transform named = owner.transform.Find(path);
+                if (named != null)
+                    return Pick(named.gameObject, type) ?? Scene.AddComponent(named.gameObject, type);
+                // Else a blank child, under the child that the path's head names if the view made it.
+                int slash = path.LastIndexOf('/');
+                Transform under = slash < 0 ? null : owner.transform.Find(path.Substring(0, slash));
+                return under == null ? Blank(type, path, owner, depth + 1) : Blank(type, path.Substring(slash + 1), under.gameObject, depth + 1);
             }
             if (value.ValueKind != JsonValueKind.Object)
                 return null;
