@@ -142,7 +142,7 @@ namespace UI_Script
                SizeDelta.x += InitSize.x + FormMargin.x;
                if(SizeDelta.y < InitSize.y) SizeDelta.y = InitSize.y;
             }
-            SizeDelta.y -= FormMargin.y;
+            SizeDelta -= FormMargin;
          }
          else
          {
@@ -167,14 +167,14 @@ namespace UI_Script
                SizeDelta.y += InitSize.y + FormMargin.y;
                if(SizeDelta.x < InitSize.x) SizeDelta.x = InitSize.x;
             }
-            SizeDelta.x -= FormMargin.x;
+            SizeDelta -= FormMargin;
          }
          UITransform.sizeDelta = SizeDelta;
       }
       
       /// <summary>
       /// Places one new panel after the current size, with no full relayout; positions depend on
-      /// the panel size set by earlier calls.
+      /// the panel size set by earlier calls, which has no trailing margin (as after a relayout).
       /// </summary>
       private void AddSingleColumn(UI_Form AddForm)
       {
@@ -184,17 +184,19 @@ namespace UI_Script
 
          if(UseDirection == Direction.Horizental)
          {
-            VectorSize.x = (HorizentalInverse) ? (-(RootSize.x + FormMargin.x)) : (RootSize.x + FormMargin.x);
+            if(0 < NowFormCount) RootSize.x += FormMargin.x;
+            VectorSize.x = (HorizentalInverse) ? (-RootSize.x) : (RootSize.x);
             VectorSize.y = 0;
-            RootSize.x += AddSize.x + FormMargin.x;
+            RootSize.x += AddSize.x;
             if(RootSize.y < AddSize.y) RootSize.y = AddSize.y;
          }
          else
          {
+            if(0 < NowFormCount) RootSize.y += FormMargin.y;
             VectorSize.x = 0;
-            VectorSize.y = (VerticalInverse) ? (RootSize.y + FormMargin.y) : (-(RootSize.y + FormMargin.y));
+            VectorSize.y = (VerticalInverse) ? (RootSize.y) : (-RootSize.y);
             if(RootSize.x < AddSize.x) RootSize.x = AddSize.x;
-            RootSize.y += AddSize.y + FormMargin.y;
+            RootSize.y += AddSize.y;
          }
 
          AddForm.UITransform.localPosition = VectorSize;
@@ -215,22 +217,24 @@ namespace UI_Script
          {
             if(0 < SubItemCount)
             {
-               VectorSize.x = (HorizentalInverse) ?
-                  (-NowForm[NowFormCount - 1].UITransform.anchoredPosition.x) :
-                  ( NowForm[NowFormCount - 1].UITransform.anchoredPosition.x);
+               // The stored position already carries the inverse sign.
+               VectorSize.x = NowForm[NowFormCount - 1].UITransform.anchoredPosition.x;
                
                for(int i = (NowFormCount - SubItemCount); i < NowFormCount; i++)
                {
                   VectorSize.y -= (VerticalInverse) ?
-                     (-NowForm[i].UITransform.sizeDelta.y) :
-                     ( NowForm[i].UITransform.sizeDelta.y);
+                     (-(NowForm[i].UITransform.sizeDelta.y + FormMargin.y)) :
+                     ( NowForm[i].UITransform.sizeDelta.y + FormMargin.y);
                }
 
-               float Height = VectorSize.y + AddSize.y + FormMargin.y;
+               float Height = Mathf.Abs(VectorSize.y) + AddSize.y;
                if(RootSize.y < Height) RootSize.y = Height;
+               float Width = Mathf.Abs(VectorSize.x) + AddSize.x;
+               if(RootSize.x < Width) RootSize.x = Width;
             }
             else
             {
+               if(0 < NowFormCount) RootSize.x += FormMargin.x;
                VectorSize.x = (HorizentalInverse) ? (-RootSize.x) : (RootSize.x);
                VectorSize.y = 0;
                RootSize.x += AddSize.x;
@@ -244,18 +248,19 @@ namespace UI_Script
                for(int i = (NowFormCount - SubItemCount); i < NowFormCount; i++)
                {
                   VectorSize.x += (HorizentalInverse) ?
-                     (-NowForm[i].UITransform.sizeDelta.x) :
-                     ( NowForm[i].UITransform.sizeDelta.x);
+                     (-(NowForm[i].UITransform.sizeDelta.x + FormMargin.x)) :
+                     ( NowForm[i].UITransform.sizeDelta.x + FormMargin.x);
                }
-               VectorSize.y = (VerticalInverse) ?
-                  (-NowForm[NowFormCount - 1].UITransform.anchoredPosition.y) :
-                  ( NowForm[NowFormCount - 1].UITransform.anchoredPosition.y);
+               VectorSize.y = NowForm[NowFormCount - 1].UITransform.anchoredPosition.y;
 
-               float Width = VectorSize.x + AddSize.x + FormMargin.x;
+               float Width = Mathf.Abs(VectorSize.x) + AddSize.x;
                if(RootSize.x < Width) RootSize.x = Width;
+               float Height = Mathf.Abs(VectorSize.y) + AddSize.y;
+               if(RootSize.y < Height) RootSize.y = Height;
             }
             else
             {
+               if(0 < NowFormCount) RootSize.y += FormMargin.y;
                VectorSize.x = 0;
                VectorSize.y = (VerticalInverse) ? (RootSize.y) : (-RootSize.y);
                if(RootSize.x < AddSize.x) RootSize.x = AddSize.x;
