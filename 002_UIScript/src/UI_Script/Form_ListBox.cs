@@ -111,6 +111,8 @@ namespace UI_Script
             WaitPool.Push( _Item );
             FormList.RemoveAt( Index );
          }
+         // The items after it move up one place, so their IDX follows.
+         for(int i = Index; i < FormList.Count; i++) FormList[i].IDX = i;
          
          if(Relocation) GridRelocation();
       }
@@ -279,10 +281,11 @@ namespace UI_Script
          if((LastLineNumber != LineNumber) || Refresh)
          {
             LastLineNumber = LineNumber;
+            // A line holds one item, or a whole row with a fixed column count.
+            int LineItemCount = (GridBox.constraint == GridLayoutGroup.Constraint.FixedColumnCount) ? GridBox.constraintCount : 1;
             for(int i = 0; i < FormList.Count; i++)
             {
-               // The line number is used directly as a list index.
-               if((LineNumber <= i) && (i < LineNumber + ActiveCount)) FormList[i].SetActive( true );
+               if((LineNumber * LineItemCount <= i) && (i < (LineNumber + ActiveCount) * LineItemCount)) FormList[i].SetActive( true );
                else FormList[i].SetActive( false );
             }
          }
@@ -295,11 +298,11 @@ namespace UI_Script
          // change.
          GridBox.enabled = false;
 
-         int i = FormList.Count;
-         while(SortStart < i--)
+         // The items from SortStart on go behind the earlier ones, in list order.
+         for(int i = SortStart; i < FormList.Count; i++)
          {
             FormList[i].IDX = i;
-            FormList[i].SetAsFirstSiblingParent();
+            FormList[i].SetAsLastSiblingParent();
          }
          
          Set_ItemActives( true );
@@ -407,6 +410,7 @@ namespace UI_Script
             }
             
             if(LastLineNumber < 0) LastLineNumber = 0;
+            int LineItemCount = (GridBox.constraint == GridLayoutGroup.Constraint.FixedColumnCount) ? GridBox.constraintCount : 1;
             for(int i = 0; i < FormList.Count; i++)
             {
                if(FormList[i] == null) continue;
@@ -416,7 +420,7 @@ namespace UI_Script
 
                // Uses the last visible line so only the rows in view become active right after the
                // refill.
-               if((LastLineNumber <= i) && (i < LastLineNumber + ActiveCount)) FormList[i].SetActive( true );
+               if((LastLineNumber * LineItemCount <= i) && (i < (LastLineNumber + ActiveCount) * LineItemCount)) FormList[i].SetActive( true );
                else FormList[i].SetActive( false );
             }
 
@@ -438,10 +442,10 @@ namespace UI_Script
          switch(GridBox.constraint)
          {
          case GridLayoutGroup.Constraint.FixedColumnCount: // 가로 Column Fix
-            ConstraintRange = (GridBox.cellSize.x * GridBox.constraintCount) + GridBox.spacing.x;  
+            ConstraintRange = (GridBox.cellSize.x + GridBox.spacing.x) * GridBox.constraintCount;  
             break;
          case GridLayoutGroup.Constraint.FixedRowCount: // 세로 Row Fix
-            ConstraintRange = (GridBox.cellSize.y * GridBox.constraintCount) + GridBox.spacing.y;
+            ConstraintRange = (GridBox.cellSize.y + GridBox.spacing.y) * GridBox.constraintCount;
             break;
          case GridLayoutGroup.Constraint.Flexible:
             // Flexible is treated as a single column of one cell width.
@@ -545,6 +549,8 @@ namespace UI_Script
             return true;
          }
          NewForm = WaitPool.Pop();
+         // A pooled panel keeps its old place among the siblings; it comes back at the end.
+         NewForm.SetAsLastSiblingParent();
          return false;
       }
 
