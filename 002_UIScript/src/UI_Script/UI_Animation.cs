@@ -56,9 +56,9 @@ namespace UI_Script
 			}
 		}
 		private System.Collections.IEnumerator CO_ANIWORK(float AddValue , float StartValue , System.Action<float , float , int> ProgressAction) {
-			// Changes smaller than 0.001 in size produce no callbacks, and the queue is not
-			// advanced.
+			// Changes smaller than 0.001 in size produce no callbacks; the queue still advances.
 			if(UnityEngine.Mathf.Abs(AddValue) < 0.001f) {
+				WaitRoutineCheck();
 				yield break;
 			}
 			UnityEngine.WaitForSeconds WaitTime = new UnityEngine.WaitForSeconds(AnimateTimeInterval);
