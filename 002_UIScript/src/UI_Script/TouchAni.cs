@@ -32,8 +32,9 @@ namespace UI_Script
 		IEnumerator TOUCH_ANI = null;
 		public void StartTouchAni()
 		{
-			StartCoroutine(ref TOUCH_ANI, CO_TOUCH_ANI());
+			// The object is activated first: a coroutine cannot start on an inactive object.
 			gameObject.SetActive(true);
+			StartCoroutine(ref TOUCH_ANI, CO_TOUCH_ANI());
 		}
 		IEnumerator CO_TOUCH_ANI()
 		{
