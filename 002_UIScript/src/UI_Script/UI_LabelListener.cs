@@ -77,10 +77,12 @@ namespace UI_Script {
 			}
 		}
 
-		private void OnDestory() {
-			if(IsAdded) {
-				MonoSingleton<LabelManager>.instance.Remove_Label(HashCode, false);
+		protected override void OnDestroy() {
+			// At quit the manager may be gone already, and its tables with it.
+			if(IsAdded && MonoSingleton<LabelManager>.BeInstanced) {
+				MonoSingleton<LabelManager>.instance.Remove_Label(HashCode, IsGlobal);
 			}
+			base.OnDestroy();
 		}
 
 		public void Set_Update() {
