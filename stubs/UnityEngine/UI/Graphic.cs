@@ -1,4 +1,4 @@
-// Stand-in for UnityEngine.UI.Graphic and MaskableGraphic: keep color and material; nothing is drawn.
+// Stand-in for UnityEngine.UI.Graphic, MaskableGraphic and VertexHelper: keep color and material; nothing is drawn.
 using UnityEngine.EventSystems;
 
 namespace UnityEngine.UI
@@ -36,6 +36,15 @@ namespace UnityEngine.UI
         public RectTransform rectTransform { get { return RequireRectTransform(); } }
 
         public virtual void SetNativeSize() { }
+
+        /// <summary>Unity fills the mesh with the rect's quad in the graphic's color; nothing is drawn here.</summary>
+        protected virtual void OnPopulateMesh(VertexHelper vh) { }
+    }
+
+    /// <summary>The mesh a graphic fills (Unity's VertexHelper); it holds nothing here.</summary>
+    public class VertexHelper
+    {
+        public void Clear() { }
     }
 
     public abstract class MaskableGraphic : Graphic
