@@ -219,13 +219,13 @@ namespace UI_Script
         /// <param name="Page">페이지</param>
         public void AddChange_Page(E_PageName PageName, UI_Page Page)
         {
-            // Destroys the old page instance, but its entry is still in DicPage when Add_Page runs
-            // next.
+            // Destroys the old page instance and drops its entry, so Add_Page registers the new one.
             UI_Page PastPage = this.GetData_NE(DicPage, PageName);
             if (PastPage != null)
             {
                 PastPage.Destroy();
             }
+            DicPage.Remove(PageName);
 
             Add_Page(PageName, Page);
         }
