@@ -20,8 +20,7 @@ namespace UI_Script
 		}
 		public Page_Characters Instantiate(string Key, string SetName = null)
 		{
-			// Loads from ResDefaultPath plus the key, while the parent overload below loads with
-			// the bare key as its path.
+			// Loads from ResDefaultPath plus the key, as every overload does.
 			Page_Characters Source = Load(Key, ResDefaultPath + Key);
 			if (Source == null)
 			{
@@ -31,7 +30,7 @@ namespace UI_Script
 		}
 		public Page_Characters Instantiate(string Key, RectTransform SetParent, string SetName = null)
 		{
-			Page_Characters Source = Load(Key, Key);
+			Page_Characters Source = Load(Key, ResDefaultPath + Key);
 			if (Source == null)
 			{
 				return null;
