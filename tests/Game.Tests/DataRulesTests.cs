@@ -56,7 +56,7 @@ namespace Game.Tests
             var (_, manager) = PlanetWithManager();
             manager.Reset();
             Assert.Equal(E_CostType.Crystal, manager.LevelUpCostType);
-            Assert.Equal("120", manager.LevelUpCost.ToString());   // 100 x 1.2
+            Assert.Equal("100", manager.LevelUpCost.ToString());   // the base, as at 6
 
             var gas = new System.Collections.Generic.Dictionary<int, string> { { 5, "5" }, { 10, "10" }, { 15, "15" } };
             for (int level = 2; level <= 20; level++)

@@ -115,13 +115,13 @@ namespace Game.Tests
         {
             using var run = AriaHired();
             string list = run.Do("wait 10", "tap UIBtn_Manager", "wait 1", "screen");
-            Assert.Contains(Aria + "Label_BtnCost: 24", list);
+            Assert.Contains(Aria + "Label_BtnCost: 20", list);   // level 1 costs the base
             int crystal = Crystal(list);
 
             string up = run.Do("tap " + Aria + "Btn_Contract", "wait 1", "screen");
             Assert.Contains(Aria + "Label_Lv: 2 Lv", up);
             Assert.Contains(Aria + "Label_Desc/Label_text: Crystal +15%, a steady worker.", up);
-            Assert.Contains(Aria + "Label_BtnCost: 28", up);
+            Assert.Contains(Aria + "Label_BtnCost: 24", up);
             Assert.True(Crystal(up) < crystal);
             Assert.Contains("Form_ListItem0/Form_PlanetInfo/Label_CollectMultiply: 15", run.Do("tap UIBtn_Planet", "wait 1", "screen"));
         }

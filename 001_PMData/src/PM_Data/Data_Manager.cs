@@ -253,15 +253,14 @@ namespace PM_Data
             {
                 N_Cost = Level01UpCost_Cry;
                 LevelUpCostType = E_CostType.Crystal;
-                N_Level = ManagerLevel;
+                N_Level = ManagerLevel - 1;
             }
             else if (ManagerLevel == 5) { LevelUpCost = Level05UpCost_Gas; LevelUpCostType = E_CostType.Gas; return; }
             else if (5 < ManagerLevel && ManagerLevel < 10)
             {
                 N_Cost = Level06UpCost_Cry;
                 LevelUpCostType = E_CostType.Crystal;
-                // N_Level counts levels within the tier, starting at 0 for 6, 11 and 16 but at 1
-                // for levels 1-4.
+                // N_Level counts levels within the tier, starting at 0 for 1, 6, 11 and 16.
                 N_Level = ManagerLevel - 6;
             }
             else if (ManagerLevel == 10) { LevelUpCost = Level10UpCost_Gas; LevelUpCostType = E_CostType.Gas; return; }
