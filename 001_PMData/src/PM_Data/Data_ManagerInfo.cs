@@ -82,13 +82,13 @@ namespace PM_Data
 
         public MaskInt TopLevel;
         /// <summary>
-        /// Returns true once ManagerLevel has reached MaxLevel, and false while locked.
+        /// Returns true while ManagerLevel is below MaxLevel, and false while locked.
         /// </summary>
         public bool Get_ManagerUpAble()
         {
             if (false == Unlock)
                 return false;
-            return MaxLevel <= ManagerLevel;
+            return ManagerLevel < MaxLevel;
         }
         public MaskFloat TotalDisplayTime;
         public Action<int, int, int, int> OnAchieveLv;
