@@ -58,9 +58,8 @@ namespace PM_Data
 
             _SkillBase = Packet.SkillBase;
             _SkillPercent = Packet.SkillPercent;
-            // Initial skill is base plus one step of percent, while UpdateSkilPercent gives base
-            // alone at level 1.
-            SkillPercent = (_SkillBase + _SkillPercent);
+            // Initial skill is the base alone, as UpdateSkilPercent gives at level 1.
+            SkillPercent = (_SkillBase);
 
             UnlockCost = BigInteger.Parse(_UnlockCost);
             LevelUpCost = 0;
