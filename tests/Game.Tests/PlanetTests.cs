@@ -130,6 +130,11 @@ namespace Game.Tests
             Planet(1).MaxUpgradCount = 100;
             string max = run.Do("tap " + Planet1 + "Btn_Planet", "wait 0.5", "tap " + Upgrade1, "wait 0.5", "screen");
             Assert.Contains("Page_PopMaxLevelResult(Clone)/_Label_Message/Label_text: Maximum level reached.", max);
+
+            // A maximum of 0 is no cap: the manager's level still holds it.
+            run.Do("wait 2");
+            Planet(1).MaxUpgradCount = 0;
+            Assert.Contains("The manager's level is too low.", run.Do("tap " + Upgrade1, "wait 0.5", "screen"));
         }
 
         [Fact]

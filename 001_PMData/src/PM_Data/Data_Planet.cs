@@ -166,7 +166,7 @@ namespace PM_Data
 	  {
 		 if (!Unlock) return false;// 미개방행성이면 Event자체가 주어지면 안된다.
 
-				 if (0 <= MaxUpgradCount)
+				 if (0 < MaxUpgradCount)
 					{
 					 if (MaxUpgradCount <= PlanetLevel) return false;
 
@@ -175,7 +175,7 @@ namespace PM_Data
 					 if (Manager.Unlock == false && 50 <= PlanetLevel) return false;
 					 if (Manager.Unlock == true  && Manager.ManagerLevel * 100 <= PlanetLevel) return false;
 					}
-		 else if (PlanetLevel < MaxUpgradCount)
+		 else
 			{
 			 if (Manager.Unlock == false && 50 <= PlanetLevel) return false;
 			 if (Manager.Unlock == true  && Manager.ManagerLevel * 100 <= PlanetLevel) return false;

@@ -1498,7 +1498,7 @@ namespace BriroDex
             if (!PlanetData.Unlock)
                 return E_PlanetLevelUpResult.LockPlanet;
 
-            if (0 <= PlanetData.MaxUpgradCount)
+            if (0 < PlanetData.MaxUpgradCount)
             {
                 if (PlanetData.MaxUpgradCount <= PlanetData.PlanetLevel)
                     return E_PlanetLevelUpResult.MaxLevel;
@@ -1510,7 +1510,7 @@ namespace BriroDex
                     return E_PlanetLevelUpResult.OutOfManagerLv;
             }
 
-            else if (PlanetData.PlanetLevel < PlanetData.MaxUpgradCount)
+            else
             {
                 if (!PlanetData.Manager.Unlock && 50 <= PlanetData.PlanetLevel)
                     return E_PlanetLevelUpResult.LockManager;
