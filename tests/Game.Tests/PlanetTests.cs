@@ -120,7 +120,10 @@ namespace Game.Tests
             // With a level 1 manager the cap is level 100.
             run.Do("wait 2");
             Planet(1).Manager.Unlock = true;
-            Assert.Contains("Lv.100", HoldUpgrade(run, 10));
+            string hundred = HoldUpgrade(run, 10);
+            Assert.Contains("Lv.100", hundred);
+            // Each full 100 levels add the start output times the level again: 10 x 100 x 2, +10% (Aria): 2.2 thousand.
+            Assert.Contains(Console1 + "_Label_CollectCost: 2.2A", hundred);
             run.Do("wait 2.5");
             Assert.Contains("Page_PopNotManagerLevelResult(Clone)/_Label_Message/Label_text: The manager's level is too low.",
                 run.Do("tap " + Upgrade1, "wait 0.5", "screen"));

@@ -373,7 +373,7 @@ namespace PM_Data
    // Base output is the start value times level, plus an extra start value times level for each
    // full 100 levels. Start 5 at level 250 gives 1250 + 5 x 250 x 2 = 3750.
    CollectCrystal_1st = (StartCollectCrystal * PlanetLevel
-	  + StartCollectCrystal * ((PlanetLevel / 100) * 1000) / 1000);
+	  + StartCollectCrystal * PlanetLevel * ((PlanetLevel / 100) * 1000) / 1000);
    // BigInteger cannot take a float, so multipliers are scaled by 1000, truncated to int and
    // divided back out; precision beyond 0.001 is lost.
    CollectCrystal_Origin = (CollectCrystal_1st *(int)(CollectMinTimeMultiple * 1000)) / 1000;
