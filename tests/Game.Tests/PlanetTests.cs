@@ -54,6 +54,12 @@ namespace Game.Tests
             Assert.Equal("550", Goods.Crystal.ToString());
             Assert.Equal("6", Goods.GasCollect.ToString());
             Assert.Equal("20", Goods.GasMileage.ToString());
+
+            // A table that gives no gas mileage (0): the collections go on and make no gas.
+            typeof(DataManager).GetProperty("GasMileage").SetValue(DataManager.instance, new Mono.Math.BigInteger(0));
+            run.Do("tap " + Planet1 + "Btn_Planet", "wait 3.5", "tap " + Planet1 + "Btn_Planet", "wait 3.5");
+            Assert.Equal("1650", Goods.Crystal.ToString());
+            Assert.Equal("6", Goods.GasCollect.ToString());
         }
 
         [Fact]

@@ -4560,7 +4560,7 @@ namespace BriroDex
 
             UserInfo.UserGoods.GasMileage += Percent == 1 ? AddCrystal : AddCrystal * (int)(Percent * 1000) / 1000;
 
-            if (GasMileage <= UserInfo.UserGoods.GasMileage)
+            if (0 < GasMileage && GasMileage <= UserInfo.UserGoods.GasMileage)
             {
                 UserInfo.UserGoods.GasCollect += UserInfo.UserGoods.GasMileage / GasMileage;
                 UserInfo.UserGoods.GasMileage %= GasMileage;
