@@ -1613,7 +1613,7 @@ namespace BriroDex
 
                 StopCoroutine(ref UsePlanet.CollectWork);
                 UsePlanet.Reset();
-                temp_OpenPlanetGalaxyNumber = 1;
+                temp_OpenPlanetGalaxyNumber = -1;
             }
 
             return true;
