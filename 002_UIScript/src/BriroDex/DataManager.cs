@@ -4259,11 +4259,13 @@ namespace BriroDex
         public bool Clear_UserData()
         {
             DataIO.DeleteFile("Info00.bin");
+            DataIO.DeleteFile("Info09.bin");
             DataIO.DeleteFile("Info02.bin");
             DataIO.DeleteFile("Info03.bin");
             DataIO.DeleteFile("Info04.bin");
             DataIO.DeleteFile("Info05.bin");
             DataIO.DeleteFile("Info06.bin");
+            DataIO.DeleteFile("Info07.bin");
 
             return true;
         }
