@@ -54,6 +54,12 @@ namespace Game.Tests
             Assert.Equal("550", Goods.Crystal.ToString());
             Assert.Equal("6", Goods.GasCollect.ToString());
             Assert.Equal("20", Goods.GasMileage.ToString());
+
+            // A table that gives no gas mileage (0): the collections go on and make no gas.
+            typeof(DataManager).GetProperty("GasMileage").SetValue(DataManager.instance, new Mono.Math.BigInteger(0));
+            run.Do("tap " + Planet1 + "Btn_Planet", "wait 3.5", "tap " + Planet1 + "Btn_Planet", "wait 3.5");
+            Assert.Equal("1650", Goods.Crystal.ToString());
+            Assert.Equal("6", Goods.GasCollect.ToString());
         }
 
         [Fact]
@@ -120,7 +126,10 @@ namespace Game.Tests
             // With a level 1 manager the cap is level 100.
             run.Do("wait 2");
             Planet(1).Manager.Unlock = true;
-            Assert.Contains("Lv.100", HoldUpgrade(run, 10));
+            string hundred = HoldUpgrade(run, 10);
+            Assert.Contains("Lv.100", hundred);
+            // Each full 100 levels add the start output times the level again: 10 x 100 x 2, +10% (Aria): 2.2 thousand.
+            Assert.Contains(Console1 + "_Label_CollectCost: 2.2A", hundred);
             run.Do("wait 2.5");
             Assert.Contains("Page_PopNotManagerLevelResult(Clone)/_Label_Message/Label_text: The manager's level is too low.",
                 run.Do("tap " + Upgrade1, "wait 0.5", "screen"));
@@ -130,6 +139,11 @@ namespace Game.Tests
             Planet(1).MaxUpgradCount = 100;
             string max = run.Do("tap " + Planet1 + "Btn_Planet", "wait 0.5", "tap " + Upgrade1, "wait 0.5", "screen");
             Assert.Contains("Page_PopMaxLevelResult(Clone)/_Label_Message/Label_text: Maximum level reached.", max);
+
+            // A maximum of 0 is no cap: the manager's level still holds it.
+            run.Do("wait 2");
+            Planet(1).MaxUpgradCount = 0;
+            Assert.Contains("The manager's level is too low.", run.Do("tap " + Upgrade1, "wait 0.5", "screen"));
         }
 
         [Fact]

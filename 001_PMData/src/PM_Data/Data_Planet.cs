@@ -166,7 +166,7 @@ namespace PM_Data
 	  {
 		 if (!Unlock) return false;// 미개방행성이면 Event자체가 주어지면 안된다.
 
-				 if (0 <= MaxUpgradCount)
+				 if (0 < MaxUpgradCount)
 					{
 					 if (MaxUpgradCount <= PlanetLevel) return false;
 
@@ -175,7 +175,7 @@ namespace PM_Data
 					 if (Manager.Unlock == false && 50 <= PlanetLevel) return false;
 					 if (Manager.Unlock == true  && Manager.ManagerLevel * 100 <= PlanetLevel) return false;
 					}
-		 else if (PlanetLevel < MaxUpgradCount)
+		 else
 			{
 			 if (Manager.Unlock == false && 50 <= PlanetLevel) return false;
 			 if (Manager.Unlock == true  && Manager.ManagerLevel * 100 <= PlanetLevel) return false;
@@ -373,7 +373,7 @@ namespace PM_Data
    // Base output is the start value times level, plus an extra start value times level for each
    // full 100 levels. Start 5 at level 250 gives 1250 + 5 x 250 x 2 = 3750.
    CollectCrystal_1st = (StartCollectCrystal * PlanetLevel
-	  + StartCollectCrystal * ((PlanetLevel / 100) * 1000) / 1000);
+	  + StartCollectCrystal * PlanetLevel * ((PlanetLevel / 100) * 1000) / 1000);
    // BigInteger cannot take a float, so multipliers are scaled by 1000, truncated to int and
    // divided back out; precision beyond 0.001 is lost.
    CollectCrystal_Origin = (CollectCrystal_1st *(int)(CollectMinTimeMultiple * 1000)) / 1000;

@@ -1498,7 +1498,7 @@ namespace BriroDex
             if (!PlanetData.Unlock)
                 return E_PlanetLevelUpResult.LockPlanet;
 
-            if (0 <= PlanetData.MaxUpgradCount)
+            if (0 < PlanetData.MaxUpgradCount)
             {
                 if (PlanetData.MaxUpgradCount <= PlanetData.PlanetLevel)
                     return E_PlanetLevelUpResult.MaxLevel;
@@ -1510,7 +1510,7 @@ namespace BriroDex
                     return E_PlanetLevelUpResult.OutOfManagerLv;
             }
 
-            else if (PlanetData.PlanetLevel < PlanetData.MaxUpgradCount)
+            else
             {
                 if (!PlanetData.Manager.Unlock && 50 <= PlanetData.PlanetLevel)
                     return E_PlanetLevelUpResult.LockManager;
@@ -1613,7 +1613,7 @@ namespace BriroDex
 
                 StopCoroutine(ref UsePlanet.CollectWork);
                 UsePlanet.Reset();
-                temp_OpenPlanetGalaxyNumber = 1;
+                temp_OpenPlanetGalaxyNumber = -1;
             }
 
             return true;
@@ -4259,11 +4259,13 @@ namespace BriroDex
         public bool Clear_UserData()
         {
             DataIO.DeleteFile("Info00.bin");
+            DataIO.DeleteFile("Info09.bin");
             DataIO.DeleteFile("Info02.bin");
             DataIO.DeleteFile("Info03.bin");
             DataIO.DeleteFile("Info04.bin");
             DataIO.DeleteFile("Info05.bin");
             DataIO.DeleteFile("Info06.bin");
+            DataIO.DeleteFile("Info07.bin");
 
             return true;
         }
@@ -4560,7 +4562,7 @@ namespace BriroDex
 
             UserInfo.UserGoods.GasMileage += Percent == 1 ? AddCrystal : AddCrystal * (int)(Percent * 1000) / 1000;
 
-            if (GasMileage <= UserInfo.UserGoods.GasMileage)
+            if (0 < GasMileage && GasMileage <= UserInfo.UserGoods.GasMileage)
             {
                 UserInfo.UserGoods.GasCollect += UserInfo.UserGoods.GasMileage / GasMileage;
                 UserInfo.UserGoods.GasMileage %= GasMileage;
