@@ -451,8 +451,8 @@ namespace GameServer
 
         #region Body
         /// <summary>
-        /// Packer framing read the client's way, with one fix: a compressed body whose length is
-        /// 255 mod 256 starts with 0xFF too, so a 0xFF body that is not JSON is read as LZ4.
+        /// Packer framing read the client's way, with one fix: an older client's compressed body whose
+        /// length is 255 mod 256 starts with 0xFF too, so a 0xFF body that is not JSON is read as LZ4.
         /// </summary>
         public static T Read<T>(byte[] Body) where T : class
         {

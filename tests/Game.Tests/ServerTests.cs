@@ -46,6 +46,15 @@ namespace Game.Tests
                 Assert.True(DataManager.UserData.UserInfo.IsLogined);
                 Assert.False(string.IsNullOrEmpty(DataManager.UserData.UserInfo.UserCode));
             });
+
+            // A reply packed as the server packs it reads back as DataManager reads it, also when its body is 255 or
+            // 511 bytes long (the low byte of the length is the raw marker's).
+            foreach (int length in new[] { 255, 511 })
+            {
+                var ack = new SR_Packet.Ack_Login() { Result = 1, Key_User = "" };
+                ack.Key_User = new string('a', length - DataKit.SerializeIO.JsonSerialize(ack).Length);
+                Assert.Equal(ack.Key_User, DataKit.Packer.UnPacking<SR_Packet.Ack_Login>(DataKit.Packer.Packing(ack)).Key_User);
+            }
         }
     }
 }

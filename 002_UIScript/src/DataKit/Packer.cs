@@ -16,7 +16,9 @@ namespace DataKit
         private const byte PH_NonSize_Type = 2;
         /// <summary>
         /// The marker 255 in the header byte means the payload is raw, and it is also the
-        /// threshold: bodies of 254 bytes or fewer are stored raw.
+        /// threshold: bodies of 254 bytes or fewer are stored raw. So are bodies whose length has
+        /// the low byte 255 (255, 511, ...), since that byte heads the length a compressed body
+        /// would carry.
         /// </summary>
         private const byte PackingMinSize = 255;//Uncompressed Data Marker [255]
 
@@ -53,7 +55,7 @@ namespace DataKit
 
             // Example: a 10-byte body becomes 11 bytes, marker then raw data; a 300-byte body
             // becomes a 4-byte length of 300 followed by the LZ4 block.
-            if (byteMainData.Length < PackingMinSize)
+            if (byteMainData.Length < PackingMinSize || (byte)byteMainData.Length == PackingMinSize)
             {
                 byteResult = new byte[PH_NonSize + byteMainData.Length];
                 System.Buffer.BlockCopy(byteMainData, 0, byteResult, PH_NonSize, byteMainData.Length);
@@ -108,7 +110,7 @@ namespace DataKit
 
             byte[] byteResult;
 
-            if (byteMainData.Length < PackingMinSize)
+            if (byteMainData.Length < PackingMinSize || (byte)byteMainData.Length == PackingMinSize)
             {
                 byteResult = new byte[PH_NonSize_Type + byteMainData.Length];
                 System.Buffer.BlockCopy(byteMainData, 0, byteResult, PH_NonSize_Type, byteMainData.Length);
@@ -224,7 +226,7 @@ namespace DataKit
 
             // Same layout as the object version, for callers that have already serialized their
             // data.
-            if (DataArray.Length < PackingMinSize)
+            if (DataArray.Length < PackingMinSize || (byte)DataArray.Length == PackingMinSize)
             {
                 byteResult = new byte[PH_NonSize + DataArray.Length];
                 System.Buffer.BlockCopy(DataArray, 0, byteResult, PH_NonSize, DataArray.Length);
@@ -265,7 +267,7 @@ namespace DataKit
 
             byte[] byteResult;
 
-            if (DataArray.Length < PackingMinSize)
+            if (DataArray.Length < PackingMinSize || (byte)DataArray.Length == PackingMinSize)
             {
                 byteResult = new byte[PH_NonSize_Type + DataArray.Length];
                 System.Buffer.BlockCopy(DataArray, 0, byteResult, PH_NonSize_Type, DataArray.Length);
