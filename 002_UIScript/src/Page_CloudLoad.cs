@@ -67,18 +67,19 @@ public class Page_CloudLoad : UI_Page
         });
         Btn_Slot01.AddTriggerEvent(EventTriggerType.PointerClick, delegate
         {
-            // A slot with no save time cannot be chosen, so the confirm popup never opens for it.
-            if (BriroDex.DataManager.UserData.SaveSlotInfo.Slot01_Time != null)
+            // A slot shown empty (no save time, or one before 2000) cannot be chosen, so the confirm
+            // popup never opens for it.
+            if (!Date2KNullCheck(BriroDex.DataManager.UserData.SaveSlotInfo.Slot01_Time))
                 CloudLoad(1);
         });
         Btn_Slot02.AddTriggerEvent(EventTriggerType.PointerClick, delegate
         {
-            if (BriroDex.DataManager.UserData.SaveSlotInfo.Slot02_Time != null)
+            if (!Date2KNullCheck(BriroDex.DataManager.UserData.SaveSlotInfo.Slot02_Time))
                 CloudLoad(2);
         });
         Btn_Slot03.AddTriggerEvent(EventTriggerType.PointerClick, delegate
         {
-            if (BriroDex.DataManager.UserData.SaveSlotInfo.Slot03_Time != null)
+            if (!Date2KNullCheck(BriroDex.DataManager.UserData.SaveSlotInfo.Slot03_Time))
                 CloudLoad(3);
         });
 

@@ -182,6 +182,9 @@ namespace Game.Tests
                 File.Delete(file);
             run.Start();
             Assert.Contains("Label_Crystal: 0", run.ToMainScreen());
+            // Slot 3 has a save time before 2000 (the server's placeholder), so it is shown empty.
+            string keyUser = Get(() => DataManager.UserData.UserInfo.Key_User);
+            File.WriteAllText(Path.Combine(run.StoreDir, "users", keyUser, "slot3.json"), "{\"SaveTime\":\"0001-01-01T00:00:00\",\"Files\":{}}");
             string load = run.Do("tap UIBtn_Option", "wait 1", "tap Btn_CloudLoad", "wait 1", "tap Page_PopCloudLoad(Clone)/Btn_Slot03", "screen");
             Assert.DoesNotContain("Label_LoadInfo", load);                           // an empty slot is not offered
             Assert.Contains("Label_LoadInfo/Label_text: Load Slot 1? The game restarts.", run.Do("tap Page_PopCloudLoad(Clone)/Btn_Slot02", "screen"));
