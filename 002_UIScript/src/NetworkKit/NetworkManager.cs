@@ -472,6 +472,13 @@ namespace NetworkKit
                     // are up to 3 resends, so up to 4 attempts in all.
                     if (ReTryCount++ < ReTryLimit)
                     {
+                        // The client went idle when the failure came in, and another request may
+                        // have taken it since, so a busy one is swapped for an idle one.
+                        if (WebClient.IsBusy)
+                        {
+                            worker.ReqWebClient = WebClient = Get_WebClient();
+                        }
+
                         if (_data == null)
                         {
                             WebClient.DownloadDataAsync(_uri, worker);
@@ -531,6 +538,11 @@ namespace NetworkKit
                 {
                     if (ReTryCount++ < ReTryLimit)
                     {
+                        if (WebClient.IsBusy)
+                        {
+                            worker.ReqWebClient = WebClient = Get_WebClient();
+                        }
+
                         if (_data == null)
                         {
                             WebClient.DownloadDataAsync(_uri, worker);
@@ -585,6 +597,11 @@ namespace NetworkKit
                     {
                         if (ReTryCount++ < ReTryLimit)
                         {
+                            if (WebClient.IsBusy)
+                            {
+                                worker.ReqWebClient = WebClient = Get_WebClient();
+                            }
+
                             if (_data == null)
                             {
                                 WebClient.DownloadDataAsync(_uri, worker);
