@@ -9,7 +9,7 @@ namespace NetworkKit
     }
     public class NetworkWebClient : WebClient
     {
-        public int Timeout { get; set; }
+        public int Timeout { get; set; } = 100000; // WebRequest's own default, in milliseconds
 
         protected override WebRequest GetWebRequest(Uri address)
         {
