@@ -24,15 +24,21 @@ namespace DataKit
         {
             StreamReader SR = new StreamReader(DataStream);
             JsonTextReader JTR = new JsonTextReader(SR);
-            T OutData = new JsonSerializer()
+            T OutData;
+            try
             {
-                NullValueHandling = NullValueHandling.Ignore
-            }.Deserialize<T>(JTR);
-
-            JTR.Close();
-            JTR = null;
-            SR.Close();
-            SR = null;
+                OutData = new JsonSerializer()
+                {
+                    NullValueHandling = NullValueHandling.Ignore
+                }.Deserialize<T>(JTR);
+            }
+            finally
+            {
+                JTR.Close();
+                JTR = null;
+                SR.Close();
+                SR = null;
+            }
 
             return OutData;
         }
@@ -76,10 +82,16 @@ namespace DataKit
             BsonReader BR = new BsonReader(DataStream);
 
             JsonSerializer JS = new JsonSerializer();
-            T OutData = JS.Deserialize<T>(BR);
-
-            BR.Close();
-            BR = null;
+            T OutData;
+            try
+            {
+                OutData = JS.Deserialize<T>(BR);
+            }
+            finally
+            {
+                BR.Close();
+                BR = null;
+            }
 
             return OutData;
         }
