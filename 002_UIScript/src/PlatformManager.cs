@@ -53,7 +53,7 @@ public class PlatformManager : MonoSingleton<PlatformManager>, IPlatform, IGPGS,
             return;
 
         if (IsLogined == true)
-            LoginCallBack.Invoke(false);
+            LoginCallBack.Invoke(true);
         else
             Social.localUser.Authenticate(LoginCallBack);
     }
