@@ -142,7 +142,7 @@ public class AudioSourceGroup
     
     public AudioSource Get_AudioSource(int Index)
     {
-        if (0 >= Index) { return null; }
+        if (0 > Index) { return null; }
         if (Index < SourceList.Count)
         {
             return SourceList[Index];
@@ -171,7 +171,7 @@ public class AudioSourceGroup
         // sounding until the destroy takes effect.
         _Source.Stop();
         _Source.clip = null;
-        GameObject.DestroyObject(_Source.transform);
+        GameObject.DestroyObject(_Source.gameObject);
         SourceList.RemoveAt(Index);
     }
     public void Set_Remove(AudioSource Source)
@@ -181,7 +181,7 @@ public class AudioSourceGroup
         {
             Source.Stop();
             Source.clip = null;
-            GameObject.DestroyObject(Source.transform);
+            GameObject.DestroyObject(Source.gameObject);
             SourceList.Remove(Source);
         }
     }
@@ -197,11 +197,11 @@ public class AudioSourceGroup
             if (null == _Source) { continue; }
             _Source.Stop();
             _Source.clip = null;
-            GameObject.DestroyObject(_Source.transform);
+            GameObject.DestroyObject(_Source.gameObject);
         }
         SourceList.Clear();
         SourceList = null;
-        if (null != GroupObj) { GameObject.DestroyObject(GroupObj.transform); }
+        if (null != GroupObj) { GameObject.DestroyObject(GroupObj); }
         GroupObj = null;
     }
 
