@@ -448,7 +448,7 @@ public class SoundManager : MonoSingleton<SoundManager>
     /// </summary>
     public float Get_DBToVolume(float DB)
     {
-        return 1.0f - (DB / -80);
+        return Mathf.Asin(Mathf.Clamp(1 + DB / 26, 0, 1)) * Mathf.Rad2Deg / 90;
     }
     #endregion
     #endregion
