@@ -101,7 +101,7 @@ public class Costume_Form : UI_Script.UI_Form
         {
             // Restarting the tile stops any unlock animation left running, which also skips its
             // frame 5 event.
-            Ani_Unlock.Stop();
+            if (Ani_Unlock != null) Ani_Unlock.Stop();
         };
     }
 
