@@ -57,7 +57,7 @@ public abstract class Form_Progress : UI_Script.UI_Form
       else
       {
          // The sum wraps to its fractional part. Example: 0.7 + 0.5 = 1.2 gives 0.2.
-         float Absolute = Mathf.Abs( ProgressValue + ProgressSize );
+         float Absolute = ProgressValue + ProgressSize;
          ProgressSize = Absolute - Mathf.Floor( Absolute );
       }
    }
