@@ -128,8 +128,9 @@ public class Page_Characters : UI_Page
     E_TalkCondition Last_TalkCondition;
 
     /// <summary>
-    /// A null manager hides the whole page; otherwise the page starts in full mode and talk becomes
-    /// allowed. Both bubbles are hidden first in either case.
+    /// A null manager hides the whole page; otherwise the page shows the figure the saved option
+    /// asks for (full once SelectManager has cleared it) and talk becomes allowed. Both bubbles are
+    /// hidden first in either case.
     /// </summary>
     public void SetManager(Data_ManagerInfo ManagerInfo)
     {
@@ -144,7 +145,7 @@ public class Page_Characters : UI_Page
         else
         {
             SetActive(true);
-            SDMode = false;
+            Set_ActiveCharacter(!UserInfoData.LocalOptions.IsManagerSD);
             TalkBoxReady = true;
         }
     }
