@@ -48,10 +48,11 @@ public class Page_Tutorial : UI_Page
         OnEnableEvent   = (sender) =>
         {
             // Step ten closes at once if another tutorial is already showing, so it never stacks
-            // on top of one.
+            // on top of one; the flag its disable clears stays set for the one showing.
             if (TutorialNumber == 10 && MonoSingleton<GameManager>.instance.OnTutorial)
             {
                 SetActive(false);
+                MonoSingleton<GameManager>.instance.OnTutorial = true;
                 return;
             }
 
@@ -89,11 +90,12 @@ public class Page_Tutorial : UI_Page
         if (!IsCanClose)
             return;
 
-        // The next page is opened before this one closes so both are never hidden at once.
+        SetActive(false);
+
+        // The next page is opened after this one closes, so the tutorial flag it sets is not
+        // cleared by this page's disable.
         if (NextPage != E_PageName.None)
             MonoSingleton<PageManager>.instance.SetActive_Page(true, NextPage);
-
-        SetActive(false);
 
         switch (TutorialNumber)
         {

@@ -20,6 +20,7 @@ namespace Game.Tests
             string next = run.Do("wait 1", "tap Page_Tutorial_000" + Close, "wait 0.1", "screen");
             Assert.DoesNotContain("Page_Tutorial_000", next);
             Assert.Contains("Page_Tutorial_001", next);
+            Assert.True(GameManager.instance.OnTutorial);                     // step 0's close leaves step 1's flag
 
             Assert.DoesNotContain("Page_Tutorial_", run.Do("wait 3", "tap Page_Tutorial_001" + Close, "wait 0.1", "screen"));
 
@@ -43,6 +44,7 @@ namespace Game.Tests
             Assert.DoesNotContain("[Exception]", screen);
             Assert.Contains("Page_Tutorial_011", screen);
             Assert.DoesNotContain("Page_Tutorial_010", screen);
+            Assert.True(GameManager.instance.OnTutorial);                     // still set for step 11
         }
 
         // Steps 0 and 1 cleared, planet 1 bought: step 10 shows as it opens (left open here); tapped: step 2 shows.
