@@ -298,6 +298,7 @@ public class SpaceObject : MonoWorker
 	{
 		// Stops movement while the delete animation plays; with no animation the object ends at
 		// once.
+		StopCoroutine(ref Default);
 		Speed = 0;
 
 		if (Obj_Tail != null)

@@ -114,6 +114,10 @@ namespace Game.Tests
             Assert.Contains(Icons + "Label_KitCount: " + (kits - 3), done);
             Assert.Contains(Explorer + "/Label_Text: 1", done);
             Assert.Equal(cubes + 1, Cubes(done));
+            // It stays where it was hit while its delete animation plays: the slow-down's end (0.5 s) does not move it.
+            var hitAt = StandIn.Host.Find(Explorer).transform.localPosition;
+            run.Do("wait 0.5");
+            Assert.Equal(hitAt, StandIn.Host.Find(Explorer).transform.localPosition);
 
             // The delete animation ends it; the alert hides when its own animation ends.
             string after = run.Do("wait 3", "screen");
