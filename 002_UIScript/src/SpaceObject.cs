@@ -186,7 +186,7 @@ public class SpaceObject : MonoWorker
 		IsAlive = true;
 
 		SpaceObjInfo = SpaceObjectInfo;
-		if (Label_Name != null)
+		if (Label_Name != null && SpaceObjInfo != null)
 		{
 			Label_Name.Label_Number = (int)SpaceObjInfo.Key_Subject;
 		}
