@@ -289,8 +289,7 @@ public class GameManager : MonoSingleton<GameManager>
         TouchWorker.gameObject.SetActive(true);
 
         #region Test Code
-        // These calls vanish from builds without USE_TEST.
-        TCmd_CleanInfo();
+        // This call vanishes from builds without USE_TEST.
         TCmd_DebugLabel();
         #endregion Test Code
     }
@@ -298,6 +297,12 @@ public class GameManager : MonoSingleton<GameManager>
     private void Start()
     {
         StartInit();
+    }
+
+    private void Update()
+    {
+        // The wipe keys are read every frame; the call vanishes from builds without USE_TEST.
+        TCmd_CleanInfo();
     }
 
     /// <summary>
