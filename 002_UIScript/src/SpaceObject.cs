@@ -186,7 +186,7 @@ public class SpaceObject : MonoWorker
 		IsAlive = true;
 
 		SpaceObjInfo = SpaceObjectInfo;
-		if (Label_Name != null)
+		if (Label_Name != null && SpaceObjInfo != null)
 		{
 			Label_Name.Label_Number = (int)SpaceObjInfo.Key_Subject;
 		}
@@ -298,6 +298,7 @@ public class SpaceObject : MonoWorker
 	{
 		// Stops movement while the delete animation plays; with no animation the object ends at
 		// once.
+		StopCoroutine(ref Default);
 		Speed = 0;
 
 		if (Obj_Tail != null)
