@@ -57,7 +57,9 @@ public class Galaxy_Form : UI_Script.UI_Form
             if(Page != null)
                 Page.OpenGalaxy(OpenGalaxyNumber);
 
+            if(UIBtn_NextGalaxy != null)
             UIBtn_NextGalaxy.interactable = false;
+            if(Ani_Unlock != null)
             Ani_Unlock.Play();
 
             MonoSingleton<GameManager>.instance.Vibrate();
@@ -179,6 +181,7 @@ public class Galaxy_Form : UI_Script.UI_Form
 
         OnEnableEvent = (sender) =>
         {
+            if(Ani_Unlock != null)
             Ani_Unlock.Stop();
         };
     }
