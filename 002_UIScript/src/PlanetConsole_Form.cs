@@ -182,7 +182,7 @@ public class PlanetConsole_Form : UI_Form
             Label_Hour.gameObject.SetActive(true);
             Label_mmss.gameObject.SetActive(true);
             Label_Hour.text = Time.Hours.ToString();
-            Label_mmss.text = Time.Minutes + ":" + Time.Seconds;
+            Label_mmss.text = string.Format("{0:00}:{1:00}", Time.Minutes, Time.Seconds);
         }
     }
 
@@ -211,7 +211,7 @@ public class PlanetConsole_Form : UI_Form
             }
 
             Label_BoostHour.text = Time.Hours.ToString();
-            Label_Boostmmss.text = Time.Minutes + ":" + Time.Seconds;
+            Label_Boostmmss.text = string.Format("{0:00}:{1:00}", Time.Minutes, Time.Seconds);
         }
     }
 
@@ -280,6 +280,7 @@ public class PlanetConsole_Form : UI_Form
 
     public void ViewButtons()
     {
+        StopCoroutine(ref CLOSE_BUTTONS);
         StartCoroutine(ref VIEW_BUTTONS, CO_VIEW_BUTTONS(), false);
     }
 
@@ -342,7 +343,7 @@ public class PlanetConsole_Form : UI_Form
             Angle_CollectHalf = Mathf.Asin(Radius_Collect / (Radius + Radius_Collect)) * Mathf.Rad2Deg;
             Angle_UpgradeHalf = Mathf.Asin(Radius_Upgrade / (Radius + Radius_Upgrade)) * Mathf.Rad2Deg;
 
-            Angle_Time = StartAngle;
+            Angle_Time = this.StartAngle;
             // Each button starts where the previous one ends, plus the padding. The sum of the two
             // half-angles keeps neighbouring circles from overlapping.
             Angle_Fast = Angle_Time + Angle_TimeHalf + Angle_Padding + Angle_FastHalf;
@@ -403,13 +404,15 @@ public class PlanetConsole_Form : UI_Form
             {
                 MonoSingleton<SoundManager>.instance.Set_AudioPlayLoopOff("SE", "se_button_continue");
                 Set_ClickRec();
-                // IsLoopSave is true only after a loop upgrade succeeded and before the loop saved
-                // on its own failure. Because of this, the save happens exactly once per hold.
+                // IsLoopSave is true only after a loop upgrade succeeded and before the hold saved,
+                // on the loop's own failure or here. Because of this, the save happens exactly once
+                // per hold.
                 if (IsLoopSave)
                 {
                     MonoSingleton<TalkManager>.instance.Set_DesirabilityLv(false);
                     MonoSingleton<SoundManager>.instance.Set_AudioPlay("SE", "GameAudioPack", "se_button_basic");
                     DataManager.PlanetData.Set_LevelUpPlanet_Save();
+                    IsLoopSave = false;
                 }
                 IsPressMenu = false;
             });

@@ -50,9 +50,9 @@ public class PlanetInfo_Form : UI_Form {
 		};
 
 		OnDisableEvent = ( sender ) => {
-			// The timer callback points back at this form, so it is cleared on hide to stop it
-			// writing into a closed page.
-			PlanetData.OnCollectTimer = null;	// 시간 갱신 텍스트 설정 제거
+			// Only this form's own timer callback is dropped on hide; the planet's console keeps
+			// the one it set.
+			PlanetData.OnCollectTimer -= Set_TimeText;	// 시간 갱신 텍스트 설정 제거
 		};
 	}
 

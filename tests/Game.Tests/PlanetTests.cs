@@ -120,6 +120,14 @@ namespace Game.Tests
             // With a level 1 manager the cap is level 100.
             run.Do("wait 2");
             Planet(1).Manager.Unlock = true;
+            // A hold released while it still upgrades saves once: a refused tap after it saves nothing.
+            run.Do("tap " + Planet1 + "Btn_Planet", "wait 0.5", $"hold {Upgrade1} 1");
+            Goods.Crystal = 0;
+            string game = System.IO.Path.Combine(run.DataDir, "Info04.bin");
+            System.IO.File.SetLastWriteTimeUtc(game, new System.DateTime(2000, 1, 1));
+            run.Do("tap " + Upgrade1, "wait 0.5");
+            Assert.Equal(2000, System.IO.File.GetLastWriteTimeUtc(game).Year);
+            Goods.Crystal = 1000000;
             Assert.Contains("Lv.100", HoldUpgrade(run, 10));
             run.Do("wait 2.5");
             Assert.Contains("Page_PopNotManagerLevelResult(Clone)/_Label_Message/Label_text: The manager's level is too low.",
@@ -147,7 +155,7 @@ namespace Game.Tests
             Assert.Contains("Page_PopBuy(Clone)/Label_Desc/Label_text: Boost Planet Ash?", ask);
             string bought = run.Do("tap Page_PopBuy(Clone)/Btn_Yes", "wait 0.5", "screen");
             Assert.Contains("Page_Interface(Clone)/Label_Cube: 15", bought);
-            Assert.Contains(Console1 + "_Label_Boostmmss: ", bought);
+            Assert.Contains(Console1 + "_Label_Boostmmss: 10:00", bought);
             Assert.Equal(1.5f, (float)Planet(1).CollectTimeInterval, 2);
 
             // Already boosted: refused, nothing paid.
@@ -179,6 +187,13 @@ namespace Game.Tests
             Assert.Contains(Row + "0/Form_PlanetInfo/Label_CollectCost: 11", info);
             Assert.Contains(Row + "1/Form_PlanetInfo/Label_Name/Label_text: Planet Brine", info);
             Assert.Contains(Row + "1/Form_PlanetInfo/Label_Lv: -", info);
+
+            // The console opened meanwhile keeps counting down when the page closes, and opened again while it folds
+            // back, it stays open.
+            string countdown = run.Do("tap " + Planet1 + "Btn_Planet", "tap Page_PopClose(Clone)/Btn_Close", "wait 1.5", "screen");
+            Assert.Contains(Console1 + "_Label_mmss: 00:01", countdown);
+            run.Do("tap Page_Interface(Clone)/UIBtn_Planet", "wait 0.1", "tap " + Planet1 + "Btn_Planet", "wait 2");
+            Assert.True(StandIn.Host.Find(Upgrade1).activeSelf);
         }
 
         [Fact]
