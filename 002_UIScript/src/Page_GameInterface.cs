@@ -133,13 +133,16 @@ public class Page_GameInterface : UI_Page
 			ButtonClean();
 		};
 
-		// SocialData is touched only while DataManager still exists. This avoids creating or
-		// accessing it during teardown.
+		// The hooks set above are dropped with the page. SocialData and UserData are touched only
+		// while DataManager still exists. This avoids creating or accessing it during teardown.
 		OnDestroyEvent = x => {
 
 			if (DataManager.BeInstanced == true)
 			{
 				BriroDex.DataManager.SocialData.AddCubeAction = null;
+				DataManager.UserData.UserInfo.UserGoods.GasUpdate = null;
+				DataManager.UserData.UserInfo.UserGoods.CubeUpdate = null;
+				DataManager.UserData.UserInfo.UserGoods.PointUpdate = null;
 			}
 
 		};

@@ -80,7 +80,7 @@ public class Page_PopNote : UI_Page
 
         if (ManagerData == null)
         {
-            TabControl.TabActive(1, false);
+            TabControl.TabActive(1, true);
             TabControl.TabActive(2, false);
             TabControl.TabActive(3, false);
             TabControl.TabActive(4, false);
