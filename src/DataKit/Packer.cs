@@ -44,7 +44,7 @@ namespace DataKit
         /// </summary>
         public static byte[] Packing_Convert(Func<byte[], byte[]> ConvertWork, object DataObj, bool HeightCompression = false)
         {
-            byte[] byteMainData = (byte[])SerializeIO.JsonSerialize(DataObj);
+            byte[] byteMainData = SerializeIO.JsonSerialize(DataObj);
 
             if (ConvertWork != null)
             {
@@ -101,7 +101,7 @@ namespace DataKit
         /// </summary>
         public static byte[] Packing_Convert(Func<byte[], byte[]> ConvertWork, object DataObj, byte WorkType, bool HeightCompression = false)
         {
-            byte[] byteMainData = (byte[])SerializeIO.JsonSerialize(DataObj);
+            byte[] byteMainData = SerializeIO.JsonSerialize(DataObj);
 
             if (ConvertWork != null)
             {
