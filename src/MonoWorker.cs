@@ -704,9 +704,7 @@ public abstract class MonoWorker : ComponentInit
             return null;
 
         // An index outside 0 to Count-1, or an empty list, gives null instead of an exception.
-        TValue ReturnValue = 0 <= Number && Number < DataList.Count && DataList.Count > 0 ? DataList[Number] : null;
-
-        return ReturnValue;
+        return 0 <= Number && Number < DataList.Count && DataList.Count > 0 ? DataList[Number] : null;
     }
 
     protected TValue GetData<TKey, TValue>(IDictionary<TKey, TValue> DataDictionary, TKey Key, string LogError = null) where TValue : class
@@ -714,9 +712,7 @@ public abstract class MonoWorker : ComponentInit
         if (DataDictionary == null || Key == null)
             return null;
 
-        TValue ReturnValue = DataDictionary.ContainsKey(Key) ? DataDictionary[Key] : null;
-
-        return ReturnValue;
+        return DataDictionary.ContainsKey(Key) ? DataDictionary[Key] : null;
     }
 
     //no check
@@ -751,23 +747,23 @@ public abstract class MonoWorker : ComponentInit
 
         Thread CheckThread = new Thread(new ParameterizedThreadStart((sender) =>
         {
-            ThreadInfo CheckThreadInfo2 = null;
+            ThreadInfo SentThreadInfo = null;
 
             if (sender is ThreadInfo)
-                CheckThreadInfo2 = sender as ThreadInfo;
+                SentThreadInfo = sender as ThreadInfo;
 
-            if (CheckThreadInfo2 == null)
+            if (SentThreadInfo == null)
                 return;
 
             // The work runs inside G_Worker.TryWork, and IsDone is set after that call returns.
             G_Worker.TryWork("AsyncAction", () =>
             {
-                if (CheckThreadInfo2.ThreadEvent != null)
-                    CheckThreadInfo2.ThreadEvent();
+                if (SentThreadInfo.ThreadEvent != null)
+                    SentThreadInfo.ThreadEvent();
             });
             // The main-thread coroutine only reads this flag. It is written once, from false to
             // true.
-            CheckThreadInfo2.IsDone = true;
+            SentThreadInfo.IsDone = true;
         }));
         CheckThread.Start(CheckThreadInfo);
     }
