@@ -64,7 +64,7 @@ namespace NetworkKit
             {
                 // Only an int argument pre-builds clients; any other argument leaves the pool
                 // empty and Get_WebClient creates clients on demand.
-                for (int i = (int)Argument, index = 0; index < i; ++index)
+                for (int ClientCount = (int)Argument, index = 0; index < ClientCount; ++index)
                 {
                     _listWebClient.Add(CreateWebClient());
                 }
