@@ -64,12 +64,12 @@ namespace Com.Google.Android.Gms.Common.Api {
     /// R is restricted to Result types, so onResult always receives something exposing getStatus.
     /// </summary>
     public interface ResultCallback<R> where R : Com.Google.Android.Gms.Common.Api.Result {
-	void onResult(R arg_Result_1);
+	void onResult(R result);
     }
 }
 namespace Com.Google.Android.Gms.Games.Stats {
     public interface Stats {
-	Com.Google.Android.Gms.Common.Api.PendingResult<Com.Google.Android.Gms.Games.Stats.Stats_LoadPlayerStatsResultObject> loadPlayerStats(Com.Google.Android.Gms.Common.Api.GoogleApiClient arg_GoogleApiClient_1, bool arg_bool_2);
+	Com.Google.Android.Gms.Common.Api.PendingResult<Com.Google.Android.Gms.Games.Stats.Stats_LoadPlayerStatsResultObject> loadPlayerStats(Com.Google.Android.Gms.Common.Api.GoogleApiClient apiClient, bool forceReload);
     }
     /// <summary>
     /// Result of loadPlayerStats, giving access to the PlayerStats through getPlayerStats.
