@@ -883,12 +883,12 @@ namespace BriroDex
                     return _ManagerData.UnlockCost <= UserInfo.UserGoods.Crystal;
 
                 case E_CostType.Cube:
-                    int Resulte = 0;
+                    int CubeCost = 0;
 
-                    if (!int.TryParse((_ManagerData.UnlockCost).ToString(), out Resulte))
+                    if (!int.TryParse((_ManagerData.UnlockCost).ToString(), out CubeCost))
                         return false;
 
-                    return Resulte <= UserInfo.UserGoods.Cube;
+                    return CubeCost <= UserInfo.UserGoods.Cube;
             }
 
             return false;
@@ -950,14 +950,14 @@ namespace BriroDex
                         break;
 
                     case E_CostType.Cube:
-                        int Resulte = 0;
+                        int CubeCost = 0;
 
-                        if (!int.TryParse((ManagerData.UnlockCost).ToString(), out Resulte))
+                        if (!int.TryParse((ManagerData.UnlockCost).ToString(), out CubeCost))
                             return false;
 
-                        if (Resulte <= UserInfo.UserGoods.Cube)
+                        if (CubeCost <= UserInfo.UserGoods.Cube)
                         {
-                            UserInfo.UserGoods.Cube -= Resulte;
+                            UserInfo.UserGoods.Cube -= CubeCost;
                             IsSuccess = true;
                         }
                         break;
@@ -1024,12 +1024,12 @@ namespace BriroDex
                     return _ManagerData.LevelUpCost <= UserInfo.UserGoods.Gas;
 
                 case E_CostType.Cube:
-                    int Resulte = 0;
+                    int CubeCost = 0;
 
-                    if (!int.TryParse((_ManagerData.LevelUpCost).ToString(), out Resulte))
+                    if (!int.TryParse((_ManagerData.LevelUpCost).ToString(), out CubeCost))
                         return false;
 
-                    return Resulte <= UserInfo.UserGoods.Cube;
+                    return CubeCost <= UserInfo.UserGoods.Cube;
             }
 
             return false;
@@ -1103,14 +1103,14 @@ namespace BriroDex
                         break;
 
                     case E_CostType.Cube:
-                        int Resulte = 0;
+                        int CubeCost = 0;
 
-                        if (!int.TryParse((ManagerData.LevelUpCost).ToString(), out Resulte))
+                        if (!int.TryParse((ManagerData.LevelUpCost).ToString(), out CubeCost))
                             return false;
 
-                        if (Resulte <= UserInfo.UserGoods.Cube)
+                        if (CubeCost <= UserInfo.UserGoods.Cube)
                         {
-                            UserInfo.UserGoods.Cube -= Resulte;
+                            UserInfo.UserGoods.Cube -= CubeCost;
                             IsSuccess = true;
                         }
                         break;
@@ -1414,12 +1414,12 @@ namespace BriroDex
             {
                 if (!DicPlanetForGalaxy.ContainsKey(i)) continue;
 
-                Group<Data_Planet> Groups = Get_GroupPlanetInfo(i);
+                Group<Data_Planet> PlanetGroup = Get_GroupPlanetInfo(i);
 
-                if (Groups == null) continue;
+                if (PlanetGroup == null) continue;
 
-                for (int z = 0; z < Groups.SortedGroup.Values.Count; z++)
-                    temp_ListOpenPlanet.Add(Groups.SortedGroup.Values[z]);
+                for (int z = 0; z < PlanetGroup.SortedGroup.Values.Count; z++)
+                    temp_ListOpenPlanet.Add(PlanetGroup.SortedGroup.Values[z]);
             }
 
             temp_OpenPlanetGalaxyNumber = OpenGalaxy;
@@ -1709,7 +1709,7 @@ namespace BriroDex
             if (PlanetData.OnCollectWorkEvent != null)
                 PlanetData.OnCollectWorkEvent(true);
 
-            WaitForSeconds _1S_Down = _wfs;
+            WaitForSeconds _IntervalWait = _wfs;
             float LastInterval = 0;
 
             do
@@ -1723,7 +1723,7 @@ namespace BriroDex
                     if (LastInterval != PlanetData.CollectTimeInterval)
                     {
                         // 인터벌 대기시간을 변경해주고, LastInterval 인자값도 갱신해준다.
-                        _1S_Down = new WaitForSeconds(PlanetData.CollectTimeInterval);
+                        _IntervalWait = new WaitForSeconds(PlanetData.CollectTimeInterval);
                         LastInterval = PlanetData.CollectTimeInterval;
 
                         // 인터벌이 변경되었으니 게이지를 끝까지 채운다. 
@@ -1739,7 +1739,7 @@ namespace BriroDex
                         yield break;
 
                     // 행성 자체 대기 타이머
-                    yield return _1S_Down;
+                    yield return _IntervalWait;
                 }
                 else
                 {
@@ -1811,7 +1811,7 @@ namespace BriroDex
         {
             float _RecordTime = Time.time;
             float _ElapseTime = 0;
-            float _Temp = _ElapseTime;
+            float _NowTime = _ElapseTime;
 
             while (true)
             {
@@ -1820,9 +1820,9 @@ namespace BriroDex
                 if (0 < CollectCrystal_1Sec)
                     CollectCrystal(CollectCrystal_1Sec);
 
-                _Temp = Time.time;
-                _ElapseTime = _Temp - _RecordTime;
-                _RecordTime = _Temp;
+                _NowTime = Time.time;
+                _ElapseTime = _NowTime - _RecordTime;
+                _RecordTime = _NowTime;
 
                 for (int i = 0; i < Dic1SecCollect.Count; ++i)
                 {
@@ -1960,9 +1960,9 @@ namespace BriroDex
             if (Expedition == null) return string.Empty;
             if (ExpeditionData.Key_Expedition == 0) return string.Empty;
 
-            long value_S = DateTime.Now.Ticks;
+            long NowTicks = DateTime.Now.Ticks;
 
-            if (value_S < (ExpeditionData.StartTime + Expedition.DelayTicks))
+            if (NowTicks < (ExpeditionData.StartTime + Expedition.DelayTicks))
                 return string.Empty;
 
             string ResultString = string.Empty;
@@ -2274,17 +2274,17 @@ namespace BriroDex
         /// </summary>
         public Data_SpaceObject Get_RandSpaceObject(int ModelNo)
         {
-            var Value = this.GetData(DicSpaceObject, ModelNo);
-            if (Value == null) return null;
+            var ModelObjects = this.GetData(DicSpaceObject, ModelNo);
+            if (ModelObjects == null) return null;
 
-            var Value2 = this.GetData(Value, (byte)OpenGalaxy);
-            if (Value2 == null) return null;
+            var GalaxyObjects = this.GetData(ModelObjects, (byte)OpenGalaxy);
+            if (GalaxyObjects == null) return null;
 
             float ClickPercent = UnityEngine.Random.Range(0f, 1f);
 
-            for (int i = 0; i < Value2.Count; i++)
+            for (int i = 0; i < GalaxyObjects.Count; i++)
             {
-                Data_SpaceObject SO_Data = Value2.Values[i];
+                Data_SpaceObject SO_Data = GalaxyObjects.Values[i];
 
                 if (SO_Data == null)
                     continue;
@@ -2384,21 +2384,21 @@ namespace BriroDex
                 Data_SpaceObject Data = new Data_SpaceObject();
                 Data.Set_Packet_SpaceObject(SpaceObject);
 
-                var Data_1 = this.GetData_NE(DicSpaceObject, (int)Data.Key_Model);
-                if (Data_1 == null)
+                var ModelObjects = this.GetData_NE(DicSpaceObject, (int)Data.Key_Model);
+                if (ModelObjects == null)
                 {
-                    Data_1 = new SortedList<byte, SortedList<byte, Data_SpaceObject>>();
-                    DicSpaceObject.Add((int)Data.Key_Model, Data_1);
+                    ModelObjects = new SortedList<byte, SortedList<byte, Data_SpaceObject>>();
+                    DicSpaceObject.Add((int)Data.Key_Model, ModelObjects);
                 }
 
-                var Data_2 = this.GetData_NE(Data_1, (byte)Data.Key_Galaxy);
-                if (Data_2 == null)
+                var GalaxyObjects = this.GetData_NE(ModelObjects, (byte)Data.Key_Galaxy);
+                if (GalaxyObjects == null)
                 {
-                    Data_2 = new SortedList<byte, Data_SpaceObject>();
-                    Data_1.Add((byte)Data.Key_Galaxy, Data_2);
+                    GalaxyObjects = new SortedList<byte, Data_SpaceObject>();
+                    ModelObjects.Add((byte)Data.Key_Galaxy, GalaxyObjects);
                 }
 
-                this.SetAdd(Data_2, (byte)Data.ObjLevel, Data);
+                this.SetAdd(GalaxyObjects, (byte)Data.ObjLevel, Data);
             }
             catch (Exception) { }
         }
@@ -3703,36 +3703,36 @@ namespace BriroDex
                 Data_Talk Data = new Data_Talk();
                 Data.Set_Packet_Talk(Talk);
 
-                var Data_1 = this.GetData_NE(DicTalk, (int)Data.Key_Manager);
-                if (Data_1 == null)
+                var ManagerTalks = this.GetData_NE(DicTalk, (int)Data.Key_Manager);
+                if (ManagerTalks == null)
                 {
-                    Data_1 = new SortedList<F_CostumeType, SortedList<E_TalkType, SortedList<F_TalkLevel, Group<Data_Talk>>>>();
-                    DicTalk.Add((int)Data.Key_Manager, Data_1);
+                    ManagerTalks = new SortedList<F_CostumeType, SortedList<E_TalkType, SortedList<F_TalkLevel, Group<Data_Talk>>>>();
+                    DicTalk.Add((int)Data.Key_Manager, ManagerTalks);
                 }
 
-                var Data_2 = this.GetData_NE(Data_1, Data.CostumeType);
-                if (Data_2 == null)
+                var CostumeTalks = this.GetData_NE(ManagerTalks, Data.CostumeType);
+                if (CostumeTalks == null)
                 {
-                    Data_2 = new SortedList<E_TalkType, SortedList<F_TalkLevel, Group<Data_Talk>>>();
-                    Data_1.Add(Data.CostumeType, Data_2);
+                    CostumeTalks = new SortedList<E_TalkType, SortedList<F_TalkLevel, Group<Data_Talk>>>();
+                    ManagerTalks.Add(Data.CostumeType, CostumeTalks);
                 }
 
-                var Data_3 = this.GetData_NE(Data_2, Data.TalkType);
-                if (Data_3 == null)
+                var TypeTalks = this.GetData_NE(CostumeTalks, Data.TalkType);
+                if (TypeTalks == null)
                 {
-                    Data_3 = new SortedList<F_TalkLevel, Group<Data_Talk>>();
-                    Data_2.Add(Data.TalkType, Data_3);
+                    TypeTalks = new SortedList<F_TalkLevel, Group<Data_Talk>>();
+                    CostumeTalks.Add(Data.TalkType, TypeTalks);
                 }
 
-                var Data_4 = this.GetData_NE(Data_3, Data.TalkLevel);
-                if (Data_4 == null)
+                var LevelGroup = this.GetData_NE(TypeTalks, Data.TalkLevel);
+                if (LevelGroup == null)
                 {
-                    Data_4 = new Group<Data_Talk>();
-                    Data_4.GroupKey = (int)Talk.TalkLevel;
-                    Data_3.Add(Data.TalkLevel, Data_4);
+                    LevelGroup = new Group<Data_Talk>();
+                    LevelGroup.GroupKey = (int)Talk.TalkLevel;
+                    TypeTalks.Add(Data.TalkLevel, LevelGroup);
                 }
 
-                this.SetAddChange(Data_4.SortedGroup, (int)Data.IDX, Data);
+                this.SetAddChange(LevelGroup.SortedGroup, (int)Data.IDX, Data);
             }
             catch (Exception) { }
         }
