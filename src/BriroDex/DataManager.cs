@@ -4560,7 +4560,7 @@ namespace BriroDex
             if (UserInfo.UserStore.IsStore_60002) Percent += 0.03f;
             if (UserInfo.UserStore.IsStore_60003) Percent += 0.04f;
 
-            UserInfo.UserGoods.GasMileage += Percent == 1 ? AddCrystal : AddCrystal * (int)(Percent * 1000) / 1000;
+            UserInfo.UserGoods.GasMileage += Percent == 1 ? AddCrystal : AddCrystal * (int)(Percent * G_ConstValue.Precision) / G_ConstValue.Precision;
 
             if (0 < GasMileage && GasMileage <= UserInfo.UserGoods.GasMileage)
             {
@@ -4647,8 +4647,8 @@ namespace BriroDex
 
                 if (1 < SK_Planet.CollectTimeInterval)
                 {
-                    Crystal *= 1000;
-                    Crystal /= (int)(SK_Planet.CollectTimeInterval * 1000);
+                    Crystal *= G_ConstValue.Precision;
+                    Crystal /= (int)(SK_Planet.CollectTimeInterval * G_ConstValue.Precision);
                 }
 
                 Value += Crystal * CollectSec;
