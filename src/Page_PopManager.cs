@@ -62,7 +62,7 @@ public class Page_PopManager : UI_Page
             // still locked, and tutorial 2 is done.
             if (LastNumber == 1
                 && itemList[0].Planet.Unlock
-                && !((Data_ManagerInfo)itemList[0]).Unlock
+                && !itemList[0].Unlock
                 && DataManager.UserData.UserInfo.UserTutorial.Tut02_Clear
                 && !DataManager.UserData.UserInfo.UserTutorial.Tut03_Clear)
             {

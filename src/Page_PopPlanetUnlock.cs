@@ -40,11 +40,11 @@ public class Page_PopPlanetUnlock : UI_Page
 
         // The face sprite is chosen by galaxy and manager tag, e.g. galaxy 3 with tag "m01" gives
         // pack "UI_ManagerFace_Unlock_G03", item "m01_unlock".
-        Img_Face.sprite = SpritePackManager.instance.Get_Item("UI_ManagerFace_Unlock_G0" + PlanetData.Key_Galaxy.ToString(), ((Data_ManagerInfo)PlanetData.Manager).Tag_ResManager + "_unlock");
+        Img_Face.sprite = SpritePackManager.instance.Get_Item("UI_ManagerFace_Unlock_G0" + PlanetData.Key_Galaxy.ToString(), PlanetData.Manager.Tag_ResManager + "_unlock");
         Img_Face.SetNativeSize();
 
         // The label's text is used as a format string, with {0} filled by the manager's name.
-        Label_Desc.Set_CustomText = (Key, Text) => { return string.Format(Text, DataManager.TextData.Get_Text((int)((Data_ManagerInfo)PlanetData.Manager).Key_TextName)); };
+        Label_Desc.Set_CustomText = (Key, Text) => { return string.Format(Text, DataManager.TextData.Get_Text((int)PlanetData.Manager.Key_TextName)); };
 
         // Toggling the object off and on restarts the effect animation from the beginning.
         Anime_Effect.StopPlayback();
