@@ -233,7 +233,7 @@ public class GalaxyList_Form : UI_Script.UI_Form
         }
 
         ScrollView.verticalNormalizedPosition =
-            PosY / (ScrollView.content.sizeDelta.y - (float)(UITransform.sizeDelta.y));
+            PosY / (ScrollView.content.sizeDelta.y - UITransform.sizeDelta.y);
     }
 
 }

@@ -42,7 +42,7 @@ public class Page_PopPlanetQuest : UI_Page
         {
             // Level 50 shows as is; other levels round down to hundreds, e.g. 250 shows "200", and
             // 99 shows "0".
-            Label_Level.text = PlanetData.PlanetLevel == 50 ? "50" : ((int)(PlanetData.PlanetLevel / 100) * 100).ToString();
+            Label_Level.text = PlanetData.PlanetLevel == 50 ? "50" : (PlanetData.PlanetLevel / 100 * 100).ToString();
         }
 
         Anime_Effect.StopPlayback();
