@@ -125,9 +125,7 @@ public class Page_Tutorial : UI_Page
     /// </summary>
     private IEnumerator CO_WAIT()
     {
-        WaitForSeconds _wfs = new WaitForSeconds(WaitSec);
-
-        yield return _wfs;
+        yield return new WaitForSeconds(WaitSec);
 
         if (Obj_NextMark != null)
             Obj_NextMark.gameObject.SetActive(true);
