@@ -90,9 +90,9 @@ public class Quest_Form : UI_Form {
 
 	public override void Work( object sender ) {
 		if( !TypeCheck<Data_Planet>( sender ) ) return;
-		Data_Planet a = sender as Data_Planet;
-		if( null == a ) return;
-		PlanetData = a;
+		Data_Planet Planet = sender as Data_Planet;
+		if( null == Planet ) return;
+		PlanetData = Planet;
 		Set_UpdateInfo();
 	}
 
