@@ -65,7 +65,7 @@ public class Manager_Form : UI_Form
     [SerializeField] Selectable SelectEvent = null;
     [SerializeField] Image Img_Disable = null;
 
-    User_Info _ui = null;
+    User_Info UserInfo = null;
 
     Data_ManagerInfo ManagerInfo = null;
 
@@ -94,7 +94,7 @@ public class Manager_Form : UI_Form
 
     protected override void OnFirstSequence()
     {
-        _ui = BriroDex.DataManager.UserData.UserInfo;
+        UserInfo = BriroDex.DataManager.UserData.UserInfo;
 
         // The selection mark stays hidden until the first Work call supplies a manager.
         if(ManagerInfo == null)
@@ -775,7 +775,7 @@ public class Manager_Form : UI_Form
         if (ManagerInfo.Unlock == false) return;
 
         // Tapping the already-selected manager deselects it and resets the stored key to 0.
-        if (ManagerInfo.IDX == _ui.LocalOptions.SelectManagerKey)
+        if (ManagerInfo.IDX == UserInfo.LocalOptions.SelectManagerKey)
         {
             SoundManager.instance.Set_AudioPlay("SE", "GameAudioPack", "se_button_fail");
             Set_CharSelect(false);
