@@ -71,9 +71,9 @@ public class Page_Option : UI_Script.UI_Page
         UserData.UserGoods.Set_AddCube(1000);
         UserData.UserGoods.Set_AddPoint(1000);
 		
-		Page_GameInterface player = MonoSingleton<UI_Script.PageManager>.instance.Get_Page<Page_GameInterface>(UI_Script.E_PageName.Interface);			
-		player.Play_CubeEffect();
-		player.Play_GasEffect();		
+		Page_GameInterface InterfacePage = MonoSingleton<UI_Script.PageManager>.instance.Get_Page<Page_GameInterface>(UI_Script.E_PageName.Interface);			
+		InterfacePage.Play_CubeEffect();
+		InterfacePage.Play_GasEffect();		
 	}
 
 	[System.Diagnostics.Conditional("USE_TEST")]
