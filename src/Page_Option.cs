@@ -238,7 +238,7 @@ public class Page_Option : UI_Script.UI_Page
 			// frame rate at 40, and normal play runs at 60.
 			bool value = BriroDex.DataManager.UserData.ScreenSaving();
 			IMG_UnActiveScreenSaver.gameObject.SetActive(value == false);
-			Application.targetFrameRate = value ? 40 : 60;
+			Application.targetFrameRate = value ? G_ConstValue.FPS_Min : G_ConstValue.FPS_Max;
 		});
 		
 		Btn_Vibrate.AddTriggerEvent(EventTriggerType.PointerClick, (sender) => {
