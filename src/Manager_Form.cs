@@ -504,9 +504,9 @@ public class Manager_Form : UI_Form
             IMG_Heart01.sprite = SpritePackManager.instance.Get_Item("UI_PopUp", "ui_Gauge_Heart01");
             // Hearts light strictly above each threshold: lv 34 shows heart 2, lv 67 heart 3, lv
             // 100 heart 4. Heart 1 is always lit once unlocked.
-            IMG_Heart02.sprite = SpritePackManager.instance.Get_Item("UI_PopUp", 33 < lv ? "ui_Gauge_Heart02" : "ui_Gauge_Empty02");
-            IMG_Heart03.sprite = SpritePackManager.instance.Get_Item("UI_PopUp", 66 < lv ? "ui_Gauge_Heart03" : "ui_Gauge_Empty03");
-            IMG_Heart04.sprite = SpritePackManager.instance.Get_Item("UI_PopUp", 99 < lv ? "ui_Gauge_Heart04" : "ui_Gauge_Empty04");
+            IMG_Heart02.sprite = SpritePackManager.instance.Get_Item("UI_PopUp", TalkValue.NormalMax < lv ? "ui_Gauge_Heart02" : "ui_Gauge_Empty02");
+            IMG_Heart03.sprite = SpritePackManager.instance.Get_Item("UI_PopUp", TalkValue.LittleGoodMax < lv ? "ui_Gauge_Heart03" : "ui_Gauge_Empty03");
+            IMG_Heart04.sprite = SpritePackManager.instance.Get_Item("UI_PopUp", TalkValue.FineMax < lv ? "ui_Gauge_Heart04" : "ui_Gauge_Empty04");
 
             IMG_Guage.gameObject.SetActive(true);
             // The gauge assumes lv is on a 0 to 100 scale; for example, 50 gives a half fill.

@@ -90,11 +90,11 @@ public class Page_PopNote : UI_Page
             byte Lv = 1;
             // The thresholds are exclusive: 0–33 gives one tab, 34–66 two, 67–99 three, and 100 or
             // more all four.
-            if (99 < ManagerData.DesirabilityLv)
+            if (TalkValue.FineMax < ManagerData.DesirabilityLv)
                 Lv = 4;
-            else if (66 < ManagerData.DesirabilityLv)
+            else if (TalkValue.LittleGoodMax < ManagerData.DesirabilityLv)
                 Lv = 3;
-            else if (33 < ManagerData.DesirabilityLv)
+            else if (TalkValue.NormalMax < ManagerData.DesirabilityLv)
                 Lv = 2;
             else
                 Lv = 1;
