@@ -65,7 +65,7 @@ public class Manager_Form : UI_Form
     [SerializeField] Selectable SelectEvent = null;
     [SerializeField] Image Img_Disable = null;
 
-    User_Info _ui = null;
+    User_Info UserInfo = null;
 
     Data_ManagerInfo ManagerInfo = null;
 
@@ -94,7 +94,7 @@ public class Manager_Form : UI_Form
 
     protected override void OnFirstSequence()
     {
-        _ui = BriroDex.DataManager.UserData.UserInfo;
+        UserInfo = BriroDex.DataManager.UserData.UserInfo;
 
         // The selection mark stays hidden until the first Work call supplies a manager.
         if(ManagerInfo == null)
@@ -504,9 +504,9 @@ public class Manager_Form : UI_Form
             IMG_Heart01.sprite = SpritePackManager.instance.Get_Item("UI_PopUp", "ui_Gauge_Heart01");
             // Hearts light strictly above each threshold: lv 34 shows heart 2, lv 67 heart 3, lv
             // 100 heart 4. Heart 1 is always lit once unlocked.
-            IMG_Heart02.sprite = SpritePackManager.instance.Get_Item("UI_PopUp", 33 < lv ? "ui_Gauge_Heart02" : "ui_Gauge_Empty02");
-            IMG_Heart03.sprite = SpritePackManager.instance.Get_Item("UI_PopUp", 66 < lv ? "ui_Gauge_Heart03" : "ui_Gauge_Empty03");
-            IMG_Heart04.sprite = SpritePackManager.instance.Get_Item("UI_PopUp", 99 < lv ? "ui_Gauge_Heart04" : "ui_Gauge_Empty04");
+            IMG_Heart02.sprite = SpritePackManager.instance.Get_Item("UI_PopUp", TalkValue.NormalMax < lv ? "ui_Gauge_Heart02" : "ui_Gauge_Empty02");
+            IMG_Heart03.sprite = SpritePackManager.instance.Get_Item("UI_PopUp", TalkValue.LittleGoodMax < lv ? "ui_Gauge_Heart03" : "ui_Gauge_Empty03");
+            IMG_Heart04.sprite = SpritePackManager.instance.Get_Item("UI_PopUp", TalkValue.FineMax < lv ? "ui_Gauge_Heart04" : "ui_Gauge_Empty04");
 
             IMG_Guage.gameObject.SetActive(true);
             // The gauge assumes lv is on a 0 to 100 scale; for example, 50 gives a half fill.
@@ -775,7 +775,7 @@ public class Manager_Form : UI_Form
         if (ManagerInfo.Unlock == false) return;
 
         // Tapping the already-selected manager deselects it and resets the stored key to 0.
-        if (ManagerInfo.IDX == _ui.LocalOptions.SelectManagerKey)
+        if (ManagerInfo.IDX == UserInfo.LocalOptions.SelectManagerKey)
         {
             SoundManager.instance.Set_AudioPlay("SE", "GameAudioPack", "se_button_fail");
             Set_CharSelect(false);
