@@ -23,9 +23,8 @@ namespace PM_Data
 	  Key_Desc		 = Packet.Key_Desc		 ;
 	  GoodsValueMin		 = Packet.GoodsValueMin		 ;
 	  GoodsValueMax		 = Packet.GoodsValueMax		 ;
-	  // The percent fields are narrowed to float on copy.
-	  StartPercent		 = (float)Packet.StartPercent		 ;
-	  EndPercent		 = (float)Packet.EndPercent		 ;
+	  StartPercent		 = Packet.StartPercent		 ;
+	  EndPercent		 = Packet.EndPercent		 ;
   }
 
 	}  /// ~com

@@ -17,8 +17,7 @@ namespace PM_Data
 	  IDX		 = Packet.IDX		 ;
 			  AchieveType		 = Packet.AchieveType		 ;
 	  Key_Target		 = Packet.Key_Target		 ;
-	  // CubeCount is narrowed to short, so packet values beyond its range would wrap.
-	  CubeCount		 = (short)Packet.CubeCount		 ;
+	  CubeCount		 = Packet.CubeCount		 ;
 			  Tag_GooglePlay		 = Packet.Tag_GooglePlay		 ;
 			  Tag_GameCenter		 = Packet.Tag_GameCenter		 ;
   }

@@ -17,21 +17,20 @@ namespace PM_Data
 			public DataKit.MaskInt	 ADClearCube;
 
   /// <summary>
-  /// Copies the config row. The second and percent fields are narrowed to float, while GasMileage
-  /// stays a string. A null packet throws.
+  /// Copies the config row. A null packet throws.
   /// </summary>
   public void Set_Packet_Config(Packet_Config Packet)
    {
       GameVersion = Packet.GameVersion;
-      BtnDelaySec = (float)Packet.BtnDelaySec;
-      BtnIntervalSec = (float)Packet.BtnIntervalSec;
+      BtnDelaySec = Packet.BtnDelaySec;
+      BtnIntervalSec = Packet.BtnIntervalSec;
 
-      CargoSpeed = (float)Packet.CargoSpeed;
-      TranslucentSec = (float)Packet.TranslucentSec;
-      BlackOutSec = (float)Packet.BlackOutSec;
+      CargoSpeed = Packet.CargoSpeed;
+      TranslucentSec = Packet.TranslucentSec;
+      BlackOutSec = Packet.BlackOutSec;
       GasMileage = Packet.GasMileage;
 
-      ADIntervalSec = (float)Packet.ADIntervalSec;
+      ADIntervalSec = Packet.ADIntervalSec;
 			 ADMaxCount    = Packet.ADMaxCount;
 			 ADClearCube   = Packet.ADClearCube;
   }

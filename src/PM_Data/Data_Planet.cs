@@ -69,14 +69,14 @@ namespace PM_Data
    public float CollectMinTimeMultiple
 	  {
 	   get { return _CollectMinTimeMultiple; }
-	   private set { _CollectMinTimeMultiple = (float)value; }
+	   private set { _CollectMinTimeMultiple = value; }
 	  }//최소생산주기 배 ( 시간단축일 경우 1.0이 넘는다 )
    private DataKit.MaskFloat _CollectMinTimeMultiple = 1f;
 
    public float CollectMinTimeMultiple_ExpOnly
 	  {
 	   get { return _CollectMinTimeMultiple_ExpOnly; }
-	   private set { _CollectMinTimeMultiple_ExpOnly = (float)value; }
+	   private set { _CollectMinTimeMultiple_ExpOnly = value; }
 	  }//최소생산주기 배 ( 시간단축일 경우 1.0이 넘는다 )
    private DataKit.MaskFloat _CollectMinTimeMultiple_ExpOnly = 1f;
 
@@ -537,15 +537,15 @@ namespace PM_Data
 
 		 _UnlockCost    = Packet.UnlockCost     ;
 		 _UpgradeCost   = Packet.UpgradeCost    ;
-		 UpgradeCostPercent = (float)Packet.UpgradeCostPercent;
+		 UpgradeCostPercent = Packet.UpgradeCostPercent;
 
-		 _CollectTimeInterval = (float)Packet.CollectTimeInterval ;
-		 UpgradeDownInterval = (float)Packet.UpgradeDownInterval ;
+		 _CollectTimeInterval = Packet.CollectTimeInterval ;
+		 UpgradeDownInterval = Packet.UpgradeDownInterval ;
 
 		 _CollectCrystal  = Packet.CollectCrystal ;
 		 BoostCube = Packet.BoostCube ;
-		 BoostValue = (float)Packet.BoostValue ;
-		 BoostSec = (float)Packet.BoostSec ;
+		 BoostValue = Packet.BoostValue ;
+		 BoostSec = Packet.BoostSec ;
 		 MaxUpgradCount = Packet.MaxUpgradCount;
 
 
@@ -574,7 +574,7 @@ namespace PM_Data
 					TopLevel = Packet.PlanetTopLevel;
 
 		 IsStore_PlanetBoost = Packet.IsStore_PlanetBoost;
-		 BoostElapseSec = (float)Packet.BoostElapseSec;
+		 BoostElapseSec = Packet.BoostElapseSec;
 
 		 // A level below 1 means locked. Only TopLevel and the boost state are taken then.
 		 if (Packet.PlanetLv < 1)
@@ -585,7 +585,7 @@ namespace PM_Data
 		 Unlock		 = true ;// 데이터가 큰의미습아닐까 싶지만,미설정되었을때 행성개방상태 중 Toggle이 미개방상태로 열리는 버그는 생겨날수 있으니다
 		 PlanetLevel		 = Packet.PlanetLv ;
 		 AdvantageLevel	 = Packet.AdvantageLevel ;	//20150919추가
-		 PT_ElapseSec    = (float)Packet.PT_ElapseSec ;
+		 PT_ElapseSec    = Packet.PT_ElapseSec ;
 	  }
    // |--- 해당 행성에 대한 GameInfo Packet을 Get한다.
    public void Get_Packet_GameInfo(ref Packet_User_GameInfo Packet)

@@ -19,27 +19,26 @@ namespace PM_Data
    public DataKit.MaskFloat EndPercent;
    public DataKit.MaskFloat AppearPercent;
    /// <summary>
-   /// Copies a space object row. Key_Galaxy and HP are narrowed to short, so out-of-range packet
-   /// values would wrap. Several numeric fields are narrowed to float. A null packet throws.
+   /// Copies a space object row. A null packet throws.
    /// </summary>
    public void Set_Packet_SpaceObject(Packet_SpaceObject Packet)
    {
       Key_Model = Packet.Key_Model;
       Key_Subject = Packet.Key_Subject;
       Key_Desc = Packet.Key_Desc;
-      Key_Galaxy = (short)Packet.Key_Galaxy;
+      Key_Galaxy = Packet.Key_Galaxy;
       Tag_Touch = Packet.Tag_Touch;
       Tag_End = Packet.Tag_End;
-      Scale = (float)Packet.Scale;
-      HP = (short)Packet.HP;
+      Scale = Packet.Scale;
+      HP = Packet.HP;
       Speed = Packet.Speed;
       GoodsType = Packet.GoodsType;
       GoodsValue = Packet.GoodsValue;
-      StartSec = (float)Packet.StartSec;
-      EndSec = (float)Packet.EndSec;
-      StartPercent = (float)Packet.StartPercent;
-      EndPercent = (float)Packet.EndPercent;
-      AppearPercent = (float)Packet.AppearPercent;
+      StartSec = Packet.StartSec;
+      EndSec = Packet.EndSec;
+      StartPercent = Packet.StartPercent;
+      EndPercent = Packet.EndPercent;
+      AppearPercent = Packet.AppearPercent;
    }
   }
 

@@ -358,7 +358,7 @@ namespace PM_Data
 		/// Together with ADRecordDate, this enforces a limit of 8 ads per hour.
 		/// </summary>
 		public short  			ADViewCount		= 0;			// 광고를 본 횟수(1시간에 8회 제한을 두기 위한 값)
-		public long   			ADRecordDate	= (long)0;		// 광고를 본 시간(1시간에 8회 제한을 두기 위한 시간값)
+		public long   			ADRecordDate	= 0;		// 광고를 본 시간(1시간에 8회 제한을 두기 위한 시간값)
 		public bool						IsGiftReady		= false;		// 기프트 준비
 		public float					Gift_ElapseSec	= 0;			// 기프트 경과시간
 		public bool						IsGiftPR		= false;		// 기프트(선물) 준비 여부
