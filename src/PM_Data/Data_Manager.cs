@@ -232,7 +232,7 @@ namespace PM_Data
             // Bonus is 1 + base + percent per level after the first, plus 15 above level 15; e.g.
             // base 0.5, percent 0.1, level 3 gives 1.7.
             CollectCrystalPercent = (_CollectCrystalPercent * (ManagerLevel - 1) + _CollectCrystalBase + 1.0f);
-            if(15 < ManagerLevel)
+            if(G_ConstValue.Manager_Skill_Lv15 < ManagerLevel)
             {
                 CollectCrystalPercent += 15;
             }
@@ -334,10 +334,10 @@ namespace PM_Data
             {
                 // The power is scaled by 1000 and truncated to keep three decimals in integer
                 // math; the result is divided by 1000 afterwards.
-                ulong UL_1000times = (ulong)((Math.Pow((float)CostPercent, N_Section) )*1000);
+                ulong UL_1000times = (ulong)((Math.Pow((float)CostPercent, N_Section) )*G_ConstValue.Precision);
                 if (2 > N_Stage)
                 {
-                    N_Cost = (N_Cost * UL_1000times) / 1000;
+                    N_Cost = (N_Cost * UL_1000times) / G_ConstValue.Precision;
                 }
                 else
                 {
@@ -345,7 +345,7 @@ namespace PM_Data
                     // before one final division, so truncation happens only once.
                     BigInteger N1 = (BigInteger)UL_1000times;
                     N1 = N1.Pow(N_Stage);
-                    BigInteger N2 = (BigInteger)1000;
+                    BigInteger N2 = (BigInteger)G_ConstValue.Precision;
                     N2 = N2.Pow(N_Stage);
                     N_Cost = (N_Cost * N1) / N2;
                 }
@@ -354,8 +354,8 @@ namespace PM_Data
             {
                 // The remainder levels multiply by CostPercent to that power using the same
                 // three-decimal scaling.
-                N_Cost *= (ulong)((Math.Pow((float)CostPercent, N_Remainder)) * 1000);
-                N_Cost /= 1000;
+                N_Cost *= (ulong)((Math.Pow((float)CostPercent, N_Remainder)) * G_ConstValue.Precision);
+                N_Cost /= G_ConstValue.Precision;
             }
             LevelUpCost = N_Cost;
         }

@@ -306,12 +306,12 @@ namespace PM_Data
 
 	   // Intervals are floored at 1 second. The lost shortening is returned as a multiplier: 0.25s
 	   // gives 1/0.25 = 4x output.
-	   if (CollectTimeInterval_ExpOnly < 1)
+	   if (CollectTimeInterval_ExpOnly < G_ConstValue.MinTimeSec)
 	   {
 		  CollectMinTimeMultiple_ExpOnly = 1f / CollectTimeInterval_ExpOnly + _ReduceTime_ExpandOnly;
-		  CollectTimeInterval_ExpOnly = 1f;
+		  CollectTimeInterval_ExpOnly = G_ConstValue.MinTimeSec;
 
-		  CollectTimeInterval_ExpOnlyOrigin = 1f;
+		  CollectTimeInterval_ExpOnlyOrigin = G_ConstValue.MinTimeSec;
 	   }
 	   else
 	   {
@@ -321,15 +321,15 @@ namespace PM_Data
 		  // Min-time collect forces 1 second but keeps the real interval in the Origin fields, so
 		  // UpdateCollectCrystal can divide by it.
 		  if (Manager != null && Manager.IsMinTimeCollect)
-			 CollectTimeInterval_ExpOnly = 1f;
+			 CollectTimeInterval_ExpOnly = G_ConstValue.MinTimeSec;
 	   }
 
-	   if (CollectTimeInterval < 1)
+	   if (CollectTimeInterval < G_ConstValue.MinTimeSec)
 	   {
 		  CollectMinTimeMultiple = 1f / CollectTimeInterval + _ReduceTime;
-		  CollectTimeInterval = 1f;
+		  CollectTimeInterval = G_ConstValue.MinTimeSec;
 
-		  CollectTimeInterval_Origin = 1f;
+		  CollectTimeInterval_Origin = G_ConstValue.MinTimeSec;
 	   }
 	   else
 	   {
@@ -337,18 +337,18 @@ namespace PM_Data
 		  CollectTimeInterval_Origin = CollectTimeInterval;
 
 		  if(Manager != null && Manager.IsMinTimeCollect)
-			 CollectTimeInterval = 1f;
+			 CollectTimeInterval = G_ConstValue.MinTimeSec;
 	   }
 
 	   //배율값(배수)은 최대 200배로 제한한다
-	   if(CollectMinTimeMultiple_ExpOnly > 200f)
+	   if(CollectMinTimeMultiple_ExpOnly > G_ConstValue.MinTimeMultiple)
 	   {
-		  CollectMinTimeMultiple_ExpOnly = 200f;
+		  CollectMinTimeMultiple_ExpOnly = G_ConstValue.MinTimeMultiple;
 	   }
 
-	   if(CollectMinTimeMultiple > 200f)
+	   if(CollectMinTimeMultiple > G_ConstValue.MinTimeMultiple)
 	   {
-		  CollectMinTimeMultiple = 200f;
+		  CollectMinTimeMultiple = G_ConstValue.MinTimeMultiple;
 	   }
 	  }
    //생산혜택 업데이트
@@ -373,21 +373,21 @@ namespace PM_Data
    // Base output is the start value times level, plus an extra start value times level for each
    // full 100 levels. Start 5 at level 250 gives 1250 + 5 x 250 x 2 = 3750.
    CollectCrystal_1st = (StartCollectCrystal * PlanetLevel
-	  + StartCollectCrystal * PlanetLevel * ((PlanetLevel / 100) * 1000) / 1000);
+	  + StartCollectCrystal * PlanetLevel * ((PlanetLevel / 100) * G_ConstValue.Precision) / G_ConstValue.Precision);
    // BigInteger cannot take a float, so multipliers are scaled by 1000, truncated to int and
    // divided back out; precision beyond 0.001 is lost.
-   CollectCrystal_Origin = (CollectCrystal_1st *(int)(CollectMinTimeMultiple * 1000)) / 1000;
+   CollectCrystal_Origin = (CollectCrystal_1st *(int)(CollectMinTimeMultiple * G_ConstValue.Precision)) / G_ConstValue.Precision;
 
 			//어드밴티지가 1이랑 배율값들이 1을 곱했을경우는 곱해질필요가없다
 	  var _StdCrystalPercent = (1 < AchieveAdvantage ? (float)AchieveAdvantage : (float)0.0) + (1f < collectCrystal ? collectCrystal : (float)0.0);//최종배율
 
 	  if(Manager == null) // 옛날 버전 용 패치 혹시라도 옛날에 데이터가 넘어왔을때 안튕기게 해주기 위한것
 	  {
-		 CollectCrystal_ExpOnly = (CollectCrystal_1st * (int)((_StdCrystalPercent * CollectMinTimeMultiple_ExpOnly) * 1000)) / 1000;
+		 CollectCrystal_ExpOnly = (CollectCrystal_1st * (int)((_StdCrystalPercent * CollectMinTimeMultiple_ExpOnly) * G_ConstValue.Precision)) / G_ConstValue.Precision;
 
-		 CollectCrystal = (CollectCrystal_1st * (int)((_StdCrystalPercent * CollectMinTimeMultiple) * 1000)) / 1000;
+		 CollectCrystal = (CollectCrystal_1st * (int)((_StdCrystalPercent * CollectMinTimeMultiple) * G_ConstValue.Precision)) / G_ConstValue.Precision;
 
-		 CollectCrystal_1st = (CollectCrystal_1st * (int)((_StdCrystalPercent) * 1000)) / 1000;
+		 CollectCrystal_1st = (CollectCrystal_1st * (int)((_StdCrystalPercent) * G_ConstValue.Precision)) / G_ConstValue.Precision;
 	  }
 	  else
 	  {
@@ -398,21 +398,21 @@ namespace PM_Data
 		 if (_CollectCrystalPercent < 1) _CollectCrystalPercent = 1f;
 		 var _CollectCrystalPercent_ExpOnly = _CollectCrystalPercent;
 
-		 CollectCrystal_ExpOnly = (CollectCrystal_1st * (int)((_CollectCrystalPercent_ExpOnly * CollectMinTimeMultiple_ExpOnly) * 1000)) / 1000;
+		 CollectCrystal_ExpOnly = (CollectCrystal_1st * (int)((_CollectCrystalPercent_ExpOnly * CollectMinTimeMultiple_ExpOnly) * G_ConstValue.Precision)) / G_ConstValue.Precision;
 
-		 CollectCrystal = (CollectCrystal_1st * (int)((_CollectCrystalPercent * CollectMinTimeMultiple) * 1000)) / 1000;
+		 CollectCrystal = (CollectCrystal_1st * (int)((_CollectCrystalPercent * CollectMinTimeMultiple) * G_ConstValue.Precision)) / G_ConstValue.Precision;
 
 		 // From here CollectCrystal_1st also carries the bonus multiplier, not just the level
 		 // base.
-		 CollectCrystal_1st = (CollectCrystal_1st * (int)(_CollectCrystalPercent * 1000)) / 1000;
+		 CollectCrystal_1st = (CollectCrystal_1st * (int)(_CollectCrystalPercent * G_ConstValue.Precision)) / G_ConstValue.Precision;
 
 
 		 if (Manager.IsMinTimeCollect)
 		 {//!!! 분석:최단주기에서는 이미 시간값이 진행되었기때문에 시간감소폭을 같은 곱으로 상쇄시켜 Crystal생산량이 동일 하도록 한다.
 			// The interval is already forced to 1s, so output is divided by the real interval to
 			// keep the rate per second the same. A 4s origin gives a quarter per collect.
-			CollectCrystal_ExpOnly = (CollectCrystal_ExpOnly * 1000) / (int)((CollectTimeInterval_ExpOnlyOrigin) * 1000);
-			CollectCrystal = (CollectCrystal * 1000) / (int)((CollectTimeInterval_Origin) * 1000);
+			CollectCrystal_ExpOnly = (CollectCrystal_ExpOnly * G_ConstValue.Precision) / (int)((CollectTimeInterval_ExpOnlyOrigin) * G_ConstValue.Precision);
+			CollectCrystal = (CollectCrystal * G_ConstValue.Precision) / (int)((CollectTimeInterval_Origin) * G_ConstValue.Precision);
 		 }
 	  }
 
@@ -467,14 +467,14 @@ namespace PM_Data
 			{
 			 // Whole sections are applied as (multiplier/1000)^count in BigInteger to avoid float
 			 // overflow at high levels.
-			 ulong _SectionMultiple = (ulong)(Math.Pow((float)UpgradeCostPercent, _SectionLevel - _LevelDown) * 1000d);
+			 ulong _SectionMultiple = (ulong)(Math.Pow((float)UpgradeCostPercent, _SectionLevel - _LevelDown) * G_ConstValue.Precision);
 			 if (_SectionCount < 2)
-				_Cost = _Cost * _SectionMultiple / 1000;
+				_Cost = _Cost * _SectionMultiple / G_ConstValue.Precision;
 			 else
 				{
 				 BigInteger _MultipleTotal = _SectionMultiple;
 				 _MultipleTotal = _MultipleTotal.Pow(_SectionCount);
-				 BigInteger _DivideTotal = 1000;
+				 BigInteger _DivideTotal = G_ConstValue.Precision;
 				 _DivideTotal = _DivideTotal.Pow(_SectionCount);
 				 _Cost = _Cost * _MultipleTotal / _DivideTotal;
 				}
@@ -482,8 +482,8 @@ namespace PM_Data
 
 		 if (0 < _RemainLevel)
 			{
-			 _Cost *= (ulong)(Math.Pow((float)UpgradeCostPercent, _RemainLevel - _LevelDown) * 1000d);
-			 _Cost /= 1000;
+			 _Cost *= (ulong)(Math.Pow((float)UpgradeCostPercent, _RemainLevel - _LevelDown) * G_ConstValue.Precision);
+			 _Cost /= G_ConstValue.Precision;
 			}
 
 		 if (Manager != null)

@@ -161,7 +161,7 @@ namespace PM_Data
 		/// <summary>
 		/// Cube and point values are clamped to these caps by Set_AddCube and Set_AddPoint.
 		/// </summary>
-		public DataKit.MaskInt			MaxCube					= 99999;
+		public DataKit.MaskInt			MaxCube					= G_ConstValue.MaxCube;
 		public DataKit.MaskInt			MaxPoint				= 99999;
 		/// <summary>
 		/// BigInteger values travel as decimal strings; the underscore fields keep the last
