@@ -343,11 +343,11 @@ namespace PM_Data
                 {
                     // For several stages both numerator and 1000 are raised to the stage count
                     // before one final division, so truncation happens only once.
-                    BigInteger N1 = (BigInteger)UL_1000times;
-                    N1 = N1.Pow(N_Stage);
-                    BigInteger N2 = (BigInteger)G_ConstValue.Precision;
-                    N2 = N2.Pow(N_Stage);
-                    N_Cost = (N_Cost * N1) / N2;
+                    BigInteger N_MultipleTotal = (BigInteger)UL_1000times;
+                    N_MultipleTotal = N_MultipleTotal.Pow(N_Stage);
+                    BigInteger N_DivideTotal = (BigInteger)G_ConstValue.Precision;
+                    N_DivideTotal = N_DivideTotal.Pow(N_Stage);
+                    N_Cost = (N_Cost * N_MultipleTotal) / N_DivideTotal;
                 }
             }
             if(0 < N_Remainder)

@@ -369,7 +369,7 @@ namespace PM_Data
 	  if (Global.IsStore_50003) collectCrystal += 9f;//슈페리어블루존사용중
    }
 
-   var _PreV = CollectCrystal;
+   var _PrevCollectCrystal = CollectCrystal;
    // Base output is the start value times level, plus an extra start value times level for each
    // full 100 levels. Start 5 at level 250 gives 1250 + 5 x 250 x 2 = 3750.
    CollectCrystal_1st = (StartCollectCrystal * PlanetLevel
@@ -417,7 +417,7 @@ namespace PM_Data
 	  }
 
 			// The network callback fires only when the value actually changed.
-			if(_PreV != CollectCrystal)
+			if(_PrevCollectCrystal != CollectCrystal)
 				 UpdateCollectMinSec();
 	  }
    // ||--- 최고생산성 업데이트
