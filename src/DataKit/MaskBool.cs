@@ -90,11 +90,11 @@ namespace DataKit
             // The high nibbles of the two bytes go into the first byte and the low nibbles into
             // the second. UnMasking regroups them into the two original bytes, so neither stored
             // byte holds a whole encoded value.
-            System.Byte IValue01 = (System.Byte)((this.IValue01 & 0xf0) | ((this.IValue02 >> 4) & 0x0f));
-            System.Byte IValue02 = (System.Byte)(((this.IValue01 << 4) & 0xf0) | ((this.IValue02) & 0x0f));
+            System.Byte Mixed01 = (System.Byte)((this.IValue01 & 0xf0) | ((this.IValue02 >> 4) & 0x0f));
+            System.Byte Mixed02 = (System.Byte)(((this.IValue01 << 4) & 0xf0) | ((this.IValue02) & 0x0f));
 
-            this.IValue01 = IValue01;
-            this.IValue02 = IValue02;
+            this.IValue01 = Mixed01;
+            this.IValue02 = Mixed02;
 
             this.Changed = false;
         }

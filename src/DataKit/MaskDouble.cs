@@ -105,18 +105,18 @@ namespace DataKit
             }
             // Reassembles IValue01: its own high word, and its low word, which Masking parked in
             // IValue02's high word.
-            Union_8byte _1 = new Union_8byte() { _i4 = IValue01._i4, _i0 = IValue02._i4 };
+            Union_8byte tempUnion_8byte = new Union_8byte() { _i4 = IValue01._i4, _i0 = IValue02._i4 };
             // Undoes the salt, then shifts left to put bits 63..1 back in place. Bit 0 is filled
             // below.
-            long u8Value01 = (_1.m_long - Solt.m_short) << 1;
+            long u8Value01 = (tempUnion_8byte.m_long - Solt.m_short) << 1;
             // Reassembles IValue02 from IValue01's low word (IValue02's old low word) and
             // IValue02's own low word.
-            _1._i4 = IValue01._i0;
-            _1._i0 = IValue02._i0;
+            tempUnion_8byte._i4 = IValue01._i0;
+            tempUnion_8byte._i0 = IValue02._i0;
             // Adds the salt back and inverts, which turns the shifted, inverted bits back into the
             // original bits 63..1. The inversion sets the top bit, and the left shift pushes it
             // out.
-            long u8Value02 = ~((_1.m_long + Solt.m_short)) << 1;
+            long u8Value02 = ~((tempUnion_8byte.m_long + Solt.m_short)) << 1;
             // Restores bit 0 of both copies from salt bit 14. An edit to that salt bit alone
             // changes both copies the same way, so this check does not catch it.
             if ((Solt.m_ushort & 0x4000) == 0x4000)

@@ -159,29 +159,29 @@ namespace DataKit
          UV._i0 = IValue02._i4;   //Reverse value Position
 
          // Continuing the example, (16486 - 16484) << 1 is 4, and restoring bit 0 below gives 5.
-         var v1 = (UV.m_long - Solt.m_short) << 1;      //如果值有被更改則有機率增添一撇無大礙的誤差在數值上，但防呆越多JIT效益越低，以效益為主
+         var result = (UV.m_long - Solt.m_short) << 1;      //如果值有被更改則有機率增添一撇無大礙的誤差在數值上，但防呆越多JIT效益越低，以效益為主
 
          UV._i4 = IValue01._i0;
          UV._i0 = IValue02._i0;
 
          // Continuing the example, (0x7FFFFFFFFFFFFFFD) << 1 is -6, and ~(-6) is 5. Both copies
          // then decode to the same value.
-         var v2 = ~((UV.m_long + Solt.m_short) << 1);
+         var result_flag = ~((UV.m_long + Solt.m_short) << 1);
 
          // The same flag bit goes into both results, so a mismatch can only come from the upper 63
          // bits.
          if ((Solt.m_ushort & 16384) == 16384)
          {
-            v1 |= 1L;
-            v2 |= 1L;
+            result |= 1L;
+            result_flag |= 1L;
          }
          else
          {
-            v1 &= ~1L;
-            v2 &= ~1L;
+            result &= ~1L;
+            result_flag &= ~1L;
          }
 
-         if (v1 != v2)
+         if (result != result_flag)
          {
             Changed = true;
 
@@ -189,7 +189,7 @@ namespace DataKit
             // Callers can tell this case apart only through Changed.
             return SoltRand.Next(1, 1825);
          }
-         return v1;
+         return result;
       }
 
       #endregion

@@ -98,8 +98,7 @@ namespace DataKit
             // The swap moves one byte of each stored word into the other. Neither word then holds
             // a plain value plus salt, and UnMasking must read the bytes back in this exact
             // crossed order.
-            byte temp1 = this.IValue02._b1;
-            this.IValue01._b0 = temp1;
+            this.IValue01._b0 = this.IValue02._b1;
             this.IValue02._b1 = temp;
             // 這邊比較難理解是因為byte轉成short正負值會翻轉，另外構造裡面有一個高低位排序，會讓人更難理解
             // 可以自己嘗試，然後觀看構造裡面的排序，然後把數字去做~NOT的動作，觀察看看正負值變化
