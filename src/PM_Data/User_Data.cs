@@ -161,7 +161,7 @@ namespace PM_Data
 		/// <summary>
 		/// Cube and point values are clamped to these caps by Set_AddCube and Set_AddPoint.
 		/// </summary>
-		public DataKit.MaskInt			MaxCube					= 99999;
+		public DataKit.MaskInt			MaxCube					= G_ConstValue.MaxCube;
 		public DataKit.MaskInt			MaxPoint				= 99999;
 		/// <summary>
 		/// BigInteger values travel as decimal strings; the underscore fields keep the last
@@ -358,7 +358,7 @@ namespace PM_Data
 		/// Together with ADRecordDate, this enforces a limit of 8 ads per hour.
 		/// </summary>
 		public short  			ADViewCount		= 0;			// 광고를 본 횟수(1시간에 8회 제한을 두기 위한 값)
-		public long   			ADRecordDate	= (long)0;		// 광고를 본 시간(1시간에 8회 제한을 두기 위한 시간값)
+		public long   			ADRecordDate	= 0;		// 광고를 본 시간(1시간에 8회 제한을 두기 위한 시간값)
 		public bool						IsGiftReady		= false;		// 기프트 준비
 		public float					Gift_ElapseSec	= 0;			// 기프트 경과시간
 		public bool						IsGiftPR		= false;		// 기프트(선물) 준비 여부
