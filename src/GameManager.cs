@@ -255,10 +255,10 @@ public class GameManager : MonoSingleton<GameManager>
         };
 
         //화면 대기 상태
-        Screen.sleepTimeout = (int)SleepTimeout.NeverSleep;
+        Screen.sleepTimeout = SleepTimeout.NeverSleep;
 
         //60프레임 강제
-        Application.targetFrameRate = 60;
+        Application.targetFrameRate = PM_Data.G_ConstValue.FPS_Max;
 
         //디버깅 라벨
         if (Label_Debug != null)
