@@ -27,10 +27,10 @@ public class SoundManager : MonoSingleton<SoundManager>
                 if (TryMixerGroup == null)
                     continue;
 
-                var TrName = TryMixerGroup.name.ToLower();
+                var GroupName = TryMixerGroup.name.ToLower();
 
-                this.SetAddChange(DicMixerGroup, TrName, TryMixerGroup);
-                var OutChannel = this.GetData_NE(DicChannelSource, TrName);
+                this.SetAddChange(DicMixerGroup, GroupName, TryMixerGroup);
+                var OutChannel = this.GetData_NE(DicChannelSource, GroupName);
                 if (OutChannel == null)
                     continue;
 
@@ -249,7 +249,7 @@ public class SoundManager : MonoSingleton<SoundManager>
 
             //Value = Pitch(1~3)
             case E_AudioWorkType.Pitch:
-                MasterMixer.SetFloat(ChannelWroks, (float)Value);
+                MasterMixer.SetFloat(ChannelWroks, Value);
                 break;
         }
     }
