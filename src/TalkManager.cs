@@ -180,7 +180,7 @@ public class TalkManager : MonoSingleton<TalkManager>
         PM_Data.Data_Manager _manager = BriroDex.DataManager.ManagerData.Get_Manager(this.UserInfoData.LocalOptions.SelectManagerKey);
         if (null != _manager)
         {
-            if (false == ((PM_Data.Data_ManagerInfo)_manager).Unlock)
+            if (false == _manager.Unlock)
             {
                 this.UserInfoData.LocalOptions.SelectManagerKey = 0;
                 return;
@@ -191,7 +191,7 @@ public class TalkManager : MonoSingleton<TalkManager>
         {
             PM_Data.Data_GlobalManager _globalManager = BriroDex.DataManager.ManagerData.Get_GlobalManager(this.UserInfoData.LocalOptions.SelectManagerKey);
             if (null == _globalManager) { return; }
-            if (false == ((PM_Data.Data_ManagerInfo)_globalManager).Unlock)
+            if (false == _globalManager.Unlock)
             {
                 this.UserInfoData.LocalOptions.SelectManagerKey = 0;
                 return;
@@ -205,15 +205,15 @@ public class TalkManager : MonoSingleton<TalkManager>
     /// </summary>
     public void SetTalk(PM_Data.E_TalkType TalkType)
     {
-        PM_Data.Data_Talk _tempTalk = BriroDex.DataManager.TalkData.Get_TalkRandom(TalkType, this.TalkLevel);
-        if (null != _tempTalk)
+        PM_Data.Data_Talk _talk = BriroDex.DataManager.TalkData.Get_TalkRandom(TalkType, this.TalkLevel);
+        if (null != _talk)
         {
             if (null != this.PageCharacters)
             {
                 StopCoroutine(ref CO_SPEECH);
-                this.PageCharacters.Set_Action(_tempTalk.ActionType);
-                this.PageCharacters.Set_Talk(_tempTalk.TalkCondition);
-                StartCoroutine(ref CO_SPEECH, CO_SPEECH_TALK((int)_tempTalk.Key_TextTalkDesc));
+                this.PageCharacters.Set_Action(_talk.ActionType);
+                this.PageCharacters.Set_Talk(_talk.TalkCondition);
+                StartCoroutine(ref CO_SPEECH, CO_SPEECH_TALK((int)_talk.Key_TextTalkDesc));
             }
         }
 
@@ -294,14 +294,14 @@ public class TalkManager : MonoSingleton<TalkManager>
     IEnumerator CO_RECORD_HAVE_TIME(PM_Data.Data_ManagerInfo ManagerInfo)
     {
         // Adds the real time elapsed since the previous tick to TotalDisplayTime.
-        float _time = Time.time;
-        float _tempTime = 0f;
+        float _lastTime = Time.time;
+        float _nowTime = 0f;
         while (true)
         {
             yield return this._wfs;
-            _tempTime = Time.time;
-            ManagerInfo.TotalDisplayTime += (_tempTime - _time);
-            _time = _tempTime;
+            _nowTime = Time.time;
+            ManagerInfo.TotalDisplayTime += (_nowTime - _lastTime);
+            _lastTime = _nowTime;
 
             // The level is re-checked on each tick, so reaching MAX while displayed triggers
             // CheckHeart without reselecting the character.
