@@ -149,7 +149,7 @@ public abstract class UI_Animator<T>: MonoWorker where T :class , IUI_Animator {
 		yield break;
 	}
 	private IEnumerator MoveOffset(Vector2 Vec2_Til) {
-		int idxx = 0;
+		int frame = 0;
 		for(int v = 1; v <= VertialCount; v++) {
 			// Rows are read from the top of the texture, so the first row has offset y = 1 -
 			// tiling.y.
@@ -161,18 +161,18 @@ public abstract class UI_Animator<T>: MonoWorker where T :class , IUI_Animator {
 				_offset.x = Vec2_Til.x * h;
 				_offset.y = _vertical;
 				Get_Material.mainTextureOffset = _offset;
-				if(DicEvents.ContainsKey(idxx) && DicEvents != null) {
-					DicEvents[idxx].Invoke(Get_Animator);
+				if(DicEvents.ContainsKey(frame) && DicEvents != null) {
+					DicEvents[frame].Invoke(Get_Animator);
 				}
-				idxx++;
+				frame++;
 				yield return Interval;
 				// Stops after TotalCount frames even when the grid has more cells, leaving
 				// trailing cells unplayed.
-				if(TotalCount <= idxx) {
+				if(TotalCount <= frame) {
 					break;
 				}
 			}
-			if(TotalCount <= idxx) {
+			if(TotalCount <= frame) {
 				break;
 			}
 		}
