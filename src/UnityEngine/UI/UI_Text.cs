@@ -16,10 +16,10 @@ namespace UnityEngine.UI {
 		// scale 0.5, and z is left as it was.
 		fontSize = Quality;
 		CustomSize = value;
-		var temp = rectTransform.localScale;
-		temp.x = (float)CustomSize / (float)fontSize;
-		temp.y = (float)CustomSize / (float)fontSize;
-		rectTransform.localScale = temp;
+		var scale = rectTransform.localScale;
+		scale.x = (float)CustomSize / (float)fontSize;
+		scale.y = (float)CustomSize / (float)fontSize;
+		rectTransform.localScale = scale;
 	    }
 	}
     }
