@@ -108,10 +108,10 @@ namespace UI_Script
                 return true;
             }
 
-            UI_Page TmpPage = MonoSingleton<PagePackManager>.instance.Instantiate(PageName);
-            if (TmpPage != null)
+            UI_Page NewPage = MonoSingleton<PagePackManager>.instance.Instantiate(PageName);
+            if (NewPage != null)
             {
-                Add_Page(PageName, TmpPage);
+                Add_Page(PageName, NewPage);
                 return true;
             }
 

@@ -101,8 +101,7 @@ namespace UI_Script
                     continue;
                 }
 
-                UI_Page page = InstantiateComponent(List[i]);
-                Pages.Add(page);
+                Pages.Add(InstantiateComponent(List[i]));
             }
 
             return Pages;
