@@ -189,7 +189,7 @@ namespace UI_Script
 						{
 							switch(Store.Key_Target)
                             {
-								case 1:
+								case (int)Define.E_ResetType.Positive:
 								{
 									GameManager.instance.ResetGame();
 									DataManager.UserData.Save_GameData();
