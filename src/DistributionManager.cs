@@ -428,7 +428,7 @@ public class DistributionManager : MonoSingleton<DistributionManager>
         // When start and end coincide Distance is 0 and the loop is skipped, so the object is
         // returned at once.
         Vector3 CargoVec = (_Obj.Pos_End - _Obj.Pos_Start).normalized;
-        float StartTime = _Obj.DepartureTime = Time.time;
+        _Obj.DepartureTime = Time.time;
         float MoveRange = 0;
 
         _Obj.gameObject.SetActive(true);
@@ -450,7 +450,7 @@ public class DistributionManager : MonoSingleton<DistributionManager>
             _Obj.transform.localPosition = _Obj.Pos_Start + (CargoVec * MoveRange);
         }
 
-        StartTime = _Obj.DepartureTime = Time.time;
+        _Obj.DepartureTime = Time.time;
         // The return leg starts from the far end even if the outbound leg ended early because the
         // object died; the second loop then exits at once for a dead object.
         MoveRange = Distance;
@@ -479,7 +479,7 @@ public class DistributionManager : MonoSingleton<DistributionManager>
         if (_Obj == null) { yield break; }
         float Distance = Vector3.Distance(_Obj.Pos_Start, _Obj.Pos_End);
         Vector3 ObjVec = (_Obj.Pos_End - _Obj.Pos_Start).normalized;
-        float StartTime = _Obj.DepartureTime = Time.time;
+        _Obj.DepartureTime = Time.time;
         float MoveRange = 0;
 
         _Obj.gameObject.SetActive(true);
