@@ -70,7 +70,7 @@ public class TouchScreen : MonoWorker {
             // reset below.
             if (_2dInfo.collider == null) { return; }
 
-            UI_SpriteAnimator UI_TouchAni = GetNewForm();            
+            UI_SpriteAnimator UI_TouchAni = GetTouchAni();            
             // The press point is remembered so the release can tell a tap from a drag.
             UI_TouchAni.transform.position = LastTouchDown = _2dInfo.point;
             UI_TouchAni.Play();
@@ -108,7 +108,7 @@ public class TouchScreen : MonoWorker {
                  _2dInfo.point.y < LastTouchDown.y - InvalidityLength ||
                  LastTouchDown.x + InvalidityLength < _2dInfo.point.x ||
                  LastTouchDown.y + InvalidityLength < _2dInfo.point.y ) {
-                UI_SpriteAnimator UI_TouchAni = GetNewForm();
+                UI_SpriteAnimator UI_TouchAni = GetTouchAni();
                 UI_TouchAni.transform.position = _2dInfo.point;
                 UI_TouchAni.Play();
             }
@@ -139,7 +139,7 @@ public class TouchScreen : MonoWorker {
         return _O_TouchAni;
     }
     //---------------------------------------
-    private UI_SpriteAnimator GetNewForm() {
+    private UI_SpriteAnimator GetTouchAni() {
         // An empty pool never blocks a tap; a new instance is created instead.
         return 0 < WaitPool.Count ? WaitPool.Dequeue() : CreateTouchAni();
     }
