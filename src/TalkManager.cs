@@ -225,10 +225,10 @@ public class TalkManager : MonoSingleton<TalkManager>
         // A level outside 0 to 100 leaves no flag set, so the result is 0.
         PM_Data.F_TalkLevel _level = (PM_Data.F_TalkLevel)0;
 
-        if (0 <= DesirabilityLv && DesirabilityLv <= 33) { _level |= PM_Data.F_TalkLevel.Normal; }
-        if (34 <= DesirabilityLv && DesirabilityLv <= 66) { _level |= PM_Data.F_TalkLevel.LittleGood; }
-        if (67 <= DesirabilityLv && DesirabilityLv <= 99) { _level |= PM_Data.F_TalkLevel.Fine; }
-        if (100 <= DesirabilityLv && DesirabilityLv <= 100) { _level |= PM_Data.F_TalkLevel.Trippy; }
+        if (TalkValue.NormalMin <= DesirabilityLv && DesirabilityLv <= TalkValue.NormalMax) { _level |= PM_Data.F_TalkLevel.Normal; }
+        if (TalkValue.LittleGoodMin <= DesirabilityLv && DesirabilityLv <= TalkValue.LittleGoodMax) { _level |= PM_Data.F_TalkLevel.LittleGood; }
+        if (TalkValue.FineMin <= DesirabilityLv && DesirabilityLv <= TalkValue.FineMax) { _level |= PM_Data.F_TalkLevel.Fine; }
+        if (TalkValue.TrippyMin <= DesirabilityLv && DesirabilityLv <= TalkValue.TrippyMax) { _level |= PM_Data.F_TalkLevel.Trippy; }
 
         return _level;
     }
