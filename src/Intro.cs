@@ -58,7 +58,7 @@ public class Intro : MonoWorker
 		DataManager.instance.Load_LocalOptions();
 		LabelManager.instance.CountryCode = (E_CountryCode)(DataManager.UserData.UserInfo.LocalOptions.CountryCode);
 		// Screen saving lowers the frame rate to 24; otherwise it is 60.
-		Application.targetFrameRate = DataManager.UserData.UserInfo.LocalOptions.IsScreenSaving ? 24 : 60;
+		Application.targetFrameRate = DataManager.UserData.UserInfo.LocalOptions.IsScreenSaving ? 24 : PM_Data.G_ConstValue.FPS_Max;
 
 		Set_Sound();
 		if (Panel_Message != null)
