@@ -35,7 +35,7 @@ namespace UI_Script
 		/// Fixed size applied after the store sprite is swapped, so every offer image fills the
 		/// same 170 by 170 box.
 		/// </summary>
-		private static readonly Vector2 FromSize = new Vector2(170, 170);
+		private static readonly Vector2 StoreImageSize = new Vector2(170, 170);
 		static System.Action<NetworkKit.Result, int> ws = null; 
 		static System.Action<NetworkKit.Result, int> wt = null; 
 
@@ -65,7 +65,7 @@ namespace UI_Script
             {
 				Store = CheckStore;
 				StoreImage.sprite = SpritePackManager.instance.Get_Item("UI_Store", Store.Tag_ResStore);
-				StoreImage.rectTransform.sizeDelta = FromSize;
+				StoreImage.rectTransform.sizeDelta = StoreImageSize;
 
 				DCImage.sprite = SpritePackManager.instance.Get_Item("UI_Store", Store.Tag_ResDC);
 				DCImage.gameObject.SetActive((bool)Store.IsDC);
