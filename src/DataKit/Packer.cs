@@ -16,11 +16,18 @@ namespace DataKit
         private const byte PH_NonSize_Type = 2;
         /// <summary>
         /// The marker 255 in the header byte means the payload is raw, and it is also the
-        /// threshold: bodies of 254 bytes or fewer are stored raw. So are bodies whose length has
-        /// the low byte 255 (255, 511, ...), since that byte heads the length a compressed body
-        /// would carry.
+        /// threshold: bodies of 254 bytes or fewer are stored raw (see IsRawLength).
         /// </summary>
         private const byte PackingMinSize = 255;//Uncompressed Data Marker [255]
+
+        /// <summary>
+        /// Bodies of 254 bytes or fewer are stored raw. So are bodies whose length has the low
+        /// byte 255 (255, 511, ...), since that byte heads the length a compressed body would carry.
+        /// </summary>
+        private static bool IsRawLength(int Length)
+        {
+            return Length < PackingMinSize || (byte)Length == PackingMinSize;
+        }
 
         //==========================================================
         /// <summary>
@@ -55,7 +62,7 @@ namespace DataKit
 
             // Example: a 10-byte body becomes 11 bytes, marker then raw data; a 300-byte body
             // becomes a 4-byte length of 300 followed by the LZ4 block.
-            if (byteMainData.Length < PackingMinSize || (byte)byteMainData.Length == PackingMinSize)
+            if (IsRawLength(byteMainData.Length))
             {
                 byteResult = new byte[PH_NonSize + byteMainData.Length];
                 System.Buffer.BlockCopy(byteMainData, 0, byteResult, PH_NonSize, byteMainData.Length);
@@ -110,7 +117,7 @@ namespace DataKit
 
             byte[] byteResult;
 
-            if (byteMainData.Length < PackingMinSize || (byte)byteMainData.Length == PackingMinSize)
+            if (IsRawLength(byteMainData.Length))
             {
                 byteResult = new byte[PH_NonSize_Type + byteMainData.Length];
                 System.Buffer.BlockCopy(byteMainData, 0, byteResult, PH_NonSize_Type, byteMainData.Length);
@@ -226,7 +233,7 @@ namespace DataKit
 
             // Same layout as the object version, for callers that have already serialized their
             // data.
-            if (DataArray.Length < PackingMinSize || (byte)DataArray.Length == PackingMinSize)
+            if (IsRawLength(DataArray.Length))
             {
                 byteResult = new byte[PH_NonSize + DataArray.Length];
                 System.Buffer.BlockCopy(DataArray, 0, byteResult, PH_NonSize, DataArray.Length);
@@ -267,7 +274,7 @@ namespace DataKit
 
             byte[] byteResult;
 
-            if (DataArray.Length < PackingMinSize || (byte)DataArray.Length == PackingMinSize)
+            if (IsRawLength(DataArray.Length))
             {
                 byteResult = new byte[PH_NonSize_Type + DataArray.Length];
                 System.Buffer.BlockCopy(DataArray, 0, byteResult, PH_NonSize_Type, DataArray.Length);
