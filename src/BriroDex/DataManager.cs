@@ -1498,26 +1498,14 @@ namespace BriroDex
             if (!PlanetData.Unlock)
                 return E_PlanetLevelUpResult.LockPlanet;
 
-            if (0 < PlanetData.MaxUpgradCount)
-            {
-                if (PlanetData.MaxUpgradCount <= PlanetData.PlanetLevel)
-                    return E_PlanetLevelUpResult.MaxLevel;
+            if (0 < PlanetData.MaxUpgradCount && PlanetData.MaxUpgradCount <= PlanetData.PlanetLevel)
+                return E_PlanetLevelUpResult.MaxLevel;
 
-                if (!PlanetData.Manager.Unlock && 50 <= PlanetData.PlanetLevel)
-                    return E_PlanetLevelUpResult.LockManager;
+            if (!PlanetData.Manager.Unlock && 50 <= PlanetData.PlanetLevel)
+                return E_PlanetLevelUpResult.LockManager;
 
-                if (PlanetData.Manager.Unlock && PlanetData.Manager.ManagerLevel * 100 <= PlanetData.PlanetLevel)
-                    return E_PlanetLevelUpResult.OutOfManagerLv;
-            }
-
-            else
-            {
-                if (!PlanetData.Manager.Unlock && 50 <= PlanetData.PlanetLevel)
-                    return E_PlanetLevelUpResult.LockManager;
-
-                if (PlanetData.Manager.Unlock && PlanetData.Manager.ManagerLevel * 100 <= PlanetData.PlanetLevel)
-                    return E_PlanetLevelUpResult.OutOfManagerLv;
-            }
+            if (PlanetData.Manager.Unlock && PlanetData.Manager.ManagerLevel * 100 <= PlanetData.PlanetLevel)
+                return E_PlanetLevelUpResult.OutOfManagerLv;
 
             if (PlanetData.UpgradeCost <= UserInfo.UserGoods.Crystal)
             {

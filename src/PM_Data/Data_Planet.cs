@@ -159,27 +159,19 @@ namespace PM_Data
 	  }
    }
    /// <summary>
-   /// The same manager cap applies on both branches: 50 levels without a manager, otherwise
+   /// The manager cap applies with or without a level cap: 50 levels without a manager, otherwise
    /// ManagerLevel x 100.
    /// </summary>
    public bool Get_LevelUpAble()
 	  {
 		 if (!Unlock) return false;// 미개방행성이면 Event자체가 주어지면 안된다.
 
-				 if (0 < MaxUpgradCount)
-					{
-					 if (MaxUpgradCount <= PlanetLevel) return false;
+		 if (0 < MaxUpgradCount && MaxUpgradCount <= PlanetLevel) return false;
 
-					 // Manager is dereferenced here, so it must be set before this is called on an
-					 // unlocked planet.
-					 if (Manager.Unlock == false && 50 <= PlanetLevel) return false;
-					 if (Manager.Unlock == true  && Manager.ManagerLevel * 100 <= PlanetLevel) return false;
-					}
-		 else
-			{
-			 if (Manager.Unlock == false && 50 <= PlanetLevel) return false;
-			 if (Manager.Unlock == true  && Manager.ManagerLevel * 100 <= PlanetLevel) return false;
-			}
+		 // Manager is dereferenced here, so it must be set before this is called on an unlocked
+		 // planet.
+		 if (Manager.Unlock == false && 50 <= PlanetLevel) return false;
+		 if (Manager.Unlock == true  && Manager.ManagerLevel * 100 <= PlanetLevel) return false;
 
 		 return true;
 	  }
