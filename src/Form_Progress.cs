@@ -57,8 +57,8 @@ public abstract class Form_Progress : UI_Script.UI_Form
       else
       {
          // The sum wraps to its fractional part. Example: 0.7 + 0.5 = 1.2 gives 0.2.
-         float Absolute = ProgressValue + ProgressSize;
-         ProgressSize = Absolute - Mathf.Floor( Absolute );
+         float Sum = ProgressValue + ProgressSize;
+         ProgressSize = Sum - Mathf.Floor( Sum );
       }
    }
 
