@@ -259,6 +259,11 @@ namespace UI_Script
 
       private float LastScrollPosY;
       private WaitForEndOfFrame _wfeof = new WaitForEndOfFrame();
+
+      // A line holds one item, or a whole row with a fixed column count.
+      private int LineItemCount {
+         get { return (GridBox.constraint == GridLayoutGroup.Constraint.FixedColumnCount) ? GridBox.constraintCount : 1; }
+      }
       #endregion
 
       #region 유니티 내부 로직 함수
@@ -281,8 +286,6 @@ namespace UI_Script
          if((LastLineNumber != LineNumber) || Refresh)
          {
             LastLineNumber = LineNumber;
-            // A line holds one item, or a whole row with a fixed column count.
-            int LineItemCount = (GridBox.constraint == GridLayoutGroup.Constraint.FixedColumnCount) ? GridBox.constraintCount : 1;
             for(int i = 0; i < FormList.Count; i++)
             {
                if((LineNumber * LineItemCount <= i) && (i < (LineNumber + ActiveCount) * LineItemCount)) FormList[i].SetActive( true );
@@ -410,7 +413,6 @@ namespace UI_Script
             }
             
             if(LastLineNumber < 0) LastLineNumber = 0;
-            int LineItemCount = (GridBox.constraint == GridLayoutGroup.Constraint.FixedColumnCount) ? GridBox.constraintCount : 1;
             for(int i = 0; i < FormList.Count; i++)
             {
                if(FormList[i] == null) continue;
